@@ -1,0 +1,3 @@
+namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
+{
+}
