@@ -1,0 +1,2 @@
+using Xunit;
+namespace SmartOffice.Tests { public class SmokeTests { [Fact] public void Runs() { Assert.True(true); } } }
