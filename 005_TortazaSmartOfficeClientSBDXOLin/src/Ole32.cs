@@ -4,6 +4,12 @@ using System.Runtime.InteropServices.ComTypes;
 
 namespace Tortaza.SmartOffice.Client.SBDXOLink
 {
+    enum ActiveObjectFlags : uint
+    {
+        ACTIVEOBJECT_STRONG = Ole32.ACTIVEOBJECT_STRONG,
+        ACTIVEOBJECT_WEAK = Ole32.ACTIVEOBJECT_WEAK
+    }
+
     class Ole32
     {
 
