@@ -1,0 +1,389 @@
+// Stand-in for the SmartOffice server: HTTP listener, sign-in checks and the request operations
+// described in Program.cs, working on the records of the data file.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Xml.Linq;
+
+namespace SmartOfficeServer
+{
+    public class Server : IDisposable
+    {
+        private readonly string _path;
+        private XDocument _data;
+        private HttpListener _listener;
+        private readonly object _lock = new object();
+        private readonly Dictionary<string, Cursor> _cursors = new Dictionary<string, Cursor>();
+        private int _searchNo;
+
+        private class Cursor { public List<XElement> Rows; public int Sent; }
+
+        private class SIError : Exception
+        {
+            public readonly int Code;
+            public SIError(int code, string text) : base(text) { Code = code; }
+        }
+
+        public Server(string dataPath)
+        {
+            _path = dataPath;
+            _data = XDocument.Load(dataPath);
+        }
+
+        private XElement Records => _data.Root.Element("records");
+        private string OfficeNo => (string)_data.Root.Attribute("office") ?? "1";
+
+        public void Start(int port)
+        {
+            _listener = new HttpListener();
+            _listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
+            _listener.Start();
+            new Thread(Listen) { IsBackground = true }.Start();
+        }
+
+        public void Dispose()
+        {
+            try { _listener?.Close(); } catch (Exception) { }
+        }
+
+        private void Listen()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = _listener.GetContext(); } catch (Exception) { return; }
+                ThreadPool.QueueUserWorkItem(_ => Serve(ctx));
+            }
+        }
+
+        private void Serve(HttpListenerContext ctx)
+        {
+            try
+            {
+                string body;
+                using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
+                string answer = Handle(body, ctx.Request.Headers, ctx.Request.Url.Authority);
+                if (answer.StartsWith("<dxoproxy-response"))
+                    ctx.Response.Headers.Add("Set-Cookie", "JSESSIONID=" + Guid.NewGuid().ToString("N") + "; Path=/");
+                byte[] bytes = Encoding.UTF8.GetBytes(answer);
+                ctx.Response.ContentType = "text/xml; charset=utf-8";
+                ctx.Response.ContentLength64 = bytes.Length;
+                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                ctx.Response.Close();
+            }
+            catch (Exception ex) { Console.Error.WriteLine(ex); }
+        }
+
+        /// <summary>Answers one request body; headers are the HTTP headers (adapter credentials).</summary>
+        public string Handle(string body, NameValueCollection headers, string host)
+        {
+            lock (_lock)
+            {
+                XElement root;
+                try { root = XElement.Parse(body); }
+                catch (Exception) { return Error(1000, "Malformed request").ToString(); }
+                if (root.Name == "request")
+                    return Guard(() => Process(root, SignIn(Header(root, "office"), Header(root, "user"), Header(root, "password")))).ToString();
+                if (root.Name != "dxo-request")
+                    return Error(1001, "Unknown request " + root.Name).ToString();
+                var answer = new XElement("dxoproxy-response", new XComment("Cost 0 ms"), Guard(() => Dxo(root, headers, host)));
+                return answer.ToString();
+            }
+        }
+
+        private XElement Guard(Func<XElement> work)
+        {
+            XDocument before = new XDocument(_data);
+            try { return work(); }
+            catch (SIError e) { _data = before; return Error(e.Code, e.Message); }
+            catch (Exception e) { _data = before; return Error(1001, "Bad request: " + e.Message); }
+        }
+
+        private static XElement Error(int code, string text) =>
+            new XElement("response", new XAttribute("version", "1.0"), new XElement("error", new XAttribute("code", code), text));
+
+        private static XElement Ok(params object[] content) =>
+            new XElement("response", new XAttribute("version", "1.0"), content, new XElement("_status", "OK"));
+
+        private static string Header(XElement request, string name) =>
+            request.Elements("header").Elements(name).Select(e => e.Value).LastOrDefault(v => v.Length > 0) ?? "";
+
+        #region Sign-in
+
+        private XElement SignIn(string office, string user, string password, bool checkPassword = true)
+        {
+            XElement found = Records.Elements("User").FirstOrDefault(u =>
+                Same(Field(u, "UserName"), user) && Same(Field(Resolve(Field(u, "Office")), "OfficeName"), office)
+                && (!checkPassword || Field(u, "Password") == password));
+            if (found == null || user.Length == 0) throw new SIError(2002, "Login failed");
+            return found;
+        }
+
+        private XElement Dxo(XElement root, NameValueCollection headers, string host)
+        {
+            bool adapter = _data.Root.Elements("adapter").Any(a => (string)a.Attribute("name") == headers?["adpName"]
+                && (string)a.Attribute("user") == headers?["user"] && (string)a.Attribute("password") == headers?["password"]);
+            if (!adapter) throw new SIError(2002, "Login failed");
+            string method = (string)root.Attribute("method") ?? "";
+            XElement inner = root.Element("siData")?.Element("request");
+            if (inner != null)
+            {
+                string site = root.Element("siteName")?.Value ?? "", name = root.Element("DXOUserName")?.Value ?? "";
+                if (!KnownSite(site) || !name.StartsWith(site + "_") || name.LastIndexOf('_') <= site.Length)
+                    throw new SIError(2002, "Login failed");
+                string rest = name.Substring(site.Length + 1);
+                int cut = rest.LastIndexOf('_');
+                return Process(inner, SignIn(rest.Substring(0, cut), rest.Substring(cut + 1), null, false));
+            }
+            if (method == "SOUserAthentication")
+            {
+                SignIn(root.Element("office")?.Value ?? "", root.Element("user")?.Value ?? "", root.Element("password")?.Value ?? "");
+                return Ok();
+            }
+            if (method == "GetSiteDetails")
+            {
+                if (!KnownSite(root.Element("siteName")?.Value)) throw new SIError(2002, "Unknown site");
+                return Ok(new XElement("SOUrl", "http://" + host + "/"));
+            }
+            throw new SIError(1001, "Unknown request " + method);
+        }
+
+        private bool KnownSite(string site) => _data.Root.Elements("site").Any(s => (string)s.Attribute("name") == site);
+
+        #endregion
+
+        #region Operations
+
+        private XElement Process(XElement request, XElement user)
+        {
+            var results = request.Elements().Where(e => e.Name != "header").Select(Operation).ToList();
+            if (request.Elements().Any(e => e.Name == "insert" || e.Name == "update" || e.Name == "delete" || e.Name == "transaction"))
+                _data.Save(_path);
+            return Ok(results);
+        }
+
+        private XElement Operation(XElement op)
+        {
+            switch (op.Name.LocalName)
+            {
+                case "search": return Search(op);
+                case "insert": return new XElement("insert", op.Elements().Select(Insert));
+                case "update": return new XElement("update", op.Elements().Select(Update));
+                case "delete": return Delete(op);
+                case "transaction":
+                    return new XElement("transaction", op.Elements().SelectMany(e => e.Name == "request"
+                        ? e.Elements().Where(c => c.Name != "header") : new[] { e }).Select(Operation).ToList());
+                case "get":
+                    return new XElement("get", op.Elements("lookup").Select(l =>
+                        new XElement(_data.Root.Elements("lookups").Elements("lookup").FirstOrDefault(s => (string)s.Attribute("id") == (string)l.Attribute("id"))
+                                     ?? new XElement("lookup", new XAttribute("id", (string)l.Attribute("id") ?? "")))));
+                case "catalog": return new XElement("catalog", op.Elements().Select(Catalog));
+                case "method": return new XElement("method", op.Elements().Select(Method));
+            }
+            throw new SIError(1001, "Unknown request element " + op.Name);
+        }
+
+        private XElement Search(XElement op)
+        {
+            XElement shape = op.Element("object")?.Elements().FirstOrDefault();
+            if (shape == null) throw new SIError(1001, "Search without object");
+            string searchId = (string)op.Attribute("searchid") ?? "";
+            if (!_cursors.ContainsKey(searchId))
+            {
+                searchId = "s" + (++_searchNo);
+                _cursors[searchId] = new Cursor { Rows = Find(shape.Name.LocalName, op.Element("condition")).ToList() };
+            }
+            Cursor cursor = _cursors[searchId];
+            int total = cursor.Rows.Count, size = (int?)op.Attribute("pagesize") ?? 0;
+            var page = cursor.Rows.Skip(cursor.Sent).Take(size > 0 ? size : int.MaxValue).ToList();
+            cursor.Sent += page.Count;
+            bool more = cursor.Sent < total;
+            if (!more) _cursors.Remove(searchId);
+            return new XElement("search", new XAttribute("total", total), new XAttribute("more", more ? "true" : "false"),
+                new XAttribute("searchid", more ? searchId : ""), page.Select(r => Project(r, shape)));
+        }
+
+        private IEnumerable<XElement> Find(string objectName, XElement condition)
+        {
+            if (objectName.IndexOf("License", StringComparison.OrdinalIgnoreCase) >= 0) return Enumerable.Empty<XElement>();
+            return Records.Elements(objectName).Where(r => condition == null || Test(r, condition)).ToList();
+        }
+
+        private XElement Insert(XElement item)
+        {
+            string name = item.Name.LocalName, prefix = name + "." + OfficeNo + ".";
+            int next = Records.Elements(name).Select(r => (string)r.Attribute("id") ?? "")
+                .Where(id => id.StartsWith(prefix)).Select(id => int.TryParse(id.Substring(prefix.Length), out int n) ? n : 0)
+                .DefaultIfEmpty(0).Max() + 1;
+            var record = new XElement(item);
+            record.SetAttributeValue("id", prefix + next);
+            Records.Add(record);
+            return new XElement(name, new XAttribute("id", prefix + next));
+        }
+
+        private XElement Update(XElement item)
+        {
+            XElement record = ById(item);
+            foreach (XElement column in item.Elements())
+            {
+                record.Elements(column.Name).Remove();
+                record.Add(new XElement(column));
+            }
+            return new XElement(item.Name, new XAttribute("id", (string)record.Attribute("id")));
+        }
+
+        private XElement Delete(XElement op)
+        {
+            XElement shape = op.Element("object")?.Elements().FirstOrDefault();
+            List<XElement> gone = shape != null ? Find(shape.Name.LocalName, op.Element("condition")).ToList()
+                                                : op.Elements().Select(ById).ToList();
+            gone.ForEach(r => r.Remove());
+            return new XElement("delete", gone.Select(r => new XElement(r.Name, new XAttribute("id", (string)r.Attribute("id")))));
+        }
+
+        private XElement ById(XElement item)
+        {
+            string id = (string)item.Attribute("id") ?? "";
+            return Records.Elements(item.Name).FirstOrDefault(r => (string)r.Attribute("id") == id)
+                ?? throw new SIError(1002, "Record not found: " + item.Name + " " + id);
+        }
+
+        private XElement Catalog(XElement item)
+        {
+            var names = Records.Elements(item.Name).Elements().Select(e => e.Name.LocalName)
+                .Where(n => n != "Password").Distinct();
+            return new XElement(item.Name, names.Select(n => new XElement("prop", new XAttribute("name", n), new XAttribute("search", "true"))));
+        }
+
+        private XElement Method(XElement call)
+        {
+            string text;
+            switch (call.Name.LocalName)
+            {
+                case "GetConfiguration":
+                    string key = call.Element("key")?.Value.Trim() ?? "";
+                    text = string.Concat(_data.Root.Elements("config").Elements("entry")
+                        .Where(e => key.Length == 0 || (string)e.Attribute("name") == key || ((string)e.Attribute("name")).StartsWith(key + "."))
+                        .Select(e => new XElement((string)e.Attribute("name"), e.Value).ToString()));
+                    break;
+                case "GetLookupRelation":
+                    string child = call.Element("childLookupId")?.Value.Trim(), parent = call.Element("parentLookupValue")?.Value.Trim();
+                    text = string.Concat(_data.Root.Elements("relations").Elements("relation").Where(r => (string)r.Attribute("id") == child)
+                        .Select(r => new XElement(r.Name, r.Attributes(), r.Elements("parent").Where(p => parent == "-1" || (string)p.Attribute("index") == parent))
+                        .ToString(SaveOptions.DisableFormatting)));
+                    break;
+                default: throw new SIError(1001, "Unknown method " + call.Name);
+            }
+            return new XElement(call.Name, text);
+        }
+
+        #endregion
+
+        #region Records
+
+        /// <summary>Copies the columns asked for by shape from a stored element, following record ids.</summary>
+        private XElement Project(XElement stored, XElement shape)
+        {
+            var result = new XElement(shape.Name, shape.Attributes().Where(a => a.Name != "id"));
+            if (stored.Attribute("id") != null) result.SetAttributeValue("id", (string)stored.Attribute("id"));
+            if (!shape.HasElements)
+            {
+                if (stored.HasElements) result.Add(stored.Elements().Where(e => e.Name != "Password"));
+                else result.Value = stored.Value;
+                return result;
+            }
+            foreach (XElement column in shape.Elements().Where(c => c.Name != "Password"))
+            {
+                var matches = stored.Elements(column.Name).ToList();
+                if (matches.Count == 0) result.Add(new XElement(column.Name));
+                foreach (XElement m in matches)
+                {
+                    XElement target = !m.HasElements && (column.HasElements || column.Attribute("id") != null) ? Resolve(m.Value) : null;
+                    result.Add(Project(target ?? m, column));
+                }
+            }
+            return result;
+        }
+
+        private XElement Resolve(string id)
+        {
+            if (string.IsNullOrEmpty(id) || id.IndexOf('.') < 0) return null;
+            return Records.Elements(id.Substring(0, id.IndexOf('.'))).FirstOrDefault(r => (string)r.Attribute("id") == id);
+        }
+
+        private static string Field(XElement record, string name) => record?.Element(name)?.Value ?? "";
+
+        private static bool Same(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>The values at a dotted path: sub-elements, "id" attributes, and referenced records.</summary>
+        private IEnumerable<string> Values(XElement at, string[] path, int i)
+        {
+            if (i == path.Length) return new[] { at.HasElements ? "" : at.Value };
+            if (path[i] == "id" && i == path.Length - 1) return new[] { (string)at.Attribute("id") ?? "" };
+            return at.Elements(path[i]).SelectMany(e =>
+            {
+                XElement next = i < path.Length - 1 && !e.HasElements ? Resolve(e.Value) ?? e : e;
+                return Values(next, path, i + 1);
+            });
+        }
+
+        /// <summary>Evaluates a condition: terms joined by and/or, and binding tighter than or.</summary>
+        private bool Test(XElement record, XElement condition)
+        {
+            bool any = false, all = true, started = false;
+            foreach (XElement term in condition.Elements())
+            {
+                switch (term.Name.LocalName)
+                {
+                    case "or": any |= started && all; all = true; started = false; break;
+                    case "and": break;
+                    case "condition": all &= Test(record, term); started = true; break;
+                    case "expr": all &= Expr(record, term); started = true; break;
+                }
+            }
+            return any || (all && started) || !condition.HasElements;
+        }
+
+        private bool Expr(XElement record, XElement expr)
+        {
+            string op = ((string)expr.Attribute("op") ?? "eq").ToLowerInvariant();
+            var wanted = expr.Elements("v").Select(v => v.Value).ToList();
+            var have = Values(record, ((string)expr.Attribute("prop") ?? "").Split('.'), 0).ToList();
+            if (op == "isnull") return have.All(string.IsNullOrEmpty);
+            if (op == "notnull") return have.Any(h => !string.IsNullOrEmpty(h));
+            if (op == "ne") return !have.Any(h => wanted.Any(w => Compare(h, w, "eq")));
+            return have.Any(h => wanted.Any(w => Compare(h, w, op == "in" ? "eq" : op)));
+        }
+
+        private static bool Compare(string have, string want, string op)
+        {
+            switch (op)
+            {
+                case "eq":
+                    return Same(have, want) || (Regex.IsMatch(have, @"^\w+\.\d+\.\d+$") && have.Substring(have.LastIndexOf('.') + 1) == want);
+                case "starts": return have.StartsWith(want, StringComparison.OrdinalIgnoreCase);
+                case "contains": return have.IndexOf(want, StringComparison.OrdinalIgnoreCase) >= 0;
+                case "like":
+                    return Regex.IsMatch(have, "^" + Regex.Escape(want).Replace("%", ".*").Replace("_", ".") + "$", RegexOptions.IgnoreCase);
+                case "lt": case "le": case "gt": case "ge":
+                    int c;
+                    if (double.TryParse(have, NumberStyles.Float, CultureInfo.InvariantCulture, out double a)
+                        && double.TryParse(want, NumberStyles.Float, CultureInfo.InvariantCulture, out double b)) c = a.CompareTo(b);
+                    else if (DateTime.TryParse(have, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime da)
+                        && DateTime.TryParse(want, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime db)) c = da.CompareTo(db);
+                    else c = string.Compare(have, want, StringComparison.OrdinalIgnoreCase);
+                    return op == "lt" ? c < 0 : op == "le" ? c <= 0 : op == "gt" ? c > 0 : c >= 0;
+            }
+            throw new SIError(1001, "Unknown operator " + op);
+        }
+
+        #endregion
+    }
+}
