@@ -12,7 +12,6 @@ using Aspose.Words.Fields;
 using Aspose.Words.Drawing;
 using Aspose.Words.Saving;
 using Aspose.Words.MailMerging;
-using Aspose.Words.Lists;
 using System.Data;
 
 namespace Tortaza.SmartOffice.Client.AsposeLibEx
