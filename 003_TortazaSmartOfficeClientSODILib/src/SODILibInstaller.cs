@@ -28,7 +28,7 @@ namespace Tortaza.SmartOffice.Client.SODILib
 
             // Both flags are read once here and drive every choice between the 32- and 64-bit
             // registration tool, on install and on uninstall alike.
-            _HasOffice64 = Tortaza.SmartOffice.Client.TortazaUtil.Util.HasOffice64();
+            _HasOffice64 = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.HasOffice64();
             _HasIE10 = Tortaza.SmartOffice.Client.TortazaUtil.Util.HasIE10();
         }
 
@@ -201,7 +201,7 @@ namespace Tortaza.SmartOffice.Client.SODILib
 
                     // Per-user startup entry. The path is quoted so a folder containing spaces
                     // still launches.
-                    Util.SetRegValue(Registry.CurrentUser, Constants.regPath_StartupNode, Constants.regKey_SOFileManager, MyValue, RegistryValueKind.String);
+                    SmartOfficeClientLib.Registry.SetRegValue(Registry.CurrentUser, Constants.regPath_StartupNode, Constants.regKey_SOFileManager, MyValue, RegistryValueKind.String);
                 }
                 catch (Exception ex)
                 {
@@ -358,7 +358,7 @@ namespace Tortaza.SmartOffice.Client.SODILib
             {
                 // SOFileManager Process cleanup
                 KillProcess(Constants.app_SOFileManager);
-                Util.DeleteRegKey(Registry.CurrentUser, Constants.regPath_StartupNode, Constants.regKey_SOFileManager);
+                SmartOfficeClientLib.Registry.DeleteRegKey(Registry.CurrentUser, Constants.regPath_StartupNode, Constants.regKey_SOFileManager);
 
                 // SBDXOLink Cleanup
                 string sbdxolinkPath = Path.Combine(dirPath, "SmartBridgeDXO.exe");
@@ -523,11 +523,11 @@ namespace Tortaza.SmartOffice.Client.SODILib
                         LogWriter.Instance.LogMessage("Custom param 'DNC' found : " + dncValue);
                         if(!string.IsNullOrEmpty(sid))
                         {
-                            Util.SetRegValue(Registry.Users, sid + @"\" + regPath, regKey, dncValue, RegistryValueKind.String);
+                            SmartOfficeClientLib.Registry.SetRegValue(Registry.Users, sid + @"\" + regPath, regKey, dncValue, RegistryValueKind.String);
                         }
                         else
                         {
-                            Util.SetRegValue(Registry.CurrentUser, regPath, regKey, dncValue, RegistryValueKind.String);
+                            SmartOfficeClientLib.Registry.SetRegValue(Registry.CurrentUser, regPath, regKey, dncValue, RegistryValueKind.String);
                         }
                     }
                 }
@@ -544,11 +544,11 @@ namespace Tortaza.SmartOffice.Client.SODILib
                         LogWriter.Instance.LogMessage("Custom param 'SSO' found : " + ssoValue);
                         if (!string.IsNullOrEmpty(sid))
                         {
-                            Util.SetRegValue(Registry.Users, sid + @"\" + regPath, regKey, ssoValue, RegistryValueKind.String);
+                            SmartOfficeClientLib.Registry.SetRegValue(Registry.Users, sid + @"\" + regPath, regKey, ssoValue, RegistryValueKind.String);
                         }
                         else
                         {
-                            Util.SetRegValue(Registry.CurrentUser, regPath, regKey, ssoValue, RegistryValueKind.String);
+                            SmartOfficeClientLib.Registry.SetRegValue(Registry.CurrentUser, regPath, regKey, ssoValue, RegistryValueKind.String);
                         }
                     }
                 }

@@ -400,7 +400,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
                 XmlDocument doc = new XmlDocument();
                 // Returns an empty string when no SIRequest element has a matching id; an element
                 // without an id attribute throws, which is logged and also yields an empty string.
-                doc.LoadXml(Properties.Resources.Request);
+                doc.LoadXml(Resources.Request);
                 foreach (XmlNode sinode in doc.GetElementsByTagName("SIRequest"))
                 {
                     if (sinode != null && sinode.Attributes.GetNamedItem("id").InnerText.Equals(pRequestId))

@@ -7,6 +7,7 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
+using Tortaza.SmartOffice.Client.SBDXOLink;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Cryptography;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows;
 

@@ -37,7 +37,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         /// <param name="parentElement">XML string</param>
         /// <param name="nodeXPath">XPath string</param>
         /// <returns>node value</returns>
-        public static string GetNodeValue(XElement element, string nodeXPath)
+        public static string GetNodeValue(this XElement element, string nodeXPath)
         {
             string retValue = string.Empty;
             try
@@ -132,7 +132,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         /// <param name="nodeXPath">NodeXPath</param>
         /// <param name="attrName">attributeValue</param>
         /// <returns>animal type node value</returns>
-        public static string GetAttributeValue(XElement parentElement, string nodeXPath, string attrName)
+        public static string GetAttributeValue(this XElement parentElement, string nodeXPath, string attrName)
         {
             string retValue = string.Empty;
 
@@ -349,7 +349,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         /// <param name="attrName">Attr name to match</param>
         /// <param name="attrValue">Attr Value</param>
         /// <returns>XElement</returns>
-        public static XElement GetNodeByAttribute(XElement parentElement, string nodeName, string attrName, string attrValue)
+        public static XElement GetNodeByAttribute(this XElement parentElement, string nodeName, string attrName, string attrValue)
         {
             XElement retValue = null;
             try

@@ -79,9 +79,9 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib.Forms
 
         private Color _ColorActiveTitle = Color.FromArgb(10, 156, 223);
         private Color _ColorDeActiveTitle = Color.FromArgb(180, 224, 244);
-        private Icon _CloseStandard = Properties.Resources.cross1;
-        private Icon _CloseHighlight = Properties.Resources.cross2;
-        private Icon _Logo = Properties.Resources.tortaza_logo;private string _Text ="SmartOfficeClientLib.Forms";
+        private Icon _CloseStandard = Resources.cross1;
+        private Icon _CloseHighlight = Resources.cross2;
+        private Icon _Logo = Resources.tortaza_logo;private string _Text ="SmartOfficeClientLib.Forms";
         protected Panel __smartform_panel_titlebar = new Panel();
         protected Panel __smartform_panel_main = new Panel();
         protected PictureBox __smartform_picturebox_close = new PictureBox();
