@@ -1,0 +1,258 @@
+// Example host: does Office's part for one of the suite's add-ins and no more. It creates the
+// stand-in application (stubs/Office), loads the add-in (assembly path or registered ProgId), calls
+// OnConnection/OnAddInsUpdate/OnStartupComplete, loads its ribbon (GetCustomUI), presses the named
+// controls through the add-in's own callbacks (command-bar buttons by caption where the add-in
+// built a toolbar instead), raises the events asked for, prints what the host holds, and shuts
+// the add-in down.
+//   mono out/OfficeHost.exe <Outlook|Word|Excel> <add-in assembly or ProgId> [--open <file>] [control id/label | event:<Name>] ...
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Microsoft.Win32;
+
+namespace Examples.OfficeHost
+{
+    static class Program
+    {
+        [STAThread]
+        static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.Error.WriteLine("usage: OfficeHost <Outlook|Word|Excel> <add-in assembly or ProgId> [--open <file>] [control id/label | event:<Name>] ...");
+                return 2;
+            }
+            string open = null;
+            var steps = new List<string>();
+            for (int i = 2; i < args.Length; i++)
+            {
+                if (args[i] == "--open" && i + 1 < args.Length) open = args[++i];
+                else steps.Add(args[i]);
+            }
+
+            Host host;
+            switch (args[0].ToLowerInvariant())
+            {
+                case "outlook": host = new OutlookHost(); break;
+                case "word": host = new WordHost(); break;
+                case "excel": host = new ExcelHost(); break;
+                default: Console.Error.WriteLine("unknown host " + args[0]); return 2;
+            }
+            DialogCloser.Start();
+            host.Start(open);
+
+            Type type = AddInLoader.Find(args[1], host.Name, out string progId);
+            if (VstoAddIn.IsVsto(type))
+            {
+                var vsto = new VstoAddIn(type, host);
+                vsto.Start();
+                foreach (string step in steps)
+                {
+                    if (step.Equals("event:FormRegion", StringComparison.OrdinalIgnoreCase)) { Console.WriteLine("== event FormRegion"); vsto.ShowFormRegions(host.Item); }
+                    else if (step.StartsWith("event:", StringComparison.OrdinalIgnoreCase)) { Console.WriteLine("== event " + step.Substring(6)); Callbacks.Guard(() => host.Raise(step.Substring(6))); }
+                    else if (!vsto.Press(step)) Console.WriteLine("== no control " + step);
+                    Application.DoEvents();
+                }
+                Console.WriteLine("== host holds");
+                host.Print();
+                vsto.Stop();
+                return 0;
+            }
+
+            object addIn = Activator.CreateInstance(type);
+            Console.WriteLine("Add-in: " + type.FullName + (progId != null ? " (" + progId + ")" : ""));
+            var addInInst = new HostObject("COMAddIn").Set("ProgId", progId ?? type.FullName).Set("Description", type.FullName).Set("Connect", true).Set("Object", addIn);
+            host.Hand(addIn);
+
+            Callbacks.Call(addIn, "OnConnection", host.App, 1 /* ext_cm_Startup */, addInInst.Proxy, new object[0]);
+            Callbacks.Call(addIn, "OnAddInsUpdate", (object)new object[0]);
+            Callbacks.Call(addIn, "OnStartupComplete", (object)new object[0]);
+
+            var ribbon = new Ribbon(addIn, host);
+            foreach (string step in steps)
+            {
+                if (step.StartsWith("event:", StringComparison.OrdinalIgnoreCase)) { Console.WriteLine("== event " + step.Substring(6)); Callbacks.Guard(() => host.Raise(step.Substring(6))); }
+                else ribbon.Press(step);
+                Application.DoEvents();
+            }
+
+            Console.WriteLine("== host holds");
+            host.Print();
+
+            Callbacks.Call(addIn, "OnBeginShutdown", (object)new object[0]);
+            Callbacks.Call(addIn, "OnDisconnection", 0 /* ext_dm_HostShutdown */, new object[0]);
+            return 0;
+        }
+    }
+
+    /// <summary>Calls the add-in's members by name, converting the host's values to the add-in's own parameter types.</summary>
+    static class Callbacks
+    {
+        public static MethodInfo Find(object target, string name, int args = -1)
+        {
+            var t = target.GetType();
+            var all = t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                .Concat(t.GetInterfaces().SelectMany(i => i.GetMethods()));
+            return all.FirstOrDefault(m => (m.Name == name || m.Name.EndsWith("." + name)) && (args < 0 || m.GetParameters().Length == args));
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            var m = Find(target, name, args.Length);
+            if (m == null) return null;
+            var ps = m.GetParameters();
+            var values = args.Select((a, i) => Fit(a, ps[i].ParameterType)).ToArray();
+            object ret = null;
+            Guard(() => ret = m.Invoke(target, values));
+            return ret;
+        }
+
+        static object Fit(object value, Type t)
+        {
+            if (t.IsByRef) t = t.GetElementType();
+            if (t.IsEnum && value is int i) return Enum.ToObject(t, i);
+            return value;
+        }
+
+        public static void Guard(Action a)
+        {
+            try { a(); }
+            catch (TargetInvocationException ex) { Console.WriteLine("  add-in threw: " + ex.InnerException.GetType().Name + ": " + ex.InnerException.Message); }
+            catch (Exception ex) { Console.WriteLine("  failed: " + ex.GetType().Name + ": " + ex.Message); }
+        }
+    }
+
+    /// <summary>Finds and creates the add-in: from an assembly file, or from its ProgId in the registry.</summary>
+    static class AddInLoader
+    {
+        public static Type Find(string spec, string hostName, out string progId)
+        {
+            progId = null;
+            Type type;
+            if (File.Exists(spec))
+            {
+                var asm = Assembly.LoadFrom(Path.GetFullPath(spec));
+                Type[] types;
+                try { types = asm.GetTypes(); } catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(t => t != null).ToArray(); }
+                type = types.FirstOrDefault(t => t.IsClass && !t.IsAbstract && t.GetInterfaces().Any(i => i.Name == "IDTExtensibility2"))
+                    ?? types.FirstOrDefault(VstoAddIn.IsVsto)
+                    ?? throw new ArgumentException("No IDTExtensibility2 or VSTO add-in class in " + spec);
+                progId = type.GetCustomAttributes(typeof(System.Runtime.InteropServices.ProgIdAttribute), false).Cast<System.Runtime.InteropServices.ProgIdAttribute>().FirstOrDefault()?.Value;
+            }
+            else
+            {
+                progId = spec;
+                using (var reg = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Office\" + hostName + @"\Addins\" + spec) ?? Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Office\" + hostName + @"\Addins\" + spec))
+                    if (reg != null) Console.WriteLine("Registered for " + hostName + ": " + reg.GetValue("FriendlyName") + " (LoadBehavior " + reg.GetValue("LoadBehavior") + ")");
+                string clsid;
+                using (var key = Registry.ClassesRoot.OpenSubKey(spec + @"\CLSID"))
+                    clsid = key?.GetValue("") as string ?? throw new ArgumentException("Neither a file nor a registered ProgId: " + spec);
+                using (var server = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + clsid + @"\InprocServer32") ?? throw new ArgumentException("Class not registered: " + clsid))
+                {
+                    string codeBase = server.GetValue("CodeBase") as string;
+                    var asm = codeBase != null ? Assembly.LoadFrom(new Uri(codeBase).LocalPath) : Assembly.Load((string)server.GetValue("Assembly"));
+                    type = asm.GetType((string)server.GetValue("Class"), true);
+                }
+            }
+            return type;
+        }
+    }
+
+    /// <summary>The add-in's ribbon as Office shows it: GetCustomUI's XML, its onLoad, and the controls' callbacks.</summary>
+    class Ribbon
+    {
+        readonly object addIn;
+        readonly Host host;
+        readonly List<XElement> controls = new List<XElement>();
+
+        public Ribbon(object addIn, Host host)
+        {
+            this.addIn = addIn;
+            this.host = host;
+            if (Callbacks.Find(addIn, "GetCustomUI", 1) == null) return;
+            string xml = Callbacks.Call(addIn, "GetCustomUI", host.RibbonId) as string;
+            if (string.IsNullOrEmpty(xml)) { Console.WriteLine("Ribbon " + host.RibbonId + ": none"); return; }
+            var doc = XDocument.Parse(xml);
+            controls.AddRange(doc.Descendants().Where(e => e.Attribute("id") != null && e.Name.LocalName != "tab" && e.Name.LocalName != "group"));
+            Console.WriteLine("Ribbon " + host.RibbonId + ": " + string.Join(", ", controls.Select(c => c.Attribute("id").Value + Label(c, " '{0}'"))));
+            string onLoad = (string)doc.Root.Attribute("onLoad");
+            if (onLoad != null)
+            {
+                var ui = new HostObject("IRibbonUI")
+                    .On("Invalidate", a => { Console.WriteLine("  ribbon invalidated"); return null; })
+                    .On("InvalidateControl", a => { Console.WriteLine("  ribbon control " + a[0] + " invalidated"); return null; });
+                Callbacks.Call(addIn, onLoad, ui.Proxy);
+            }
+        }
+
+        object Control(XElement e) => new HostObject("IRibbonControl").Set("Id", (string)e.Attribute("id")).Set("Tag", (string)e.Attribute("tag")).Set("Context", host.Context).Proxy;
+
+        string Label(XElement e, string format)
+        {
+            string label = (string)e.Attribute("label");
+            string getLabel = (string)e.Attribute("getLabel");
+            if (label == null && getLabel != null) label = Callbacks.Call(addIn, getLabel, Control(e)) as string;
+            return label == null ? "" : string.Format(format, label);
+        }
+
+        /// <summary>Presses a ribbon control (by id or label), else a command-bar button (by caption or tag).</summary>
+        public void Press(string name)
+        {
+            var e = controls.FirstOrDefault(c => (string)c.Attribute("id") == name) ?? controls.FirstOrDefault(c => Label(c, "{0}") == name);
+            if (e != null)
+            {
+                Console.WriteLine("== press " + e.Attribute("id").Value + Label(e, " '{0}'"));
+                string getEnabled = (string)e.Attribute("getEnabled");
+                bool enabled = (string)e.Attribute("enabled") != "false" && (getEnabled == null || !(Callbacks.Call(addIn, getEnabled, Control(e)) is bool b) || b);
+                if (!enabled) { Console.WriteLine("  disabled"); return; }
+                string onAction = (string)e.Attribute("onAction");
+                if (onAction == null) { Console.WriteLine("  no onAction"); return; }
+                var m = Callbacks.Find(addIn, onAction);
+                if (m == null) { Console.WriteLine("  the add-in has no callback " + onAction); return; }
+                if (m.GetParameters().Length == 2)
+                {
+                    string getPressed = (string)e.Attribute("getPressed");
+                    bool pressed = getPressed != null && Callbacks.Call(addIn, getPressed, Control(e)) is bool p && p;
+                    Callbacks.Call(addIn, onAction, Control(e), !pressed);
+                }
+                else Callbacks.Call(addIn, onAction, Control(e));
+                return;
+            }
+            var button = host.CommandBars.All().FirstOrDefault(c => Equals(c.Props.GetValueOrDefault("Caption"), name) || Equals(c.Props.GetValueOrDefault("Tag"), name));
+            if (button != null)
+            {
+                Console.WriteLine("== click command-bar button '" + button.Props.GetValueOrDefault("Caption") + "'");
+                Callbacks.Guard(() => button.Raise("Click", button.Proxy, false));
+                return;
+            }
+            Console.WriteLine("== no control " + name);
+        }
+    }
+
+    /// <summary>Closes the dialogs an add-in opens (no one clicks them here), printing what they said.</summary>
+    static class DialogCloser
+    {
+        static Timer timer;
+        public static void Start()
+        {
+            int seconds = int.TryParse(Environment.GetEnvironmentVariable("OFFICEHOST_DIALOG_SECONDS"), out var s) ? s : 2;
+            timer = new Timer { Interval = seconds * 1000 };
+            timer.Tick += (o, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Visible) continue;
+                    var texts = All(f).OfType<Label>().Select(l => l.Text).Concat(All(f).OfType<TextBox>().Select(t => t.Text)).Where(t => !string.IsNullOrWhiteSpace(t));
+                    Console.WriteLine("  dialog '" + f.Text + "'" + (texts.Any() ? ": " + string.Join(" | ", texts).Replace("\n", " ") : "") + " (closed)");
+                    f.Close();
+                }
+            };
+            timer.Start();
+        }
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+    }
+}
