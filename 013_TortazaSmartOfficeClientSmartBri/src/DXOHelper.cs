@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using System.Linq;
 using System.Text;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
-using Tortaza.SmartOffice.Client.SmartOfficeClientLib.DXOProxyProcessor;
 
 namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 {

@@ -378,12 +378,12 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                     {
                         // Collects every LicenseID in document order into a comma list, e.g. 3, 7
                         // and 12 give "3,7,12"; none gives an empty string.
-                        IEnumerable<a<string>> ls = from ele in XDocument.Parse(responsexml).Descendants("LicenseID") select new a<string>(ele.Value);
+                        IEnumerable<string> ls = from ele in XDocument.Parse(responsexml).Descendants("LicenseID") select ele.Value;
                         if (ls != null)
                         {
-                            foreach (a<string> item in ls)
+                            foreach (string item in ls)
                             {
-                                licensesindex += item.Value + ",";
+                                licensesindex += item + ",";
                             }
                             licensesindex = licensesindex.TrimEnd(',');
                         }
@@ -413,12 +413,12 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 
                     if (RequestHelper.CheckResponse(responsexml))
                     {
-                        IEnumerable<a<string>> ls = from ele in XDocument.Parse(responsexml).Descendants("RoleID") select new a<string>(ele.Value);
+                        IEnumerable<string> ls = from ele in XDocument.Parse(responsexml).Descendants("RoleID") select ele.Value;
                         if (ls != null)
                         {
-                            foreach (a<string> item in ls)
+                            foreach (string item in ls)
                             {
-                                rolesindex += item.Value + ",";
+                                rolesindex += item + ",";
                             }
                             rolesindex = rolesindex.TrimEnd(',');
                         }

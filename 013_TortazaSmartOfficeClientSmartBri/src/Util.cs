@@ -208,11 +208,11 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                 // The comparison is exact after lowercasing, so a locale like "fr-fr" or "ja-jp"
                 // falls through to USA.
                 if (lang.Equals("en-ca") || lang.Equals("fr-ca"))
-                    location = (int)Constants.eLocation.Canada;
+                    location = (int)Constants.eLocation.CANADA;
                 else if (lang.Equals("ja"))
-                    location = (int)Constants.eLocation.Japan;
+                    location = (int)Constants.eLocation.JAPAN;
                 else if (lang.Equals("pt-br"))
-                    location = (int)Constants.eLocation.Brazil;
+                    location = (int)Constants.eLocation.BRAZIL;
 
                 string CorpID = string.Empty;
 
@@ -296,7 +296,7 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 
             try
             {
-                if (Location == (int)Constants.eLocation.Canada)
+                if (Location == (int)Constants.eLocation.CANADA)
                 {
                     switch ((Constants.eDXOServerType)DXOServerType)
                     {
@@ -594,10 +594,10 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                     {
                         if (tag.tagName.Equals("Meta", StringComparison.OrdinalIgnoreCase))
                         {
-                            string metaName = tag.getAttribute("name");
+                            string metaName = tag.getAttribute("name") as string;
                             if (!string.IsNullOrEmpty(metaName) && metaName.Equals("version", StringComparison.OrdinalIgnoreCase))
                             {
-                                string versionFound = tag.getAttribute("content");
+                                string versionFound = tag.getAttribute("content") as string;
                                 LogMessage("SDI version found on server: " + versionFound);
 
                                 Version ver;

@@ -72,7 +72,7 @@ namespace Tortaza.SmartOffice.Client.SmartLinkForQuikForms {
                     }
                     // Both values are read again because the dialog may have changed them in the
                     // registry.
-                    dbPath = Util.GetRegValue(SmartLinkForQuikForms.IDS_REGKEY_PATH, SmartLinkForQuikForms.IDS_REGVAL_PATH);
+                    dbPath = Util.GetRegValue(SmartLinkForQuikForms.IDS_REGKEY_PATH, SmartLinkForQuikForms.IDS_REGVAL_PATH) + @"\" + SmartLinkForQuikForms.IDS_FILENAME;
                     quikPath = Util.GetRegValue(SmartLinkForQuikForms.IDS_REGKEY_PATH, SmartLinkForQuikForms.IDS_REGVAL_QUIKPATH);
                 }
 

@@ -37,5 +37,20 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         //Placeholders in the request templates (Resources.Request), replaced before sending
         public static readonly string User_Input1 = "USER_INPUT1";
         public static readonly string User_Input3 = "USER_INPUT3";
+
+        /// <summary>
+        /// Module ids of the server, sent as numbers (the ModuleID of the user's ModuleACL records)
+        /// when module rights are asked.
+        /// </summary>
+        public enum eSOModuleID
+        {
+            PCM = 1,
+            POLICY = 2,
+            ECPGroupEmail = 3,
+            ActivityManagement = 4,
+            ChangeManagement = 5,
+            CaseManagement = 6,
+            Testing = 7
+        }
     }
 }

@@ -64,6 +64,20 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         }
 
         /// <summary>
+        /// Base64 of the text's UTF-8 bytes; null gives an empty string.
+        /// </summary>
+        public static string String2Base64(this string text)
+        {
+            string result = string.Empty;
+            try
+            {
+                result = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(text));
+            }
+            catch (Exception ex) { LogWriterFactory.GetLogWriter("").LogException(ex); }
+            return result;
+        }
+
+        /// <summary>
         /// The text a base64 string holds (system ANSI code page, as the parts' own copies decode);
         /// bad base64 gives an empty string.
         /// </summary>

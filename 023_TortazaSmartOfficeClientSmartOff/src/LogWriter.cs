@@ -13,7 +13,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
     public interface ILogWriter
     {
         void LogMessage(string logtext);
-        void LogMessage(string logtext, bool reformatXml);
+        void LogMessage(string logtext, bool reformatxml);
         void LogException(Exception ex);
         void LogException(string logtext);
         void Flush();
@@ -97,11 +97,11 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
             LogMessage(logtext, false);
         }
 
-        public void LogMessage(string logtext, bool reformatXml)
+        public void LogMessage(string logtext, bool reformatxml)
         {
             try
             {
-                if (reformatXml)
+                if (reformatxml)
                 {
                     try { logtext = XDocument.Parse(logtext).ToString(); }
                     catch (Exception) { }

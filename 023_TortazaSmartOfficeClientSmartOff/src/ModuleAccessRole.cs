@@ -9,6 +9,8 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         ADD_ACCESS = 1,
         MODIFY_ACCESS = 2,
         DELETE_ACCESS = 3,
-        RUNREPORT_ACCESS = 4
+        RUNREPORT_ACCESS = 4,
+        MODULEACCESS_ADD = ADD_ACCESS,
+        MODULEACCESS_MODIFY = MODIFY_ACCESS
     }
 }

@@ -199,6 +199,14 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
 			{
 			}
 		}
+
+		/// <summary>
+		/// Writes the value with the kind Windows infers from its type (a string as REG_SZ).
+		/// </summary>
+		public static void SetRegValue(RegistryKey RootKey, string regpath, string regkey, object regval)
+		{
+			SetRegValue(RootKey, regpath, regkey, regval, RegistryValueKind.Unknown);
+		}
 		#endregion RegistrySetValue
 
 		#region RegistryGetValue

@@ -803,6 +803,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         public enum eStatus
         {
             OK = 0,
+            SUCCESS = OK,
             Error = 1
         }
         #endregion

@@ -220,6 +220,161 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         }
 
         /// <summary>
+        /// A unique number (the first 8 bytes of a new GUID as a signed 64-bit integer), used in
+        /// request and response file names.
+        /// </summary>
+        public static string GetUniqueNo()
+        {
+            string uniqno = string.Empty;
+            try
+            {
+                byte[] _byte = Guid.NewGuid().ToByteArray();
+                long i = BitConverter.ToInt64(_byte, 0);
+                uniqno = Convert.ToString(i);
+            }
+            catch (Exception)
+            { }
+            return uniqno;
+        }
+
+        /// <summary>
+        /// The last dotted part of Outlook's CurVer ProgID, for example "16", or empty.
+        /// </summary>
+        public static string GetOutlookVersion()
+        {
+            string version = string.Empty;
+            try
+            {
+                RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(REG_PATH_OUTLOOK, false);
+                if (key != null)
+                {
+                    string curVer = (string)key.GetValue(string.Empty, string.Empty);
+                    version = curVer.Substring(curVer.LastIndexOf(".") + 1);
+                    key.Close();
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return version;
+        }
+
+        /// <summary>
+        /// The browser's major version (HKLM Software\Microsoft\Internet Explorer, svcVersion, else
+        /// Version), or 0 when the key is missing or the value does not parse.
+        /// </summary>
+        public static int GetIEVersion()
+        {
+            int major = 0;
+            try
+            {
+                RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Internet Explorer", false);
+                if (key != null)
+                {
+                    string value = (string)key.GetValue("svcVersion", string.Empty);
+                    if (string.IsNullOrEmpty(value))
+                    {
+                        value = (string)key.GetValue("Version", string.Empty);
+                    }
+                    if (!string.IsNullOrEmpty(value))
+                    {
+                        major = new Version(value).Major;
+                    }
+                    key.Close();
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return major;
+        }
+
+        /// <summary>
+        /// True on Windows Vista (NT 6.0) and later.
+        /// </summary>
+        public static bool IsVistaOrAbove()
+        {
+            OperatingSystem os = Environment.OSVersion;
+            return os.Platform == PlatformID.Win32NT && os.Version.Major >= 6;
+        }
+
+        /// <summary>
+        /// The 32-bit Program Files folder (Program Files (x86) on a 64-bit system), where the
+        /// browser and the suite's 32-bit programs are installed.
+        /// </summary>
+        public static string GetProgramFilesPath()
+        {
+            return Environment.GetFolderPath(Is64bitPlatform() ? Environment.SpecialFolder.ProgramFilesX86 : Environment.SpecialFolder.ProgramFiles);
+        }
+
+        /// <summary>
+        /// %APPDATA%\Tortaza Inc\SODI Cache\DialogSettings.xml: the dialogs' kept choices
+        /// (&lt;DialogSettings&gt;&lt;app name=""&gt;&lt;setting key=""&gt;value...).
+        /// </summary>
+        private static string GetDialogSettingsPath()
+        {
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Constants.DIR_ROOT_NAME, "SODI Cache", "DialogSettings.xml");
+        }
+
+        /// <summary>
+        /// The value kept for a dialog of an application, or empty.
+        /// </summary>
+        public static string ReadDialogSetting(string appName, string key)
+        {
+            string value = string.Empty;
+            try
+            {
+                string path = GetDialogSettingsPath();
+                if (File.Exists(path))
+                {
+                    System.Xml.Linq.XElement setting = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Where(
+                        System.Xml.Linq.XDocument.Load(path).Descendants("setting"),
+                        e => (string)e.Attribute("key") == key && (string)e.Parent.Attribute("name") == appName));
+                    if (setting != null)
+                        value = setting.Value;
+                }
+            }
+            catch (Exception ex) { LogWriterFactory.GetLogWriter("").LogException(ex); }
+            return value;
+        }
+
+        /// <summary>
+        /// Keeps a value for a dialog of an application.
+        /// </summary>
+        public static void WriteDialogSettings(string appName, string key, string value)
+        {
+            try
+            {
+                string path = GetDialogSettingsPath();
+                System.Xml.Linq.XDocument doc = File.Exists(path) ? System.Xml.Linq.XDocument.Load(path) : new System.Xml.Linq.XDocument(new System.Xml.Linq.XElement("DialogSettings"));
+                System.Xml.Linq.XElement app = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Where(doc.Root.Elements("app"), e => (string)e.Attribute("name") == appName));
+                if (app == null)
+                {
+                    app = new System.Xml.Linq.XElement("app", new System.Xml.Linq.XAttribute("name", appName));
+                    doc.Root.Add(app);
+                }
+                System.Xml.Linq.XElement setting = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Where(app.Elements("setting"), e => (string)e.Attribute("key") == key));
+                if (setting == null)
+                {
+                    setting = new System.Xml.Linq.XElement("setting", new System.Xml.Linq.XAttribute("key", key));
+                    app.Add(setting);
+                }
+                setting.Value = value ?? string.Empty;
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                doc.Save(path);
+            }
+            catch (Exception ex) { LogWriterFactory.GetLogWriter("").LogException(ex); }
+        }
+
+        /// <summary>
+        /// True when the user chose not to see the dialog again (its kept value is true).
+        /// </summary>
+        public static bool HideDialog(string appName, string key)
+        {
+            return Converter.ToBool(ReadDialogSetting(appName, key));
+        }
+
+        /// <summary>
         /// The part at index of the text split on delimeter; a negative index counts from the end
         /// (-1 is the last part). Out of range or null gives an empty string.
         /// </summary>

@@ -171,17 +171,17 @@ namespace Tortaza.SmartOffice.Client.SOProLauncher
                     case eInputInfo.ONLY_PROCESS:
                         SBDXOHelper sbdxo = new SBDXOHelper();
                         SBDXOHelper.eSessionStatus sessionStatus = sbdxo.CheckUserSession(_userid, true);
-                        if (sessionStatus == SBDXOHelper.eSessionStatus.ROT_ISSUE)
+                        if (sessionStatus == SBDXOHelper.eSessionStatus.HAS_ROT_ISSUE)
                         {
                             MessageBox.Show(ResourceHelper.MSG_ROT_ISSUE, ResourceHelper.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                             Util.LogMessage("ROT issue.");
                         }
-                        else if (sessionStatus == SBDXOHelper.eSessionStatus.INACTIVE)
+                        else if (sessionStatus == SBDXOHelper.eSessionStatus.SESSION_NOT_FOUND)
                         {
                             MessageBox.Show(ResourceHelper.MSG_NOSESSION_FOUND, ResourceHelper.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                             Util.LogMessage("No session found.");
                         }
-                        else if (sessionStatus == SBDXOHelper.eSessionStatus.INVALID)
+                        else if (sessionStatus == SBDXOHelper.eSessionStatus.SESSION_NOT_VALID)
                         {
                             MessageBox.Show(ResourceHelper.MSG_WRONG_CREDENTIAL, ResourceHelper.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                             Util.LogMessage("Session not valid.");
@@ -198,7 +198,7 @@ namespace Tortaza.SmartOffice.Client.SOProLauncher
                         sbdxo = new SBDXOHelper();
                         sessionStatus = sbdxo.ValidateSession(_userid, _sitename);
 
-                        if (sessionStatus != SBDXOHelper.eSessionStatus.ACTIVE)
+                        if (sessionStatus != SBDXOHelper.eSessionStatus.SESSION_VALID)
                         {
                             if (IsFileExpired())
                             {
@@ -210,12 +210,12 @@ namespace Tortaza.SmartOffice.Client.SOProLauncher
                             sessionStatus = sbdxo.CheckUserSessionSSO(_userid, _sitename, sDXO);
                         }
 
-                        if (sessionStatus == SBDXOHelper.eSessionStatus.ACTIVE)
+                        if (sessionStatus == SBDXOHelper.eSessionStatus.SESSION_VALID)
                         {
                             string processPath = GetFile(xProcess);
                             bRet = LaunchApp(processPath);
                         }
-                        else if (sessionStatus == SBDXOHelper.eSessionStatus.ROT_ISSUE)
+                        else if (sessionStatus == SBDXOHelper.eSessionStatus.HAS_ROT_ISSUE)
                         {
                             MessageBox.Show(ResourceHelper.MSG_ROT_ISSUE, ResourceHelper.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                             Util.LogMessage("ROT issue.");

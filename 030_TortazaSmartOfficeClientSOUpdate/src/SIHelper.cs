@@ -13,6 +13,7 @@ using Util = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util;
 using Registry = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Registry;
 using SIRequestStatus = Tortaza.SmartOffice.Client.SmartOfficeClientLib.SIRequestStatus;
 using FileEx = Tortaza.SmartOffice.Client.SmartOfficeClientLib.FileEx;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 
 
 namespace Tortaza.SmartOffice.Client.SOUpdater
@@ -838,8 +839,8 @@ namespace Tortaza.SmartOffice.Client.SOUpdater
             {
                 // The request is passed to the server through a request file and a response file;
                 // the answer is read back only when the send reports success.
-                string _strrequestpath = Util.GetRequestFile(requestnode.OuterXml);
-                string _strrespponsepath = Util.GetResponseFile();
+                string _strrequestpath = new Util().GetRequestFile(requestnode.OuterXml);
+                string _strrespponsepath = new Util().GetResponseFile();
 
                 LogWriter.LogMessage(requestnode.OuterXml, true);
 
@@ -1006,7 +1007,7 @@ namespace Tortaza.SmartOffice.Client.SOUpdater
             {
                 // Any status other than OK counts as failure, and so does an exception from the
                 // link helper.
-                _result = (_SBDXOLinkHelper.SendFile(reqFile, resFile).Status == Tortaza.SmartOffice.Client.SmartOfficeClientLib.SIRequestStatus.eStatus.SI_REQUEST_OK);
+                _result = (_SBDXOLinkHelper.SendFile(reqFile, resFile).Status == Tortaza.SmartOffice.Client.SmartOfficeClientLib.SIRequestStatus.eStatus.OK);
             }
             catch (Exception ex)
             {

@@ -12,5 +12,16 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO.Properties {
                 return defaultInstance;
             }
         }
+
+        /// <summary>
+        /// Address of the XML engine that the sign-in dialog signs in to; set in SmartBridgeDXO.exe.config.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string XmlEngineUrl {
+            get {
+                return ((string)(this["XmlEngineUrl"]));
+            }
+        }
     }
 }

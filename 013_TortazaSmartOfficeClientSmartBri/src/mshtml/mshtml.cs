@@ -39,6 +39,11 @@ namespace mshtml
         object item([In, Optional, MarshalAs(UnmanagedType.Struct)] object name, [In, Optional, MarshalAs(UnmanagedType.Struct)] object index);
     }
 
+    [ComImport, TypeIdentifier, Guid("626FC520-A41E-11CF-A731-00A0C9082637")]
+    public interface IHTMLDocument
+    {
+    }
+
     [ComImport, TypeIdentifier, Guid("332C4425-26CB-11D0-B483-00C04FD90119")]
     public interface IHTMLDocument2 : IHTMLDocument
     {

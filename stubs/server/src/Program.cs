@@ -27,7 +27,8 @@
 //        two terms with nothing between = and), grouped by nested <condition>...</condition>.
 //        P is a column name, "id", or a dotted path through sub-elements / referenced records
 //        ("Office.OfficeName", "Phones.Phone.Number"). OP: eq ne lt le gt ge starts like(% and _) contains
-//        in(any <v>) isnull notnull. eq also matches an id "Obj.<office>.<n>" by its last part <n>.
+//        in(any <v>, each may be a comma list "1,3,6") isnull notnull. An id on the object element
+//        (<Letter id="Letter.1.3">) returns that record only. eq also matches an id "Obj.<office>.<n>" by its last part <n>.
 //        Paging: with pagesize N the first answer holds N records and searchid="sN"; send the same request
 //        again with searchid="sN" for the next page; more="true|false" tells whether pages remain.
 //        Objects whose name contains "License" answer no records (no licence is granted).
@@ -37,6 +38,8 @@
 //    <transaction> insert/update/delete/search elements, or whole <request> elements (their header
 //        ignored) </transaction>   all-or-nothing: on an error nothing of it is kept
 //    <get><lookup id="19"/>...</get>                 lookups from data.xml
+//    <mnemonic><object><Contact id="Contact.1.2"/><Policy id="Policy.1.2"/></object><codes><code name="PlanName"/></codes></mnemonic>
+//        merge code values: a code is a column or dotted path of the policy (when given), else of the contact
 //    <catalog><Contact/>...</catalog>                column list computed from the object's records
 //    <method><GetConfiguration><key>devcpp.smartbridgedxo</key></GetConfiguration>
 //            <GetLookupRelation><childLookupId>CLT0412CD</childLookupId><parentLookupValue>-1</parentLookupValue></GetLookupRelation>
@@ -48,6 +51,7 @@
 //        <insert><Contact id="Contact.1.7"/></insert>      <update><Contact id="Contact.1.2"/></update>
 //        <delete><Contact id="Contact.1.2"/></delete>      <transaction>...one answer element per operation...</transaction>
 //        <get><lookup id="19"><value index="P">Prospect</value>...</lookup></get>   (unknown id: <lookup id="x"/>)
+//        <mnemonic><code name="PlanName">Term 20</code><code name="Nope" error="Unknown merge code"/></mnemonic>
 //        <catalog><Contact><prop name="LastName" search="true"/>...</Contact></catalog>
 //        <method><GetConfiguration>ESCAPED TEXT</GetConfiguration><GetLookupRelation>ESCAPED TEXT</GetLookupRelation></method>
 //        <_status>OK</_status>

@@ -186,6 +186,7 @@ namespace SmartOfficeServer
                                      ?? new XElement("lookup", new XAttribute("id", (string)l.Attribute("id") ?? "")))));
                 case "catalog": return new XElement("catalog", op.Elements().Select(Catalog));
                 case "method": return new XElement("method", op.Elements().Select(Method));
+                case "mnemonic": return Mnemonic(op);
             }
             throw new SIError(1001, "Unknown request element " + op.Name);
         }
@@ -198,7 +199,9 @@ namespace SmartOfficeServer
             if (!_cursors.ContainsKey(searchId))
             {
                 searchId = "s" + (++_searchNo);
-                _cursors[searchId] = new Cursor { Rows = Find(shape.Name.LocalName, op.Element("condition")).ToList() };
+                string byId = (string)shape.Attribute("id") ?? "";
+                _cursors[searchId] = new Cursor { Rows = Find(shape.Name.LocalName, op.Element("condition"))
+                    .Where(r => byId.Length == 0 || (string)r.Attribute("id") == byId).ToList() };
             }
             Cursor cursor = _cursors[searchId];
             int total = cursor.Rows.Count, size = (int?)op.Attribute("pagesize") ?? 0;
@@ -253,6 +256,19 @@ namespace SmartOfficeServer
             string id = (string)item.Attribute("id") ?? "";
             return Records.Elements(item.Name).FirstOrDefault(r => (string)r.Attribute("id") == id)
                 ?? throw new SIError(1002, "Record not found: " + item.Name + " " + id);
+        }
+
+        /// <summary>Merge code values: each code is a column (or dotted path) of the given policy, else of the contact.</summary>
+        private XElement Mnemonic(XElement op)
+        {
+            var records = op.Element("object")?.Elements().Select(ById).ToList() ?? new List<XElement>();
+            return new XElement("mnemonic", op.Element("codes")?.Elements("code").Select(code =>
+            {
+                string name = (string)code.Attribute("name") ?? "";
+                string value = name == "Password" ? null : records.Select(r => Values(r, (name.StartsWith(r.Name + ".") ? name.Substring(r.Name.LocalName.Length + 1) : name).Split('.'), 0)
+                    .FirstOrDefault()).FirstOrDefault(v => v != null);
+                return new XElement("code", new XAttribute("name", name), value == null ? new XAttribute("error", "Unknown merge code") : null, value);
+            }));
         }
 
         private XElement Catalog(XElement item)
@@ -354,7 +370,7 @@ namespace SmartOfficeServer
         private bool Expr(XElement record, XElement expr)
         {
             string op = ((string)expr.Attribute("op") ?? "eq").ToLowerInvariant();
-            var wanted = expr.Elements("v").Select(v => v.Value).ToList();
+            var wanted = expr.Elements("v").SelectMany(v => op == "in" ? v.Value.Split(',') : new[] { v.Value }).ToList();
             var have = Values(record, ((string)expr.Attribute("prop") ?? "").Split('.'), 0).ToList();
             if (op == "isnull") return have.All(string.IsNullOrEmpty);
             if (op == "notnull") return have.Any(h => !string.IsNullOrEmpty(h));
