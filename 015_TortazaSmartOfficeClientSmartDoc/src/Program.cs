@@ -161,13 +161,13 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentBridge
 
                 SBDXOHelper.eSessionStatus status = new SBDXOHelper().CheckUserSession(_UserID, true);
 
-                if (status == SBDXOHelper.eSessionStatus.UserSessionNotExist)
+                if (status == SBDXOHelper.eSessionStatus.SESSION_NOT_FOUND || status == SBDXOHelper.eSessionStatus.SESSION_NOT_VALID)
                 {
                     MessageBox.Show(Resources.MSG_SDI_WRONG_CREDENTIAL, Constants.APP_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 
-                if (status == SBDXOHelper.eSessionStatus.WillHandleSession)
+                if (status == SBDXOHelper.eSessionStatus.HAS_ROT_ISSUE)
                 {
                     //other responsibility is to display appropriate message
                     return;

@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 using System.Xml;
 using System.IO;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 
 namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
 {
@@ -381,7 +382,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
 			try
 			{
 				FileInfo fInfo = new FileInfo(filepath);
-				destfilepath = Config.Instance.FolderToWatch + @"\" + fInfo.Name ;
+				destfilepath = Config.Instance.FolderToWatch + Path.DirectorySeparatorChar + fInfo.Name ;
 
                 // Name clashes in the watch folder go into a fresh time-stamped subfolder, so an
                 // existing watched file is never overwritten.
@@ -389,11 +390,11 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
                 {
                     //If a file with same name exists, copy the file to a unique folder
                     string uniqueId = Util.SmartUtil.GetUniqueDateTimeString();
-                    string destFolder = Config.Instance.FolderToWatch + @"\" + uniqueId;
+                    string destFolder = Config.Instance.FolderToWatch + Path.DirectorySeparatorChar + uniqueId;
                     if (!Directory.Exists(destFolder))
                         Directory.CreateDirectory(destFolder);
 
-                    destfilepath = destFolder + @"\" + fInfo.Name;
+                    destfilepath = destFolder + Path.DirectorySeparatorChar + fInfo.Name;
                 }
 
 				File.Copy(filepath, destfilepath, true);

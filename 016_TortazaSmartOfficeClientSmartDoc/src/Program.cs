@@ -3,9 +3,8 @@ using System.IO;
 using System.Xml;
 using System.Collections;
 using System.Windows.Forms;
-using Tortaza.SmartOffice.Client.SmartDocumentViewer.Util;
+using static Tortaza.SmartOffice.Client.SmartDocumentViewer.Util;
 
-using SmartViewerControl = Tortaza.SmartOffice.Client.SmartDocumentViewer.Controls.Viewer;
 
 namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
 {

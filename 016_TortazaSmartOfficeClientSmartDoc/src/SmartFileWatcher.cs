@@ -73,7 +73,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
                 _FileWatcher.Filter = string.Empty;
                 _FileWatcher.IncludeSubdirectories = true;
 
-                _IsCitrixEnvironment = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.SmartUtil.IsCitrixEnvironment();
+                _IsCitrixEnvironment = Util.SmartUtil.IsCitrixEnvironment();
             }
             catch (Exception ex)
             {

@@ -41,9 +41,13 @@
 //    <mnemonic><object><Contact id="Contact.1.2"/><Policy id="Policy.1.2"/></object><codes><code name="PlanName"/></codes></mnemonic>
 //        merge code values: a code is a column or dotted path of the policy (when given), else of the contact
 //    <catalog><Contact/>...</catalog>                column list computed from the object's records
+//    <mergecodes locale=""/>                         the merge code list of data.xml (<mergecodes><mergecode code name help type category header/>)
 //    <method><GetConfiguration><key>devcpp.smartbridgedxo</key></GetConfiguration>
 //            <GetLookupRelation><childLookupId>CLT0412CD</childLookupId><parentLookupValue>-1</parentLookupValue></GetLookupRelation>
+//            <GetContactsForEmail UniqueID=""><UniqueID/><EmailAddresses>a@b.c,d@e.f</EmailAddresses></GetContactsForEmail>
 //    </method>
+//    Inserted elements may carry refid="R"; in the same request a later column "@R" becomes that record's id and
+//    "@R.Column" that element's column (nested elements with a refid share their record's id).
 //
 //    Answer (same order and names as the operations; _status last):
 //      <response version="1.0">
@@ -60,6 +64,8 @@
 //      e.g. "<devcpp.smartbridgedxo.login_timeout>120</devcpp.smartbridgedxo.login_timeout>".
 //    GetLookupRelation text = "<relation id=..><parent index=..><value index=..>..</value></parent></relation>"
 //      (all parents for parentLookupValue -1, else the parent with that index).
+//    GetContactsForEmail answers elements, not text: <GetContactsForEmail UniqueID=".."><WebAddress><Address>a@b.c</Address>
+//      <Contact id="Contact.1.2">...its columns...</Contact></WebAddress>...</GetContactsForEmail> (no Contact: no match).
 //    Password columns are never returned. The response element always has an attribute (013 cuts the
 //    "<response ...>...</response>" span out of adapter answers).
 //

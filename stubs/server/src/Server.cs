@@ -21,9 +21,11 @@ namespace SmartOfficeServer
         private HttpListener _listener;
         private readonly object _lock = new object();
         private readonly Dictionary<string, Cursor> _cursors = new Dictionary<string, Cursor>();
+        /// <summary>Elements inserted with a refid in the current request: "@refid" in a later column is that record's id, "@refid.Column" its column.</summary>
+        private readonly Dictionary<string, XElement> _refs = new Dictionary<string, XElement>();
         private int _searchNo;
 
-        private class Cursor { public List<XElement> Rows; public int Sent; }
+        private class Cursor { public List<XElement> Rows; public int Sent; public XElement Heading; }
 
         private class SIError : Exception
         {
@@ -163,6 +165,7 @@ namespace SmartOfficeServer
 
         private XElement Process(XElement request, XElement user)
         {
+            _refs.Clear();
             var results = request.Elements().Where(e => e.Name != "header").Select(Operation).ToList();
             if (request.Elements().Any(e => e.Name == "insert" || e.Name == "update" || e.Name == "delete" || e.Name == "transaction"))
                 _data.Save(_path);
@@ -187,6 +190,7 @@ namespace SmartOfficeServer
                 case "catalog": return new XElement("catalog", op.Elements().Select(Catalog));
                 case "method": return new XElement("method", op.Elements().Select(Method));
                 case "mnemonic": return Mnemonic(op);
+                case "mergecodes": return new XElement("mergecodes", _data.Root.Elements("mergecodes").Elements());
             }
             throw new SIError(1001, "Unknown request element " + op.Name);
         }
@@ -227,6 +231,17 @@ namespace SmartOfficeServer
                 .DefaultIfEmpty(0).Max() + 1;
             var record = new XElement(item);
             record.SetAttributeValue("id", prefix + next);
+            foreach (XElement column in record.Descendants().Where(e => !e.HasElements && e.Value.StartsWith("@")).ToList())
+            {
+                string[] parts = column.Value.Substring(1).Split(new[] { '.' }, 2);
+                if (_refs.TryGetValue(parts[0], out XElement target))
+                    column.Value = parts.Length == 1 ? (string)target.Attribute("id") ?? "" : target.Element(parts[1])?.Value ?? "";
+            }
+            foreach (XElement referred in record.DescendantsAndSelf().Where(e => e.Attribute("refid") != null))
+            {
+                if (referred.Attribute("id") == null) referred.SetAttributeValue("id", prefix + next);
+                _refs[(string)referred.Attribute("refid")] = referred;
+            }
             Records.Add(record);
             return new XElement(name, new XAttribute("id", prefix + next));
         }
@@ -254,7 +269,7 @@ namespace SmartOfficeServer
         private XElement ById(XElement item)
         {
             string id = (string)item.Attribute("id") ?? "";
-            return Records.Elements(item.Name).FirstOrDefault(r => (string)r.Attribute("id") == id)
+            return Records.Descendants(item.Name).FirstOrDefault(r => (string)r.Attribute("id") == id)
                 ?? throw new SIError(1002, "Record not found: " + item.Name + " " + id);
         }
 
@@ -265,7 +280,8 @@ namespace SmartOfficeServer
             return new XElement("mnemonic", op.Element("codes")?.Elements("code").Select(code =>
             {
                 string name = (string)code.Attribute("name") ?? "";
-                string value = name == "Password" ? null : records.Select(r => Values(r, (name.StartsWith(r.Name + ".") ? name.Substring(r.Name.LocalName.Length + 1) : name).Split('.'), 0)
+                bool column = name != "Password" && name.Split('.').All(part => { try { System.Xml.XmlConvert.VerifyNCName(part); return true; } catch (Exception) { return false; } });
+                string value = !column ? null : records.Select(r => Values(r, (name.StartsWith(r.Name + ".") ? name.Substring(r.Name.LocalName.Length + 1) : name).Split('.'), 0)
                     .FirstOrDefault()).FirstOrDefault(v => v != null);
                 return new XElement("code", new XAttribute("name", name), value == null ? new XAttribute("error", "Unknown merge code") : null, value);
             }));
@@ -295,9 +311,84 @@ namespace SmartOfficeServer
                         .Select(r => new XElement(r.Name, r.Attributes(), r.Elements("parent").Where(p => parent == "-1" || (string)p.Attribute("index") == parent))
                         .ToString(SaveOptions.DisableFormatting)));
                     break;
+                case "GetContactsForEmail":
+                    // One WebAddress per address asked, with the contacts whose EMail it is (none: no Contact element).
+                    return new XElement(call.Name, call.Attributes(), (call.Element("EmailAddresses")?.Value ?? "")
+                        .Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(a => a.Trim()).Select(address =>
+                        new XElement("WebAddress", new XElement("Address", address), Records.Elements("Contact").Where(c => Same(Field(c, "EMail"), address))
+                            .Select(c => new XElement("Contact", new XAttribute("id", (string)c.Attribute("id")), c.Elements().Where(e => e.Name != "Phones"))))));
+                case "DynamicReport": return DynamicReport(call);
+                case "DynamicReportFilterDetail":
+                    // The report's runtime filter (its FilterData text), for the client's filter dialog.
+                    XElement filtered = Resolve(call.Element("reportId")?.Value.Trim()) ?? throw new SIError(1002, "Report not found");
+                    return new XElement(call.Name, new XElement("reportId", (string)filtered.Attribute("id")), new XElement("FilterData", Field(filtered, "FilterData")));
                 default: throw new SIError(1001, "Unknown method " + call.Name);
             }
             return new XElement(call.Name, text);
+        }
+
+        /// <summary>
+        /// Runs a DynamicReport record (reportName = its id): the records of its Object that pass the
+        /// runtime filter, one row per record with its Columns' paths, PageSize rows a page. The page is
+        /// escaped text "&lt;DynamicReport&gt;&lt;heading&gt;&lt;col type=.. [width=..]&gt;..&lt;/heading&gt;&lt;rows&gt;&lt;row&gt;&lt;col id="0"&gt;..";
+        /// searchKey = the searchid of the previous page's export element.
+        /// </summary>
+        private XElement DynamicReport(XElement call)
+        {
+            string key = call.Element("searchKey")?.Value.Trim() ?? "";
+            if (!_cursors.ContainsKey(key))
+            {
+                XElement report = Resolve(call.Element("reportName")?.Value.Trim()) ?? throw new SIError(1002, "Report not found");
+                var columns = report.Element("Columns")?.Elements("Column").ToList() ?? new List<XElement>();
+                var filter = RuntimeFilter(call.Element("runtimefilter"));
+                key = "r" + (++_searchNo);
+                _cursors[key] = new Cursor
+                {
+                    Heading = new XElement("heading", columns.Select(c => new XElement("col", new XAttribute("type", (string)c.Attribute("type") ?? "string"), c.Attribute("width"), c.Value))),
+                    Rows = Find(Field(report, "Object"), null).Where(r => filter.All(f => f(r))).Select(r => new XElement("row", columns.Select((c, i) =>
+                        new XElement("col", new XAttribute("id", i), Values(r, ((string)c.Attribute("path") ?? "").Split('.'), 0).FirstOrDefault() ?? "")))).ToList()
+                };
+            }
+            Cursor cursor = _cursors[key];
+            int size = int.TryParse(Field(Resolve(call.Element("reportName")?.Value.Trim()), "PageSize"), out int n) && n > 0 ? n : 100;
+            var page = cursor.Rows.Skip(cursor.Sent).Take(size).ToList();
+            cursor.Sent += page.Count;
+            bool more = cursor.Sent < cursor.Rows.Count;
+            if (!more) _cursors.Remove(key);
+            return new XElement(call.Name, new XElement("export", new XAttribute("total", cursor.Rows.Count), new XAttribute("more", more ? "true" : "false"),
+                new XAttribute("searchid", more ? key : ""), new XElement("DynamicReport", cursor.Heading, new XElement("rows", page)).ToString(SaveOptions.DisableFormatting)));
+        }
+
+        /// <summary>
+        /// The runtime filter's element terms (colName, sqlop, value or value1/value2; "not ..." negates) as
+        /// tests on a record. Date-template values ("bs:...") and popular dates are not computed here.
+        /// </summary>
+        private List<Func<XElement, bool>> RuntimeFilter(XElement runtime)
+        {
+            var tests = new List<Func<XElement, bool>>();
+            if (runtime == null || (!runtime.HasElements && runtime.Value.Trim().Length == 0)) return tests;
+            XElement filter = runtime.HasElements ? runtime : XElement.Parse("<f>" + runtime.Value + "</f>");
+            foreach (XElement e in filter.Descendants("element"))
+            {
+                string col = (string)e.Attribute("colName") ?? "", sqlop = ((string)e.Attribute("sqlop") ?? "").Trim().ToLowerInvariant();
+                string value = (string)e.Attribute("value") ?? "", v1 = (string)e.Attribute("value1") ?? "", v2 = (string)e.Attribute("value2") ?? "";
+                bool not = sqlop.StartsWith("not ");
+                string op = not ? sqlop.Substring(4) : sqlop;
+                if (col.Length == 0 || value.StartsWith("bs:") || v1.StartsWith("bs:") || op == "popular dates") continue;
+                var terms = new List<XElement>();
+                XElement Term(string o, string v) => new XElement("expr", new XAttribute("prop", col), new XAttribute("op", o), new XElement("v", v));
+                switch (op)
+                {
+                    case "eq": case "lt": case "gt": case "like": terms.Add(Term(op, value)); break;
+                    case "contn": terms.Add(Term("contains", value)); break;
+                    case "isnull": case "blank": terms.Add(Term("isnull", "")); break;
+                    case "notnull": case "notblank": terms.Add(Term("notnull", "")); break;
+                    case "bt": case "range": terms.Add(Term("ge", v1)); terms.Add(Term("le", v2)); break;
+                    default: throw new SIError(1001, "Unknown filter operator " + sqlop);
+                }
+                tests.Add(r => terms.All(t => Expr(r, t)) != not);
+            }
+            return tests;
         }
 
         #endregion

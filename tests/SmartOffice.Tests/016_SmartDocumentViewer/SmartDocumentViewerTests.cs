@@ -1,0 +1,89 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using Tortaza.SmartOffice.Client.SmartBridgeDXO;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
+using Xunit;
+using Form_Main = Tortaza.SmartOffice.Client.SmartDocumentViewer.Form_Main;
+using ImageObject = Tortaza.SmartOffice.Client.SmartDocumentViewer.ImageObject;
+using ViewerUtil = Tortaza.SmartOffice.Client.SmartDocumentViewer.Util;
+
+namespace SmartOffice.Tests.SmartDocumentViewer
+{
+    /// <summary>
+    /// SmartDocumentViewer (016) against the server stand-in (on a copy of its data file), with the
+    /// session of SmartBridgeDXO (013).
+    /// </summary>
+    [Collection("ROT")]
+    public class SmartDocumentViewerTests : IDisposable
+    {
+        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+        readonly string _data = Path.GetTempFileName();
+        readonly SmartOfficeServer.Server _server;
+        readonly FormMain _bridge = new FormMain();
+        readonly Form_Main _viewer = new Form_Main();
+
+        public SmartDocumentViewerTests()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", "server", "data.xml"))) dir = Path.GetDirectoryName(dir);
+            File.Copy(Path.Combine(dir, "stubs", "server", "data.xml"), _data, true);
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            _server = new SmartOfficeServer.Server(_data);
+            _server.Start(port);
+            string url = "http://127.0.0.1:" + port + "/";
+            Assert.True(_bridge.LoginFromDXOXml($"<dxo><url>{url}</url><sourl>{url}</sourl><office>Main</office><user>jdoe</user><password>Passw0rd!</password></dxo>"));
+        }
+
+        public void Dispose()
+        {
+            _bridge.Logout();
+            _bridge.Dispose();
+            _viewer.Dispose();
+            _server.Dispose();
+            File.Delete(_data);
+        }
+
+        object Call(string name, params object[] args) => typeof(Form_Main).GetMethod(name, Any).Invoke(_viewer, args);
+
+        [Fact]
+        public void ImageIsDownloadedAndSavedChangesAreUploaded()
+        {
+            _viewer.ImageId = "Image.1.1";
+            var image = (SmartObject)Call("DownloadFile", false);
+            string file = image.GetAttrValue(ImageObject.FILETOWATCH);
+            Assert.EndsWith("SCAN.PNG", file);
+            Assert.Equal(67, new FileInfo(file).Length);
+
+            // Run adds the document to the watch list once watching starts; the user then saves it.
+            ((Hashtable)typeof(Form_Main).GetField("_FilesToWatch", Any).GetValue(_viewer)).Add("Image.1.1", image);
+            File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+            Assert.True((bool)Call("UploadFile", file));
+            Assert.Contains("<ImageData>AQID</ImageData>", File.ReadAllText(_data));
+
+            // An unknown document gives nothing to open.
+            _viewer.ImageId = "Image.1.99";
+            Assert.Null(Call("DownloadFile", true));
+        }
+
+        [Fact]
+        public void AttachmentAndArchivedMailAreWrittenForOpening()
+        {
+            string attachment = (string)Call("GetLinkedFile", "EZMailAttachment.1.1", false);
+            Assert.EndsWith("NOTE.TXT", attachment);
+            Assert.Equal("Policy P-1001 renewal note.\n", File.ReadAllText(attachment));
+
+            string download = ViewerUtil.SmartUtil.GetTempDirectory(false, true);
+            _viewer.EzmailId = "EZMail.1.1";
+            Call("OpenEzmail");
+            FileInfo mail = new DirectoryInfo(download).GetFiles("Renewal.eml", SearchOption.AllDirectories)[0];
+            Assert.Contains("Please renew policy P-1001.", File.ReadAllText(mail.FullName));
+        }
+    }
+}
