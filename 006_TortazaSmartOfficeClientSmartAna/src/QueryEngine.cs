@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Management;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Tortaza.SmartOffice.Client.SmartAnalyser8.Windows;
 using WindowsUtil = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util;
 

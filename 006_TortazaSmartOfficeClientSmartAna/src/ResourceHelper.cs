@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using System.Resources;
-using Tortaza.Common;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.SORC;
 
 namespace Tortaza.SmartOffice.Client.SmartAnalyser8

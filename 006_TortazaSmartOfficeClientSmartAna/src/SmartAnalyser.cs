@@ -11,6 +11,7 @@ using Microsoft.Win32;
 using System.Windows.Forms;
 using System.Security.Principal;
 using System.Security.AccessControl;
+using Tortaza.SmartOffice.Client.SmartAnalyser8Lib;
 
 namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Xml;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 
 namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 {

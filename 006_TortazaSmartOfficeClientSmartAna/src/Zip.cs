@@ -7,13 +7,14 @@ using System.IO;
 using Xceed.Zip;
 using Xceed.FileSystem;
 using Xceed.Compression;
+using Tortaza.SmartOffice.Client.SmartAnalyser8;
 
-namespace Tortaza.SmartOffice.Client.SmartAnalyser8
+namespace Tortaza.SmartOffice.Client.XceedLibEx
 {
     /// <summary>
     /// Class to ZIP files
     /// </summary>
-    internal class Zip
+    public class Zip
     {
         private System.Collections.ArrayList _files = new ArrayList();
         #region "Properties"

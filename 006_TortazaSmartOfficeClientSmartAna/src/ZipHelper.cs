@@ -3,6 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 
 using System.IO;
+using Tortaza.SmartOffice.Client.XceedLibEx;
 
 namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 {

@@ -53,9 +53,9 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
                     Process.Start(Directory.GetParent(zipfilepath).FullName);
                     return;
                 }
-                // The account is always reached over https with the default endpoint suffix built
-                // by the storage library.
-                CloudStorageAccount storageAccount = CloudStorageAccount.Parse(string.Format("DefaultEndpointsProtocol=https;AccountName={0};AccountKey={1}", accountname, accountkey));
+                // The account is reached at the configured blob end point, or over https with the
+                // default endpoint suffix built by the storage library when none is set.
+                CloudStorageAccount storageAccount = CloudStorageAccount.Parse(string.Format("DefaultEndpointsProtocol=https;AccountName={0};AccountKey={1}", accountname, accountkey) + (string.IsNullOrEmpty(endpoint) ? string.Empty : ";BlobEndpoint=" + endpoint));
 
                 //// Create the blob client.
                 CloudBlobClient blobClient = storageAccount.CreateCloudBlobClient();

@@ -804,7 +804,8 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         {
             OK = 0,
             SUCCESS = OK,
-            Error = 1
+            Error = 1,
+            VALIDATION_FAILED = Error
         }
         #endregion
 

@@ -531,6 +531,29 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
             bool result = false;
             try
             {
+                result = IsUserInAdministratorsGroupByPrincipal();
+            }
+            catch (Exception ex)
+            {
+                LogWriterFactory.GetLogWriter(string.Empty).LogException(ex);
+                // When the group lookup throws, for example when the account cannot be resolved
+                // through the machine context, the answer falls back to the token-based check,
+                // which leans toward true on failure.
+                result = IsUserAdministratorEx();
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// The group lookup of IsUserInAdministratorsGroup, in a method of its own so that a
+        /// runtime without System.DirectoryServices.AccountManagement (Mono) fails inside the
+        /// caller's try and gets the token-based fallback.
+        /// </summary>
+        private static bool IsUserInAdministratorsGroupByPrincipal()
+        {
+            bool result = false;
+            {
                 // The machine context is only held open for disposal; the groups come from
                 // UserPrincipal.Current, which resolves on its own.
                 using (PrincipalContext pc = new PrincipalContext(ContextType.Machine, null))
@@ -550,14 +573,6 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
                         }
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                LogWriterFactory.GetLogWriter(string.Empty).LogException(ex);
-                // When the group lookup throws, for example when the account cannot be resolved
-                // through the machine context, the answer falls back to the token-based check,
-                // which leans toward true on failure.
-                result = IsUserAdministratorEx();
             }
 
             return result;

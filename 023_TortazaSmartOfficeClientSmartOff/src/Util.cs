@@ -499,5 +499,32 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
             } while (File.Exists(path));
             return path;
         }
+
+        /// <summary>
+        /// Deletes every character that Windows forbids in file names, in place, so the result is
+        /// a single name, never a path.
+        /// </summary>
+        public static void MakeValidFileName(ref string filename)
+        {
+            try
+            {
+                char[] invalidFileNameChars = Path.GetInvalidFileNameChars();
+                int index = filename.IndexOfAny(invalidFileNameChars);
+                while (index > -1)
+                {
+                    filename = filename.Remove(index, 1);
+                    index = filename.IndexOfAny(invalidFileNameChars);
+                }
+            }
+            catch (Exception ex) { LogWriterFactory.GetLogWriter("").LogException(ex); }
+        }
+
+        /// <summary>
+        /// The installed Excel version, as SystemInfo reads it.
+        /// </summary>
+        public static string GetExcelVersion()
+        {
+            return SystemInfo.GetExcelVersion();
+        }
     }
 }

@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using Microsoft.Win32;
+using SmartOffice.Tests.SmartOfficeAnalyzer;
+using Tortaza.SmartOffice.Client.SmartAnalyser8;
+using Xunit;
+
+namespace SmartOffice.Tests.SmartAnalyser8
+{
+    /// <summary>
+    /// The SmartAnalyser8 ActiveX (006) as the report page's script calls it: its public methods,
+    /// on this machine's values and Mono's registry.
+    /// </summary>
+    [Collection("SmartAnalyser8")]
+    public class SmartAnalyserTests
+    {
+        const string IS = @"Software\Microsoft\Windows\CurrentVersion\Internet Settings";
+        static readonly string Temp = Path.Combine(Path.GetTempPath(), "Tortaza Inc", "SmartAnalyzer", "Temp");
+
+        static object Value(RegistryKey root, string path, string name)
+        {
+            using (RegistryKey key = root.OpenSubKey(path))
+                return key?.GetValue(name);
+        }
+
+        [Fact]
+        public void AnalyzePCWritesTheHtmlReportOfThisMachine()
+        {
+            File.Delete(Path.Combine(Temp, "SmartAnalyzer.html"));
+
+            new SmartAnalyser().AnalyzePC();
+
+            string html = File.ReadAllText(Path.Combine(Temp, "SmartAnalyzer.html"));
+            Assert.Contains(Environment.MachineName, html);
+            Assert.Contains(Environment.UserName, html);
+            Assert.Contains("clsid:81F8D761-F590-4E5F-B22E-0A6432F09503", html);
+            Assert.Contains("SmartAnalyzer.RepairPlugins()", html);
+            // Corp 7's trusted site is always added.
+            Assert.Equal(2, Value(Registry.CurrentUser, IS + @"\ZoneMap\Domains\sdi.smartoffice.example", "*"));
+        }
+
+        [Fact]
+        public void ClearCacheDeletesTheBrowserCacheEntries()
+        {
+            // The WinINet stand-in (stubs/wininet) keeps the cache in $INETCACHE.
+            string cache = Path.Combine(Path.GetTempPath(), "inetcache-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(cache);
+            File.WriteAllText(Path.Combine(cache, "page.htm"), "<html/>");
+            File.WriteAllText(Path.Combine(cache, "logo.png"), "png");
+            Environment.SetEnvironmentVariable("INETCACHE", cache);
+            try
+            {
+                using (var boxes = new MessageBoxCloser())
+                {
+                    new SmartAnalyser().ClearCache();
+                    Assert.Contains("SmartAnalyzer", boxes.Captions);
+                }
+                Assert.Empty(Directory.GetFiles(cache));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("INETCACHE", null);
+                Directory.Delete(cache, true);
+            }
+        }
+
+        [Fact]
+        public void FixIESettingsRewritesTheValuesThatBreakTheRules()
+        {
+            const string IE = @"Software\Microsoft\Internet Explorer";
+            object version = Value(Registry.LocalMachine, IE, "svcVersion");
+            using (RegistryKey ie = Registry.LocalMachine.CreateSubKey(IE))
+                ie.SetValue("svcVersion", "11.0.9600.0");
+            using (RegistryKey zone = Registry.CurrentUser.CreateSubKey(IS + @"\Zones\2"))
+            {
+                zone.SetValue("1809", 0, RegistryValueKind.DWord);
+                zone.SetValue("2500", 0, RegistryValueKind.DWord);
+            }
+            try
+            {
+                using (var boxes = new MessageBoxCloser())
+                {
+                    new SmartAnalyser().FixIESettings(0);
+                    Assert.Contains("SmartAnalyzer", boxes.Captions); // restart prompt for 2500 on IE 10+
+                }
+                Assert.Equal(3, Value(Registry.CurrentUser, IS + @"\Zones\2", "1809"));
+                Assert.Equal(3, Value(Registry.CurrentUser, IS + @"\Zones\2", "2500"));
+                Assert.Equal(3, Value(Registry.CurrentUser, IS, "SyncMode5"));
+                Assert.Equal(2, Value(Registry.CurrentUser, IS + @"\ZoneMap\Domains\smartoffice.example", "*"));
+            }
+            finally
+            {
+                using (RegistryKey ie = Registry.LocalMachine.CreateSubKey(IE))
+                {
+                    if (version == null) ie.DeleteValue("svcVersion", false);
+                    else ie.SetValue("svcVersion", version);
+                }
+            }
+        }
+
+        [Fact]
+        public void RepairPluginsClearsTheDisabledItemsOfTheOfficeVersionInUse()
+        {
+            const string curVer = @"Outlook.Application\CurVer";
+            object oldCurVer = Value(Registry.ClassesRoot, curVer, "");
+            string resiliency = @"Software\Microsoft\Office\16.0\Outlook\Resiliency";
+            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(curVer))
+                key.SetValue("", "Outlook.Application.16");
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(resiliency + @"\DisabledItems"))
+                key.SetValue("1", new byte[] { 1, 2 });
+            try
+            {
+                using (var boxes = new MessageBoxCloser())
+                {
+                    new SmartAnalyser().RepairPlugins();
+                    Assert.Contains("SmartAnalyzer", boxes.Captions);
+                }
+                Assert.Null(Registry.CurrentUser.OpenSubKey(resiliency + @"\DisabledItems"));
+                // DoNotDisableAddinList is not checked: Mono's registry gives key names back in
+                // lower case, so the "SmartOffice." add-in names never match here.
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(resiliency, false);
+                if (oldCurVer == null)
+                {
+                    Registry.ClassesRoot.DeleteSubKeyTree(curVer, false);
+                    using (RegistryKey app = Registry.ClassesRoot.OpenSubKey("Outlook.Application"))
+                        if (app != null && app.SubKeyCount == 0 && app.ValueCount == 0) Registry.ClassesRoot.DeleteSubKey("Outlook.Application");
+                }
+                else using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(curVer)) key.SetValue("", oldCurVer);
+            }
+        }
+    }
+}
