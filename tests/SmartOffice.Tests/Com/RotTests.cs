@@ -24,8 +24,9 @@ using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Cryptography;
 var link = new SBDXOLink();
 link.OnGetLoginCredentialEvent += key => new Encryption { EncryptionKey = key }.Encrypt(
     ""<login><url>URL</url><office>Main</office><user>jdoe</user><password>pw1</password></login>"");
-Console.WriteLine(link.RegisterInRot(""YOUR-CREDENTIAL-KEY-GUID""));
+bool registered = link.RegisterInRot(""YOUR-CREDENTIAL-KEY-GUID"");
 link.SetSession(""<user><officeid>7</officeid><userid>3</userid><officename>Main Office</officename><roles>1,2</roles></user>"");
+Console.WriteLine(registered);
 Console.ReadLine();
 ";
 
