@@ -28,7 +28,7 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
 		/// Values are cast directly to Aspose.Words.SaveFormat, so each number must match that
 		/// enum.
 		/// </summary>
-		public enum eSaveFormat { DOC = 10, TEXT = 70, ASPOSEPDF = 40, HTML = 50, XML = 5, RTF = 30, DOCX = 20, MHTML = 51 };
+		public enum eSaveFormat { DOC = 10, TEXT = 70, ASPOSEPDF = 40, HTML = 50, XML = 5, RTF = 30, DOCX = 20, MHTML = 51, FlatOpc = 24 };
 		/// <summary>
 		/// Values are cast directly to Aspose.Words.ViewType.
 		/// </summary>

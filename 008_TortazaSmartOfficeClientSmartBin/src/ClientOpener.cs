@@ -9,8 +9,8 @@ using Tortaza.SmartOffice.Client.AsposeLibEx;
 using Tortaza.SmartOffice.Client.SmartBinder.Util;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Tortaza.SmartOffice.Office.Common;
 using ProgressBar = Tortaza.SmartOffice.Client.SmartBinder.Util.ProgressBar;
+using Constants = Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants;
 namespace Tortaza.SmartOffice.Client.SmartBinder
 {
     class ClientOpener
@@ -728,17 +728,17 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                 if (File.Exists(header))
                 {
                     if (HFP)
-                        word.Copy(header, template, Word.eCopyType.Header, Word.eHeaderFooterType.Prime_Even);
+                        word.Copy(header, template, Word.eCopyType.HEADER, Word.eHeaderFooterType.PRIMARY | Word.eHeaderFooterType.EVEN);
                     else
-                        word.Copy(header, template, Word.eCopyType.Header, Word.eHeaderFooterType.Primary);
+                        word.Copy(header, template, Word.eCopyType.HEADER, Word.eHeaderFooterType.PRIMARY);
                 }
 
                 if (File.Exists(footer))
                 {
                     if (FFP)
-                        word.Copy(footer, template, Word.eCopyType.Footer, Word.eHeaderFooterType.Prime_Even);
+                        word.Copy(footer, template, Word.eCopyType.FOOTER, Word.eHeaderFooterType.PRIMARY | Word.eHeaderFooterType.EVEN);
                     else
-                        word.Copy(footer, template, Word.eCopyType.Footer, Word.eHeaderFooterType.Primary);
+                        word.Copy(footer, template, Word.eCopyType.FOOTER, Word.eHeaderFooterType.PRIMARY);
                 }
             }
             catch (Exception ex)
@@ -786,9 +786,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                         Word word = new Word();
 
                         if (HFP)
-                            word.Copy(hdr_path, docfile, Word.eCopyType.Header, Word.eHeaderFooterType.Prime_Even);
+                            word.Copy(hdr_path, docfile, Word.eCopyType.HEADER, Word.eHeaderFooterType.PRIMARY | Word.eHeaderFooterType.EVEN);
                         else
-                            word.Copy(hdr_path, docfile, Word.eCopyType.Header, Word.eHeaderFooterType.Primary);
+                            word.Copy(hdr_path, docfile, Word.eCopyType.HEADER, Word.eHeaderFooterType.PRIMARY);
                     }
                 }
 
@@ -804,9 +804,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                         Word word = new Word();
 
                         if (FFP)
-                            word.Copy(ftr_path, docfile, Word.eCopyType.Footer, Word.eHeaderFooterType.Prime_Even);
+                            word.Copy(ftr_path, docfile, Word.eCopyType.FOOTER, Word.eHeaderFooterType.PRIMARY | Word.eHeaderFooterType.EVEN);
                         else
-                            word.Copy(ftr_path, docfile, Word.eCopyType.Footer, Word.eHeaderFooterType.Primary);
+                            word.Copy(ftr_path, docfile, Word.eCopyType.FOOTER, Word.eHeaderFooterType.PRIMARY);
                     }
                 }
 
@@ -1184,7 +1184,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
             {
                 //Using aspose copy       
                 Word aword = new Word();
-                aword.Copy(TempFileName, FileName, Word.eCopyType.All, Word.eHeaderFooterType.All);
+                aword.Copy(TempFileName, FileName, Word.eCopyType.HEADER | Word.eCopyType.FOOTER | Word.eCopyType.BODY, Word.eHeaderFooterType.PRIMARY | Word.eHeaderFooterType.FIRST | Word.eHeaderFooterType.EVEN);
             }
             catch (FileCorruptedException)
             {

@@ -3,9 +3,8 @@ using System.Collections;
 using System.IO;
 using System.Windows.Forms;
 using Tortaza.SmartOffice.Client.SmartBinder.Util;
-using Tortaza.SmartOffice.Client.SmartBinder.Util.SFA_1_0;
-using Tortaza.SmartOffice.Client.SmartBinderNotesLib;
 using System.Xml;
+using ProgressBar = Tortaza.SmartOffice.Client.SmartBinder.Util.ProgressBar;
 
 namespace Tortaza.SmartOffice.Client.SmartBinder
 {

@@ -6,9 +6,6 @@ using System.Drawing;
 
 using Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants;
 using Tortaza.SmartOffice.Client.SmartBinder.Util;
-using Tortaza.SmartOffice.Client.SmartBinder.ClientUtility;
-using SmartObject = Tortaza.SmartOffice.Client.SmartBinder.ClientUtility.SmartObject;
-using SmartObjectArray = Tortaza.SmartOffice.Client.SmartBinder.ClientUtility.SmartObjectArray;
 
 namespace Tortaza.SmartOffice.Client.SmartBinder
 {

@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Tortaza.SmartOffice.Client.SmartBinder.Util;
+using ProgressBar = Tortaza.SmartOffice.Client.SmartBinder.Util.ProgressBar;
 
 namespace Tortaza.SmartOffice.Client.SmartBinder
 {

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Tortaza.Common;
 using Tortaza.SmartOffice.Client.SmartBinder.Util;
+using ProgressBar = Tortaza.SmartOffice.Client.SmartBinder.Util.ProgressBar;
 
 namespace Tortaza.SmartOffice.Client.SmartBinder
 {

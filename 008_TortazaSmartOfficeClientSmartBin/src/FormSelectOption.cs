@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Tortaza.SmartOffice.Client.SmartBinder;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
 using Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants;
-using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Configuration;
 
 namespace Tortaza.SmartOffice.Client.SmartBinder
 {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Tortaza.SmartOffice.Client.SmartBinder.Util;
 using System.Xml;
 using System.Security.Principal;
+using ProgressBar = Tortaza.SmartOffice.Client.SmartBinder.Util.ProgressBar;
 namespace Tortaza.SmartOffice.Client.SmartBinder
 {
     static class Program

@@ -8,10 +8,9 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 
 using Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants;
-using Tortaza.SmartOffice.Client.SmartBinder.Properties;
 using Tortaza.SmartOffice.Client.SmartBinder.Util;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
-using Tortaza.SmartOffice.Client.SmartBinder.Docs;
+using Constants = Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants.Constants;
 
 namespace Tortaza.SmartOffice.Client.SmartBinder
 {
@@ -1491,7 +1490,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                 SIRequestStatus status = _SBDXOLinkHelper.SendFile(reqFile, resFile);
                 // Only the OK status counts as success. Any other status leaves the response
                 // empty, and the caller then sees an empty, unvalidated result.
-                bRet = (status.Status == SIRequestStatus.eStatus.SIREQUEST_STATUS_OK) ? true : false;
+                bRet = (status.Status == SIRequestStatus.eStatus.OK) ? true : false;
             }
             catch (Exception ex)
             {

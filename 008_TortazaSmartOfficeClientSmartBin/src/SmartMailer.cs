@@ -9,7 +9,6 @@ using System.Runtime.InteropServices;
 using Tortaza.SmartOffice.Client.SmartBinderNotesLib;
 using Tortaza.SmartOffice.Client.SmartBinder.Util;
 
-using Tortaza.SO.CL;
 using Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants;
 
 namespace Tortaza.SmartOffice.Client.SmartBinder

@@ -55,6 +55,37 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         }
 
         /// <summary>
+        /// The value as text (a registry value, a cell): null gives 0 or false.
+        /// </summary>
+        public static int ToInt(object value)
+        {
+            return ToInt(Convert.ToString(value));
+        }
+
+        public static bool ToBool(object value)
+        {
+            return ToBool(Convert.ToString(value));
+        }
+
+        /// <summary>
+        /// Null, empty or unparsable text gives 0 (invariant culture, so "16.0" is 16).
+        /// </summary>
+        public static double ToDouble(object value)
+        {
+            double result = 0;
+            double.TryParse(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result);
+            return result;
+        }
+
+        /// <summary>
+        /// The index-th part of the text split by the delimiter (Util.GetSubStrByIndex).
+        /// </summary>
+        public static string GetSubStrByIndex(this string value, string delimeter, int index)
+        {
+            return Util.GetSubStrByIndex(value, delimeter, index);
+        }
+
+        /// <summary>
         /// The text with the XML special characters escaped, so it can stand as an element value;
         /// null gives an empty string.
         /// </summary>

@@ -413,6 +413,17 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         }
 
         /// <summary>
+        /// Opens the SmartOffice setup page in the browser; an address without a scheme is taken
+        /// as http (the completed address is handed back).
+        /// </summary>
+        public static void LaunchSOASetupURL(ref string url)
+        {
+            if (string.IsNullOrEmpty(url)) return;
+            if (!Uri.IsWellFormedUriString(url, UriKind.Absolute)) url = "http://" + url.TrimStart('/');
+            System.Diagnostics.Process.Start(url);
+        }
+
+        /// <summary>
         /// DisplayVersion of the first installed product (HKLM ...\Uninstall\{product code}) whose
         /// Publisher and DisplayName start with the given texts; empty when none is installed.
         /// </summary>

@@ -198,5 +198,28 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants
         public static readonly string METHOD_EMAIL = "2";
         public static readonly string METHOD_REPRINT = "11";
         public static readonly string METHOD_RESEND = "12";
+
+        /// <summary>
+        /// Letter type codes of the letter records (the same numbers as eLetterType).
+        /// </summary>
+        public enum LetterTypes
+        {
+            LETTER = 1,
+            LABLES = 4,
+            HEADERFOOTER = 6,
+            SIGNATURE = 8,
+            REPORT = 100
+        }
+
+        /// <summary>
+        /// Link table codes sent with a letter-contact record (the SmartOffice table ids).
+        /// </summary>
+        public enum LinkTables
+        {
+            ClientId = 1,
+            OfficeId = 40,
+            QuotesId = 41,
+            CompanyID = 303
+        }
     }
 }

@@ -145,6 +145,13 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants
         TEMPLATE = 5,
         HEADER_FOOTER = 6,
         SIGNATURE = 8,
-        REPORT = 100
+        REPORT = 100,
+        // The names ClientOpener uses for the same codes.
+        Contact = LETTER,
+        Letter = FORM_LETTER,
+        Envelope = ENVELOP,
+        Label = LABEL,
+        Template = TEMPLATE,
+        Header_Footer = HEADER_FOOTER
     }
 }

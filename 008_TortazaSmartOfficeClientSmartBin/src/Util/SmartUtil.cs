@@ -21,6 +21,7 @@ using Tortaza.SmartOffice.Client.XceedLibEx;
 using Tortaza.SmartOffice.Client.AsposeLibEx;
 
 using Microsoft.Win32;
+using Constants = Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants.Constants;
 
 namespace Tortaza.SmartOffice.Client.SmartBinder.Util
 {
@@ -1675,27 +1676,27 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
             {
                 //from http://support2.microsoft.com/kb/q97925/
 
-                if (hwnd == Tortaza.SmartOffice.Client.SmartOfficeClientLib.NativeMethods.GetForegroundWindow())
+                if (hwnd == Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows.Native.GetForegroundWindow())
                     return;
 
                 // The value named as a thread id here is the return of GetWindowThreadProcessId
                 // for the current foreground window.
-                IntPtr fwndThreadID = Tortaza.SmartOffice.Client.SmartOfficeClientLib.NativeMethods.GetWindowThreadProcessId(Tortaza.SmartOffice.Client.SmartOfficeClientLib.NativeMethods.GetForegroundWindow(), IntPtr.Zero);
+                IntPtr fwndThreadID = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows.Native.GetWindowThreadProcessId(Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows.Native.GetForegroundWindow(), IntPtr.Zero);
 
-                IntPtr fWndThreadID = Tortaza.SmartOffice.Client.SmartOfficeClientLib.NativeMethods.GetWindowThreadProcessId(hwnd, IntPtr.Zero);
+                IntPtr fWndThreadID = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows.Native.GetWindowThreadProcessId(hwnd, IntPtr.Zero);
                 if (fwndThreadID != fWndThreadID)
                 {
                     // Attach, activate and then detach; the final call with 0 must always follow,
                     // or the two threads stay attached and share input state.
-                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.NativeMethods.AttachThreadInput(fwndThreadID, fWndThreadID, 1);
-                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.NativeMethods.SetForegroundWindow(hwnd);
-                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.NativeMethods.AttachThreadInput(fwndThreadID, fWndThreadID, 0);
+                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows.Native.AttachThreadInput(fwndThreadID, fWndThreadID, 1);
+                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows.Native.SetForegroundWindow(hwnd);
+                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows.Native.AttachThreadInput(fwndThreadID, fWndThreadID, 0);
                 }
                 else
-                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.NativeMethods.SetForegroundWindow(hwnd);
+                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows.Native.SetForegroundWindow(hwnd);
 
                 // 1 is SW_SHOWNORMAL, which also restores a minimised window.
-                Tortaza.SmartOffice.Client.SmartOfficeClientLib.NativeMethods.ShowWindowAsync(hwnd, 1);
+                Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows.Native.ShowWindowAsync(hwnd, 1);
             }
             catch (Exception ex)
             {
