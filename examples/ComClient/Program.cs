@@ -1,7 +1,7 @@
 // Example client of the suite's COM-visible classes: finds a ProgId in the registry that the
 // regasm stand-in (stubs/com/RegAsm) wrote, creates the class and calls one of its members, as a
 // web page's script, an installer or another program does on Windows.
-//   mono out/ComClient.exe <ProgId> <method or property> [args...]
+//   mono out/ComClient.exe <ProgId> <method or property> [args...] [-- <method or property> [args...]]...
 using System;
 using System.IO;
 using System.Linq;
@@ -22,8 +22,15 @@ namespace Examples.ComClient
             try
             {
                 object instance = Create(args[0]);
-                object result = Call(instance, args[1], args.Skip(2).ToArray());
-                Console.WriteLine(Show(result));
+                // Several calls on the one object, separated by "--", as a script or agent keeps its object:
+                //   ComClient <ProgId> AddMail -- Subject "Hello" -- AutoPostToECP
+                var call = new System.Collections.Generic.List<string>();
+                foreach (string arg in args.Skip(1).Concat(new[] { "--" }))
+                {
+                    if (arg != "--") { call.Add(arg); continue; }
+                    Console.WriteLine(Show(Call(instance, call[0], call.Skip(1).ToArray())));
+                    call.Clear();
+                }
                 return 0;
             }
             catch (TargetInvocationException ex)

@@ -38,7 +38,17 @@ namespace Examples.OfficeHost
         /// <summary>A received mail in the Inbox, selected in the explorer (or the .eml/.msg given).</summary>
         public override void Start(string open)
         {
+            // OFFICEHOST_OUTLOOK_VERSION=12.0 plays Outlook 2007 (command bars instead of the ribbon).
+            app.Version = Environment.GetEnvironmentVariable("OFFICEHOST_OUTLOOK_VERSION") ?? app.Version;
             var inbox = app.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderInbox);
+            if (open != null && System.IO.Directory.Exists(open))
+            {
+                // A folder: each .eml/.msg in it is a received mail, all of them selected.
+                var mails = System.IO.Directory.GetFiles(open).Where(f => f.EndsWith(".eml") || f.EndsWith(".msg")).OrderBy(f => f).Select(f => Received((Outlook.MailItem)app.CreateItemFromTemplate(f), inbox)).ToArray();
+                app.ActiveExplorer().CurrentFolder = inbox;
+                app.ActiveExplorer().Select(mails);
+                return;
+            }
             Outlook.MailItem mail;
             if (open != null) mail = (Outlook.MailItem)app.CreateItemFromTemplate(open);
             else
@@ -49,13 +59,19 @@ namespace Examples.OfficeHost
                 mail.Attachments.Add("renewal.txt", System.Text.Encoding.UTF8.GetBytes("Renewal notice"));
                 mail.To = app.Session.CurrentUser.Address;
             }
+            Received(mail, inbox);
+            app.ActiveExplorer().CurrentFolder = inbox;
+            app.ActiveExplorer().Select(mail);
+        }
+
+        static object Received(Outlook.MailItem mail, Outlook.MAPIFolder inbox)
+        {
             mail.SenderName = mail.SenderName ?? "Client";
             mail.SenderEmailAddress = mail.SenderEmailAddress ?? "client@example.com";
             mail.ReceivedTime = DateTime.Now;
             mail.Save();
             inbox.Items.Put(mail);
-            app.ActiveExplorer().CurrentFolder = inbox;
-            app.ActiveExplorer().Select(mail);
+            return mail;
         }
 
         public override void Hand(object addIn) => app.ActiveExplorer().CommandBars = CommandBars.Proxy;
@@ -63,6 +79,14 @@ namespace Examples.OfficeHost
         public override void Raise(string name)
         {
             var explorer = app.ActiveExplorer();
+            if (name.StartsWith("NewMail:"))
+            {
+                // As "OUTLOOK.EXE /c ipm.note /m <address>": a new mail to that address, in its own window.
+                var compose = (Outlook.MailItem)app.CreateItem(Outlook.OlItemType.olMailItem);
+                compose.To = name.Substring(8);
+                compose.Display();
+                return;
+            }
             switch (name)
             {
                 case "ItemSend":
@@ -131,6 +155,14 @@ namespace Examples.OfficeHost
                     }
                 }
             }
+            foreach (Outlook.Inspector ins in app.Inspectors)
+                if (ins.CurrentItem is Outlook.MailItem m && m.Parent == null)
+                {
+                    Console.WriteLine("Open window: mail '" + m.Subject + "' to " + m.To + (m.CC != "" ? " cc " + m.CC : "") + (m.BCC != "" ? " bcc " + m.BCC : "") + (m.SentOnBehalfOfName != null ? " on behalf of " + m.SentOnBehalfOfName : "") + (m.Importance != Outlook.OlImportance.olImportanceNormal ? " importance " + m.Importance : ""));
+                    if (!string.IsNullOrEmpty(m.HTMLBody)) Console.WriteLine("    html body: " + Cut(m.HTMLBody));
+                    foreach (Outlook.Attachment a in m.Attachments) Console.WriteLine("    attachment: " + a.FileName + " (" + a.Size + " bytes)");
+                    foreach (Outlook.UserProperty p in m.UserProperties) Console.WriteLine("    property " + p.Name + " = " + p.Value);
+                }
             foreach (var bar in CommandBars.Children)
                 Console.WriteLine("Command bar " + bar.Props.GetValueOrDefault("Name") + ": " + string.Join(", ", bar.All().Select(c => c.Props.GetValueOrDefault("Caption"))));
         }

@@ -4,7 +4,7 @@
 // controls through the add-in's own callbacks (command-bar buttons by caption where the add-in
 // built a toolbar instead), raises the events asked for, prints what the host holds, and shuts
 // the add-in down.
-//   mono out/OfficeHost.exe <Outlook|Word|Excel> <add-in assembly or ProgId> [--open <file>] [control id/label | event:<Name>] ...
+//   mono out/OfficeHost.exe <Outlook|Word|Excel> <add-in assembly or ProgId> [--open <file or folder of mails>] [control id/label | event:<Name> | event:NewMail:<to> | wait:<seconds>] ...
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -54,6 +54,7 @@ namespace Examples.OfficeHost
                 {
                     if (step.Equals("event:FormRegion", StringComparison.OrdinalIgnoreCase)) { Console.WriteLine("== event FormRegion"); vsto.ShowFormRegions(host.Item); }
                     else if (step.StartsWith("event:", StringComparison.OrdinalIgnoreCase)) { Console.WriteLine("== event " + step.Substring(6)); Callbacks.Guard(() => host.Raise(step.Substring(6))); }
+                    else if (step.StartsWith("wait:", StringComparison.OrdinalIgnoreCase) && int.TryParse(step.Substring(5), out int pause)) Wait(pause);
                     else if (!vsto.Press(step)) Console.WriteLine("== no control " + step);
                     Application.DoEvents();
                 }
@@ -76,6 +77,7 @@ namespace Examples.OfficeHost
             foreach (string step in steps)
             {
                 if (step.StartsWith("event:", StringComparison.OrdinalIgnoreCase)) { Console.WriteLine("== event " + step.Substring(6)); Callbacks.Guard(() => host.Raise(step.Substring(6))); }
+                else if (step.StartsWith("wait:", StringComparison.OrdinalIgnoreCase) && int.TryParse(step.Substring(5), out int seconds)) Wait(seconds);
                 else ribbon.Press(step);
                 Application.DoEvents();
             }
@@ -86,6 +88,14 @@ namespace Examples.OfficeHost
             Callbacks.Call(addIn, "OnBeginShutdown", (object)new object[0]);
             Callbacks.Call(addIn, "OnDisconnection", 0 /* ext_dm_HostShutdown */, new object[0]);
             return 0;
+        }
+
+        /// <summary>Keeps the host running (its message loop) while the add-in works in the background.</summary>
+        static void Wait(int seconds)
+        {
+            Console.WriteLine("== wait " + seconds + " s");
+            DateTime until = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
         }
     }
 

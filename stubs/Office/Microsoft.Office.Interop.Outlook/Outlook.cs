@@ -37,6 +37,7 @@ namespace Microsoft.Office.Interop.Outlook
     public delegate void ExplorerEvents_10_SelectionChangeEventHandler();
     public delegate void ExplorerEvents_10_CloseEventHandler();
     public delegate void InspectorsEvents_NewInspectorEventHandler(Inspector Inspector);
+    public delegate void ItemEvents_10_OpenEventHandler(ref bool Cancel);
 
     public interface ApplicationEvents_11_Event
     {
@@ -56,6 +57,11 @@ namespace Microsoft.Office.Interop.Outlook
     public interface InspectorsEvents_Event
     {
         event InspectorsEvents_NewInspectorEventHandler NewInspector;
+    }
+
+    public interface ItemEvents_10_Event
+    {
+        event ItemEvents_10_OpenEventHandler Open;
     }
 
     /// <summary>The Outlook application: one session, one explorer, the open inspectors.</summary>
@@ -291,6 +297,8 @@ namespace Microsoft.Office.Interop.Outlook
             var ins = new Inspector(app, Item);
             base.Add(ins);
             NewInspector?.Invoke(ins);
+            // Then the item's Open, as Outlook raises it when the window shows; a cancel closes it.
+            if (Item is _MailItem mail && !mail.RaiseOpen()) Closed(ins);
             return ins;
         }
         internal void Closed(Inspector i) => list.Remove(i);
@@ -345,8 +353,17 @@ namespace Microsoft.Office.Interop.Outlook
         public void Close(object SaveMode) { }
     }
 
-    public class _MailItem : OutlookItem
+    public class _MailItem : OutlookItem, ItemEvents_10_Event
     {
+        public event ItemEvents_10_OpenEventHandler Open;
+        /// <summary>Host side: raises Open; false when a handler cancelled it.</summary>
+        internal bool RaiseOpen()
+        {
+            bool cancel = false;
+            Open?.Invoke(ref cancel);
+            return !cancel;
+        }
+
         internal _MailItem(_Application app) : base(app)
         {
             Recipients = new Recipients(app);
@@ -737,7 +754,11 @@ namespace Microsoft.Office.Interop.Outlook
             if (h.TryGetValue("Sender", out v)) m.SentOnBehalfOfName = v;
             if (h.TryGetValue("Importance", out v)) m.Importance = v == "high" ? OlImportance.olImportanceHigh : v == "low" ? OlImportance.olImportanceLow : OlImportance.olImportanceNormal;
             foreach (var kv in h.Where(k => k.Key.StartsWith("X-User-Property-", StringComparison.OrdinalIgnoreCase)))
-                m.UserProperties.Add(kv.Key.Substring(16), OlUserPropertyType.olText).Value = kv.Value;
+            {
+                // A yes/no property was written as True/False and comes back as one.
+                bool yesNo = kv.Value == "True" || kv.Value == "False";
+                m.UserProperties.Add(kv.Key.Substring(16), yesNo ? OlUserPropertyType.olYesNo : OlUserPropertyType.olText).Value = yesNo ? (object)(kv.Value == "True") : kv.Value;
+            }
             ReadPart(m, h, body);
             m.Recipients.ResolveAll();
         }

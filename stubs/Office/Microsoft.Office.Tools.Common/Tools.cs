@@ -90,7 +90,7 @@ namespace Microsoft.Office.Tools.Ribbon
     }
 
     /// <summary>A ribbon built in the designer: its tabs, groups and controls, and its Load event.</summary>
-    public class RibbonBase : Component, IRibbonExtension
+    public class RibbonBase : Component, IRibbonExtension, OfficeRibbon
     {
         protected RibbonBase(RibbonFactory factory) { Factory = factory; }
         public RibbonFactory Factory { get; }
@@ -112,9 +112,10 @@ namespace Microsoft.Office.Tools.Ribbon
         public IEnumerable<RibbonControl> Controls => Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items);
     }
 
-    public class OfficeRibbon : RibbonBase
+    /// <summary>What every ribbon is to its handlers (the sender of Load): its window.</summary>
+    public interface OfficeRibbon
     {
-        public OfficeRibbon() : base(new RibbonFactory()) { }
+        dynamic Context { get; }
     }
 
     public class RibbonControlId

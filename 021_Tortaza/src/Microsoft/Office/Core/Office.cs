@@ -250,4 +250,64 @@ namespace Microsoft.Office.Core
     /// </summary>
     [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core._CommandBarButtonEvents_ClickEventHandler")]
     public delegate void _CommandBarButtonEvents_ClickEventHandler([In, MarshalAs(UnmanagedType.Interface)] CommandBarButton Ctrl, [Out, In] ref bool CancelDefault);
+
+    // The rest of the command-bar interfaces the add-in's toolbar uses (Outlook 2007 and earlier),
+    // in the same embedded-interop style; Guids and DispIds of the Office type library.
+    [ComImport(), Guid("000C0300-0000-0000-C000-000000000046"), TypeIdentifier()]
+    public interface _IMsoDispObj
+    {
+    }
+
+    [ComImport(), Guid("000C0301-0000-0000-C000-000000000046"), TypeIdentifier()]
+    public interface _IMsoOleAccDispObj : _IMsoDispObj
+    {
+    }
+
+    /// <summary>
+    /// The explorer's toolbars, by name or 1-based index.
+    /// </summary>
+    [ComImport(), Guid("000C0302-0000-0000-C000-000000000046"), TypeIdentifier()]
+    public interface CommandBars : _IMsoDispObj, IEnumerable
+    {
+        [DispId(0x60030002)]
+        CommandBar Add([In, Optional] object Name, [In, Optional] object Position, [In, Optional] object MenuBar, [In, Optional] object Temporary);
+        [DispId(0)]
+        CommandBar this[[In] object Index] { get; }
+    }
+
+    [ComImport(), Guid("000C0308-0000-0000-C000-000000000046"), TypeIdentifier()]
+    public interface CommandBarControl : _IMsoOleAccDispObj
+    {
+        [DispId(0x60040003)]
+        bool BeginGroup { get; set; }
+        [DispId(0x60040006)]
+        string Caption { get; set; }
+        [DispId(0x6004000d)]
+        bool Enabled { get; set; }
+        [DispId(0x6004002d)]
+        string Tag { get; set; }
+        [DispId(0x6004002f)]
+        string TooltipText { get; set; }
+        [DispId(0x60040032)]
+        bool Visible { get; set; }
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x6004000a)]
+        void Delete([In, Optional] object Temporary);
+    }
+
+    [ComImport(), Guid("000C0351-0000-0000-C000-000000000046"), TypeIdentifier()]
+    public interface _CommandBarButtonEvents_Event
+    {
+        event _CommandBarButtonEvents_ClickEventHandler Click;
+    }
+
+    [ComImport(), Guid("000C030E-0000-0000-C000-000000000046"), TypeIdentifier()]
+    public interface CommandBarButton : CommandBarControl, _CommandBarButtonEvents_Event
+    {
+        [DispId(0x6005000a)]
+        stdole.IPictureDisp Picture { get; set; }
+        [DispId(0x6005000c)]
+        stdole.IPictureDisp Mask { get; set; }
+        [DispId(0x60050008)]
+        MsoButtonStyle Style { get; set; }
+    }
 }

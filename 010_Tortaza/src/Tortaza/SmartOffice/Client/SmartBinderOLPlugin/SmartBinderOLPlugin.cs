@@ -318,7 +318,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderOLPlugin
             {
                 // open the *.eml file for managing and changing the contents
                 EMailMessage msgEML = new EMailMessage();
-                msgEML.Load(sEmlFile, EMailMessage.eMessageFormat.Eml);
+                msgEML.Load(sEmlFile, EMailMessage.eMessageFormat.EML);
                 DirectoryInfo abc = Directory.GetParent(sEmlFile);
                 // Output goes to a temp subfolder named after the source folder, which keeps
                 // batches from different folders apart. The retry of a file writes the same .msg
@@ -344,7 +344,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderOLPlugin
                     msgEML.SendUsing(sender, sender);
                 }
                 // save the file for later loading as an MSG item
-                msgEML.Save(sMsgFile, EMailMessage.eMessageFormat.Msg);
+                msgEML.Save(sMsgFile, EMailMessage.eMessageFormat.MSG);
 
                 // create a MAPI item...
                 MailItem newMail = (MailItem)_ApplicationObject.CreateItemFromTemplate(sMsgFile, Type.Missing);
@@ -400,7 +400,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderOLPlugin
             {
                 Util.LogException("Logging failed contact.");
                 EMailMessage msgEML = new EMailMessage();
-                msgEML.Load(sEmlFile, EMailMessage.eMessageFormat.Eml);
+                msgEML.Load(sEmlFile, EMailMessage.eMessageFormat.EML);
 
                 if(!hasfailuers)
                 {

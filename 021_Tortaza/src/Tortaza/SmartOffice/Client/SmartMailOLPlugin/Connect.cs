@@ -14,7 +14,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Office = Microsoft.Office.Core;
 using Outlook = Microsoft.Office.Interop.Outlook;
-using Tortaza.SmartOffice.Client.SmartOfficeClientLib.SmartDataClasses;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Microsoft.Win32;
 using Registry = Microsoft.Win32.Registry;
 
@@ -523,8 +523,8 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
                             break;
                     }
 
-                    stdole.IPictureDisp std1 = ImageToPictureConverter.Convert(btnIcon);
-                    stdole.IPictureDisp std2 = ImageToPictureConverter.Convert(Mask);
+                    stdole.IPictureDisp std1 = ImageToPictureConverter.ImageToPictureDisp(btnIcon);
+                    stdole.IPictureDisp std2 = ImageToPictureConverter.ImageToPictureDisp(Mask);
 
                     oCommandBarButton.Picture = std1;
                     oCommandBarButton.Mask = std2;
