@@ -448,9 +448,9 @@ namespace Tortaza.SmartOffice.Client.SmartMailLNPlugin
                         string newFilePath = RemoveEncoding(filepath);
                         
                         if(!string.IsNullOrEmpty(newFilePath))
-                            eMail.Load(newFilePath, Aspose.EMailMessage.eMessageFormat.eMessageHTML);
+                            eMail.Load(newFilePath, Aspose.EMailMessage.eMessageFormat.EML);
                         else
-                            eMail.Load(filepath, Aspose.EMailMessage.eMessageFormat.eMessageHTML);
+                            eMail.Load(filepath, Aspose.EMailMessage.eMessageFormat.EML);
 
                         data = eMail.HtmlBody;
 
@@ -486,8 +486,8 @@ namespace Tortaza.SmartOffice.Client.SmartMailLNPlugin
                         }
 
                         Aspose.Word word = new Aspose.Word();
-                        word.SetSaveFormat = Aspose.Word.eSaveFormat.AsposeFormatHTML;
-                        word.SetViewType = Aspose.Word.eViewType.VIEW_PRINT_LAYOUT;
+                        word.SetSaveFormat = Aspose.Word.eSaveFormat.HTML;
+                        word.SetViewType = Aspose.Word.eViewType.PageLayout;
                         word.SaveAs(filepath, tempFile);
 
                         if (File.Exists(tempFile))
