@@ -34,7 +34,7 @@ namespace SmartOffice.Tests.SmartMailOL
         readonly Connect _connect = new Connect();
         readonly Timer _dialogs = new Timer { Interval = 300 };
         readonly List<string> _messages = new List<string>();
-        readonly DateTime _start = DateTime.Now.AddSeconds(-1);
+        readonly string[] _before = ParamFiles();
 
         public SmartMailOLPluginTests()
         {
@@ -103,11 +103,13 @@ namespace SmartOffice.Tests.SmartMailOL
         static string Option(string key) => (string)Registry.CurrentUser.OpenSubKey(OPTIONS)?.GetValue(key);
         static void SetOption(string key, string value) => Registry.CurrentUser.CreateSubKey(OPTIONS).SetValue(key, value);
 
-        string[] NewParamFiles()
+        string[] NewParamFiles() => ParamFiles().Except(_before).ToArray();
+
+        static string[] ParamFiles()
         {
             string dir = Path.Combine(Path.GetTempPath(), "Tortaza Inc", "SmartPost", "TempFolder");
             return !Directory.Exists(dir) ? new string[0]
-                : new DirectoryInfo(dir).GetFiles("SmartPostParam_*.xml").Where(f => f.LastWriteTime >= _start).Select(f => f.FullName).ToArray();
+                : new DirectoryInfo(dir).GetFiles("SmartPostParam_*.xml").Select(f => f.FullName).ToArray();
         }
 
         static string MailDetail(string param) =>
