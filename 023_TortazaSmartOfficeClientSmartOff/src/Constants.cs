@@ -39,6 +39,14 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         public static readonly string User_Input3 = "USER_INPUT3";
 
         /// <summary>
+        /// Lookup list ids of the server (SBDXOLinkHelper.GetLookup).
+        /// </summary>
+        public enum eLookupId
+        {
+            ACTIVITYSUBTYPE = 20
+        }
+
+        /// <summary>
         /// Module ids of the server, sent as numbers (the ModuleID of the user's ModuleACL records)
         /// when module rights are asked.
         /// </summary>

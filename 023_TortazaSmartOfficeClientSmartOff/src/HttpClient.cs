@@ -119,6 +119,10 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
             // Returns false on any failure, because exceptions from either path are logged here
             // rather than rethrown; ResponseXml keeps its prior value then.
             bool bResult = false;
+            // Mono's synchronous HttpWebRequest waits on tasks whose continuations would be posted
+            // to the WinForms context of the UI thread that is waiting, so the post runs without it.
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             try
             {
                 // The DXO credential decides the route: a gateway wrap with a session cookie, or a
@@ -138,6 +142,10 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
             {
                 ILogWriter oLogger = LogWriterFactory.GetLogWriter(string.Empty);
                 oLogger.LogException(exp);
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             }
             return bResult;
         }

@@ -804,6 +804,8 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         {
             OK = 0,
             SUCCESS = OK,
+            Success = OK,
+            kOk = OK,
             Error = 1,
             VALIDATION_FAILED = Error
         }

@@ -413,6 +413,27 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         }
 
         /// <summary>
+        /// The text of a lookup value (its index) from the server's lookup list; the value itself
+        /// when the list has no such entry.
+        /// </summary>
+        public static string GetLookupstringvalues(string value, Constants.eLookupId lookupId)
+        {
+            try
+            {
+                string lookup = new SBDXOLinkHelper(Constants.APP_NAME).GetLookup(((int)lookupId).ToString());
+                if (!string.IsNullOrEmpty(lookup) && !string.IsNullOrEmpty(value))
+                {
+                    System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                    doc.LoadXml(lookup);
+                    System.Xml.XmlNode node = doc.SelectSingleNode("//value[@index='" + value.Replace("'", "") + "']");
+                    if (node != null) return node.InnerText;
+                }
+            }
+            catch (Exception ex) { LogWriterFactory.GetLogWriter("").LogException(ex); }
+            return value;
+        }
+
+        /// <summary>
         /// Opens the SmartOffice setup page in the browser; an address without a scheme is taken
         /// as http (the completed address is handed back).
         /// </summary>
@@ -536,6 +557,14 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
         public static string GetExcelVersion()
         {
             return SystemInfo.GetExcelVersion();
+        }
+
+        /// <summary>
+        /// True when a process of that name (without .exe) runs.
+        /// </summary>
+        public static bool IsProcessRunning(string processName)
+        {
+            return System.Diagnostics.Process.GetProcessesByName(processName).Length > 0;
         }
     }
 }

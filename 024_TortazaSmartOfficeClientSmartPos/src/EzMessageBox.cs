@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Resources;
 using System.Runtime.InteropServices;
 using Tortaza.SmartOffice.Client.SmartPost.Util;
+using ProgressBar = Tortaza.SmartOffice.Client.SmartPost.Util.ProgressBar;
 
 namespace Tortaza.SmartOffice.Client.SmartPost
 {

@@ -12,6 +12,7 @@ using Tortaza.SmartOffice.Client.SmartPost.Constants;
 using Tortaza.SmartOffice.Client.SmartPost.Util;
 
 using ProgressBar = Tortaza.SmartOffice.Client.SmartPost.Util.ProgressBar;
+using Image = System.Drawing.Image;
 
 namespace Tortaza.SmartOffice.Client.SmartPost
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
-using Tortaza.Win.CustomControls;
 using Tortaza.SmartOffice.Client.SmartPost.Util;
 using Tortaza.SmartOffice.Client.SmartPost.Constants;
 namespace Tortaza.SmartOffice.Client.SmartPost

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Tortaza.SmartOffice.Client.SmartPost.Forms;
 using Tortaza.SmartOffice.Client.SmartPost.Util;
-using Tortaza.SmartOffice.Client.SmartPost.Classes;
+using ProgressBar = Tortaza.SmartOffice.Client.SmartPost.Util.ProgressBar;
 using System.Linq; 
 
 namespace Tortaza.SmartOffice.Client.SmartPost

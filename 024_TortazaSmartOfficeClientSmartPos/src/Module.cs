@@ -4,10 +4,8 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 
-using SmartObjectClientLib;
-using ISOUtilities;
-using Tortaza.SmartOffice.Client.SmartPost.WinClient;
 using Tortaza.SmartOffice.Client.SmartPost.Util;
+using ProgressBar = Tortaza.SmartOffice.Client.SmartPost.Util.ProgressBar;
 using Tortaza.SmartOffice.Client.SmartPost.Constants;
 
 namespace Tortaza.SmartOffice.Client.SmartPost

@@ -206,8 +206,10 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                         formContacts.AddRecords(AddContactRecord(oTotalRecord, oRecords));
                     }
 
-                    // Cancel ends the post before any office, keyword or flag is read from the
-                    // form.
+                    // The progress window is closed before the modal dialog opens, as for the
+                    // batch post. Cancel ends the post before any office, keyword or flag is read
+                    // from the form.
+                    Util.ProgressBar.End();
                     if (formContacts.ShowDialog() == DialogResult.Cancel)
                     {
                         Util.ProgressBar.End();
@@ -2334,6 +2336,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
                 if (bAtleastOneMailAlreadyPosted)
                 {
+                    // The progress window is closed first so it cannot sit over the modal picker.
+                    Util.ProgressBar.End();
                     FormBatchMailPosting fMailPosting = new FormBatchMailPosting(oSmartObjectArray);
                     Util.SmartUtil.SetFocus(fMailPosting.Handle);
                     if (fMailPosting.ShowDialog() == DialogResult.OK)

@@ -6,12 +6,11 @@ using System.Xml;
 using Tortaza.SmartOffice.Client.SmartPost.Constants;
 using Tortaza.SmartOffice.Client.SmartPost.Util;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
-using WFileTracker;
 using System.Xml.XPath;
 using System.Xml.Linq;
 using System.IO;
 using System.Data;
-using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Constants;
+using static Tortaza.SmartOffice.Client.SmartOfficeClientLib.Constants;
 using Tortaza.SmartOffice.Client.SmartPost;
 
 namespace Tortaza.SmartOffice.Client.SmartPost

@@ -156,7 +156,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                     // the recipients from the To attribute are logged, so nothing blocks the run.
                     if (SmartUtil.CheckPrintingStatus())
                     {
-                        string sLogMsg = ResourceHelper.MSG_EMAIL_SKIPPED + " " + oSmartObject.GetAttrValue(Tortaza.SmartOffice.Client.SmartPost.Constants.MailProp.To);
+                        string sLogMsg = ResourceHelper.MSG_EMAIL_SKIPPED + " " + oSmartObject.GetAttrValue(Tortaza.SmartOffice.Client.SmartPost.MailProp.To);
                         SmartUtil.LogMessage(sLogMsg);
                     }
                     else

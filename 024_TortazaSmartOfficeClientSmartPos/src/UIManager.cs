@@ -1,5 +1,6 @@
 using Tortaza.SmartOffice.Client.SmartPost.Constants;
 using Tortaza.SmartOffice.Client.SmartPost.Util;
+using ProgressBar = Tortaza.SmartOffice.Client.SmartPost.Util.ProgressBar;
 using System;
 using System.Collections.Generic;
 using System.Linq;

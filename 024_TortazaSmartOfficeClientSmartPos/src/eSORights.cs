@@ -12,6 +12,13 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 		LOTUS_EMAIL			= 2,
 		SMARTPAD_ADD		= 4,
 		CONTACT_ADD 		= 8,
-		ACTIVITY_ADD		= 16
+		ACTIVITY_ADD		= 16,
+		// The names HasPostingRights reads, for the same bits.
+		SR_NONE				= 0,
+		SR_OUTLOOKMAIL		= OUTLOOK_EMAIL,
+		SR_LOTUSNOTESMAIL	= LOTUS_EMAIL,
+		SR_POSTING			= SMARTPAD_ADD,
+		SR_ADD_CONTACTS		= CONTACT_ADD,
+		SR_ADD_ACTIVITY		= ACTIVITY_ADD
 	}
 }

@@ -44,6 +44,9 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows
         [DllImport("user32.dll")]
         public static extern bool SetForegroundWindow(IntPtr hwnd);
 
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        public static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+
         [DllImport("user32.dll")]
         public static extern IntPtr GetForegroundWindow();
 

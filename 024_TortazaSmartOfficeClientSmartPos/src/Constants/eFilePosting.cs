@@ -10,6 +10,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Constants
 		/// </summary>
 		FILEPOSTING_CANCEL			= 0,
 		FILEPOSTING_CONTINUE		= 1,
-		FILEPOSTING_SHOWDIALOG		= 2
+		FILEPOSTING_SHOWDIALOG		= 2,
+		FILEPOSTING_FALSE			= 3
 	}
 }

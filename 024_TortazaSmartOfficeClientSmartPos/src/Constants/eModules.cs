@@ -60,6 +60,15 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Constants
         /// These two alias names differ only in word order, so it is easy to pick the wrong one.
         /// </summary>
         MODULE_GROUPPRODUCT_ALIAS_TABLE     = 39,
-        MODULE_PRODUCT_TABLE_ALIAS          = 40
+        MODULE_PRODUCT_TABLE_ALIAS          = 40,
+        // The names FormContacts' link buttons use, for the same modules.
+        PCM                 = MODULE_PCM,
+        Policy              = MODULE_POLICY,
+        Investment          = MODULE_INVESTMENT,
+        AccountMaster       = MODULE_ACCTMASTER,
+        Opportunity         = MODULE_OPPORTUNITY,
+        Activity            = MODULE_ACTIVITY,
+        ChangeMgmt          = MODULE_CHANGEMGMT,
+        ServiceRequest      = MODULE_SERVICEREQUEST
     }
 }

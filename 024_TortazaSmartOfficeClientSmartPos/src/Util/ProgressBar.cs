@@ -61,7 +61,10 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Util
                 ((FormProgressBar)m_object).SetLoginDetail(loginDetail);
                 ((FormProgressBar)m_object).SetLocation(formSize, loc); 
                 
-                ((FormProgressBar)m_object).ShowDialog();
+                // End may have run before the form existed; then this thread is no longer the
+                // progress thread and the dialog is not shown.
+                if (m_PBThread == Thread.CurrentThread)
+                    ((FormProgressBar)m_object).ShowDialog();
             }
             catch(Exception ex)
             {
@@ -113,6 +116,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Util
                     // m_object is assigned on the new thread, so it can still be null right after
                     // Start returns; SetText and End then do nothing with the form.
                     m_PBThread = new Thread(ShowProgressbar);
+                    m_PBThread.IsBackground = true;
                     m_PBThread.Start();
 
                     // sleep to fix an flow issue. this can be removed if flow issue gets fixed
@@ -141,6 +145,9 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Util
                 // that created it.
                 if (m_object != null && !((FormProgressBar)m_object).IsDisposed)
                 {
+                    // The form can only be closed through its own thread once its window exists.
+                    for (int i = 0; i < 50 && !((FormProgressBar)m_object).IsHandleCreated; i++)
+                        System.Threading.Thread.Sleep(100);
                     ((FormProgressBar)m_object).CloseForm();
                     ((FormProgressBar)m_object).Dispose();
 
@@ -158,6 +165,10 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Util
 
                 if (m_PBThread != null)
                 {
+                    // The dialog thread is let finish, so its modal loop has ended before the
+                    // caller opens another dialog.
+                    if (m_PBThread != Thread.CurrentThread)
+                        m_PBThread.Join(5000);
                     // The thread reference is cleared without joining, so a new Start may begin
                     // before the old dialog thread has exited.
                     m_PBThread = null;

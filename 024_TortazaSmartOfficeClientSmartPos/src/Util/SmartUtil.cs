@@ -10,6 +10,7 @@ using System.Xml.Linq;
 
 using Tortaza.SmartOffice.Client.SmartPost.Constants;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
+using Image = System.Drawing.Image;
 
 namespace Tortaza.SmartOffice.Client.SmartPost.Util
 {
@@ -1220,7 +1221,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Util
                 oFlashWinfo.cbSize = (uint)System.Convert.ToUInt32(System.Runtime.InteropServices.Marshal.SizeOf(typeof
                         (NativeMethods.FLASHWINFO)));
                 oFlashWinfo.hwnd = hwnd;
-                oFlashWinfo.dwFlags = (uint)FlashWindowConstant;
+                oFlashWinfo.dwFlags = (int)FlashWindowConstant;
                 // uint.MaxValue as the count keeps the window flashing until the flags passed in
                 // make it stop.
                 oFlashWinfo.uCount = uint.MaxValue;

@@ -20,7 +20,8 @@
 //        <object><Contact id=""><LastName/><Phones><Phone><Number/></Phone></Phones><Office id=""><OfficeName/></Office></Contact></object>
 //        <condition> terms </condition>           (optional; no condition = all records)
 //    </search>
-//        The element under <object> names the object; its children are the columns to return (shape kept).
+//        The element under <object> names the object; its children are the columns to return (shape kept, also for
+//        a missing column: an asked nested column comes back with its empty sub-elements).
 //        A column holding another record's id is followed when the asked column has children or an id
 //        attribute (here Office -> <Office id="Office.1.1"><OfficeName>Main</OfficeName></Office>).
 //        Terms: <expr prop="P" op="OP"><v>value</v>...</expr>, joined by <and/> or <or/> (and binds tighter;
@@ -37,6 +38,8 @@
 //    <delete><Contact id="Contact.1.2"/></delete>   or   <delete><object><Contact/></object><condition>..</condition></delete>
 //    <transaction> insert/update/delete/search elements, or whole <request> elements (their header
 //        ignored) </transaction>   all-or-nothing: on an error nothing of it is kept
+//    <rma><search>..as above..</search><insert><Activity>..</Activity></insert></rma>   retrieve or make: the search's
+//        answer; when it finds nothing, the insert is made and the search answered again (answer <rma><search ..>..</search></rma>)
 //    <get><lookup id="19"/>...</get>                 lookups from data.xml
 //    <mnemonic><object><Contact id="Contact.1.2"/><Policy id="Policy.1.2"/></object><codes><code name="PlanName"/></codes></mnemonic>
 //        merge code values: a code is a column or dotted path of the policy (when given), else of the contact

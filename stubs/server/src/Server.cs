@@ -167,7 +167,7 @@ namespace SmartOfficeServer
         {
             _refs.Clear();
             var results = request.Elements().Where(e => e.Name != "header").Select(Operation).ToList();
-            if (request.Elements().Any(e => e.Name == "insert" || e.Name == "update" || e.Name == "delete" || e.Name == "transaction"))
+            if (request.Elements().Any(e => e.Name == "insert" || e.Name == "update" || e.Name == "delete" || e.Name == "transaction" || e.Name == "rma"))
                 _data.Save(_path);
             return Ok(results);
         }
@@ -177,6 +177,7 @@ namespace SmartOfficeServer
             switch (op.Name.LocalName)
             {
                 case "search": return Search(op);
+                case "rma": return Rma(op);
                 case "insert": return new XElement("insert", op.Elements().Select(Insert));
                 case "update": return new XElement("update", op.Elements().Select(Update));
                 case "delete": return Delete(op);
@@ -217,6 +218,17 @@ namespace SmartOfficeServer
                 new XAttribute("searchid", more ? searchId : ""), page.Select(r => Project(r, shape)));
         }
 
+        /// <summary>Retrieve or make: the search's answer, or when nothing matches, the insert's records made and
+        /// the search run again (so the new record comes back shaped as the search asks).</summary>
+        private XElement Rma(XElement op)
+        {
+            XElement search = op.Element("search") ?? throw new SIError(1001, "rma without search");
+            XElement found = Search(search);
+            if ((int)found.Attribute("total") > 0 || op.Element("insert") == null) return new XElement("rma", found);
+            foreach (XElement item in op.Element("insert").Elements()) Insert(item);
+            return new XElement("rma", Search(search));
+        }
+
         private IEnumerable<XElement> Find(string objectName, XElement condition)
         {
             if (objectName.IndexOf("License", StringComparison.OrdinalIgnoreCase) >= 0) return Enumerable.Empty<XElement>();
@@ -231,12 +243,7 @@ namespace SmartOfficeServer
                 .DefaultIfEmpty(0).Max() + 1;
             var record = new XElement(item);
             record.SetAttributeValue("id", prefix + next);
-            foreach (XElement column in record.Descendants().Where(e => !e.HasElements && e.Value.StartsWith("@")).ToList())
-            {
-                string[] parts = column.Value.Substring(1).Split(new[] { '.' }, 2);
-                if (_refs.TryGetValue(parts[0], out XElement target))
-                    column.Value = parts.Length == 1 ? (string)target.Attribute("id") ?? "" : target.Element(parts[1])?.Value ?? "";
-            }
+            ResolveRefs(record);
             foreach (XElement referred in record.DescendantsAndSelf().Where(e => e.Attribute("refid") != null))
             {
                 if (referred.Attribute("id") == null) referred.SetAttributeValue("id", prefix + next);
@@ -246,8 +253,21 @@ namespace SmartOfficeServer
             return new XElement(name, new XAttribute("id", prefix + next));
         }
 
+        /// <summary>Replaces "@refid" / "@refid.Column" values by what an earlier insert of the request holds.</summary>
+        private void ResolveRefs(XElement record)
+        {
+            foreach (XElement column in record.Descendants().Where(e => !e.HasElements && e.Value.StartsWith("@")).ToList())
+            {
+                string[] parts = column.Value.Substring(1).Split(new[] { '.' }, 2);
+                if (_refs.TryGetValue(parts[0], out XElement target))
+                    column.Value = parts.Length == 1 ? (string)target.Attribute("id") ?? "" : target.Element(parts[1])?.Value ?? "";
+            }
+        }
+
         private XElement Update(XElement item)
         {
+            item = new XElement(item);
+            ResolveRefs(item);
             XElement record = ById(item);
             foreach (XElement column in item.Elements())
             {
@@ -409,7 +429,7 @@ namespace SmartOfficeServer
             foreach (XElement column in shape.Elements().Where(c => c.Name != "Password"))
             {
                 var matches = stored.Elements(column.Name).ToList();
-                if (matches.Count == 0) result.Add(new XElement(column.Name));
+                if (matches.Count == 0) result.Add(column.HasElements ? Project(new XElement(column.Name), column) : new XElement(column.Name));
                 foreach (XElement m in matches)
                 {
                     XElement target = !m.HasElements && (column.HasElements || column.Attribute("id") != null) ? Resolve(m.Value) : null;
