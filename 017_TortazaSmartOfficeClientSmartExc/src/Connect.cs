@@ -24,7 +24,7 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util;
 using Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Constants;
-using SmartOffice.Client.ClientLib;
+using Tortaza.SmartOffice.Client.SmartBinderWordPlugin;
 using Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Resources;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows;
@@ -193,6 +193,68 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 
                 LaunchSBDXO();
                 CheckForDynamicReport();
+            }
+            catch (Exception ex)
+            {
+                SmartUtil.LogException(ex);
+            }
+        }
+
+        /// <summary>
+        /// Saves the toolbar position, writes the report cache file and flushes the log before
+        /// Excel closes.
+        /// </summary>
+        public void OnBeginShutdown(ref System.Array custom)
+        {
+            try
+            {
+                SaveBarPosition();
+                DBHelper.DBInstance.CloseDB();
+                SmartUtil.LogFlush();
+            }
+            catch (Exception ex)
+            {
+                SmartUtil.LogException(ex);
+            }
+        }
+
+        /// <summary>
+        /// Builds the add-in's toolbar for Excel versions without the ribbon: the same four actions
+        /// as the ribbon buttons, each wired to its command-bar handler, at the saved position.
+        /// </summary>
+        private void AddButton()
+        {
+            try
+            {
+                MSO.CommandBars oCommandBars = (MSO.CommandBars)_ApplicationObject.CommandBars;
+                _SmartCmdBar = oCommandBars.Add(ExcelBarConstants.BARNAME, MSO.MsoBarPosition.msoBarTop, false, true);
+
+                _SmartReportButton = (MSO.CommandBarButton)_SmartCmdBar.Controls.Add(1, Type.Missing, Type.Missing, Type.Missing, true);
+                _SmartReportButton.Caption = ExcelBarConstants.BTN_REPORT;
+                _SmartReportButton.TooltipText = ResourceHelper.BTN_REPORT_TOOLTIP;
+                AddButtonIcon(_SmartReportButton, eIcon.eSmartReportIcon);
+                _SmartReportButton.Click += new MSO._CommandBarButtonEvents_ClickEventHandler(BtnRunDynamicReport_Event);
+
+                _PostToSOButton = (MSO.CommandBarButton)_SmartCmdBar.Controls.Add(1, Type.Missing, Type.Missing, Type.Missing, true);
+                _PostToSOButton.Caption = ResourceHelper.BTN_POSTTOSO_NAME;
+                _PostToSOButton.TooltipText = ResourceHelper.BTN_POSTTOSO_TOOLTIP;
+                AddButtonIcon(_PostToSOButton, eIcon.ePostToSO);
+                _PostToSOButton.Click += new MSO._CommandBarButtonEvents_ClickEventHandler(BtnPostToSO_Event);
+
+                _SmartViewLog = (MSO.CommandBarButton)_SmartCmdBar.Controls.Add(1, Type.Missing, Type.Missing, Type.Missing, true);
+                _SmartViewLog.Caption = ResourceHelper.BTN_LOGTRACE_NAME;
+                _SmartViewLog.TooltipText = ResourceHelper.BTN_LOGTRACE_TOOLTIP;
+                _SmartViewLog.BeginGroup = true;
+                AddButtonIcon(_SmartViewLog, eIcon.eSmartViewLogIcon);
+                _SmartViewLog.Click += new MSO._CommandBarButtonEvents_ClickEventHandler(BtnViewLogButton_Click_Event);
+
+                _SmartEmailLog = (MSO.CommandBarButton)_SmartCmdBar.Controls.Add(1, Type.Missing, Type.Missing, Type.Missing, true);
+                _SmartEmailLog.Caption = ResourceHelper.BTN_LOGEMAIL_NAME;
+                _SmartEmailLog.TooltipText = ResourceHelper.BTN_LOGEMAIL_TOOLTIP;
+                AddButtonIcon(_SmartEmailLog, eIcon.eSmartEmailLogIcon);
+                _SmartEmailLog.Click += new MSO._CommandBarButtonEvents_ClickEventHandler(BtnEmailLogButton_Click_Event);
+
+                LoadBarPosition();
             }
             catch (Exception ex)
             {
@@ -810,8 +872,8 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                         objImgConvert = Image.FromHbitmap(SmartReportResource.DNC.GetHbitmap());
                         break;
                 }
-                stdole.IPictureDisp objImgPDisp = ImageToPictureConverter.Convert(objImageConvert);
-                stdole.IPictureDisp objMskPDisp = ImageToPictureConverter.Convert(objImgConvert);
+                stdole.IPictureDisp objImgPDisp = ImageToPictureConverter.ImageToPictureDisp(objImageConvert);
+                stdole.IPictureDisp objMskPDisp = ImageToPictureConverter.ImageToPictureDisp(objImgConvert);
                 oCommandBarButton.Picture = objImgPDisp;
                 oCommandBarButton.Mask = objMskPDisp;
                 oCommandBarButton.Style = MSO.MsoButtonStyle.msoButtonIconAndCaption;
@@ -1643,10 +1705,10 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                     }
                 }
 
-                // Finds the last used cell and walks up from it to get the bottom row of existing
-                // data, so later pages append under what is already on the sheet.
+                // The last used cell's row is the bottom row of existing data, so later pages
+                // append under what is already on the sheet.
                 Range last = oActiveSheet.Cells.SpecialCells(Microsoft.Office.Interop.Excel.XlCellType.xlCellTypeLastCell, Type.Missing);
-                int lastUsedRow = last.get_End(Microsoft.Office.Interop.Excel.XlDirection.xlUp).Row;
+                int lastUsedRow = last.Row;
                 // On pages after the first, writing starts one row below the last used row so the
                 // previous page is not overwritten.
                 if (pageCount > 0)

@@ -1,3 +1,4 @@
+using SmartProgressBar = Tortaza.SmartOffice.Client.SmartPost.SmartProgressBar;
 using System;
 using System.ComponentModel;
 using System.Drawing;

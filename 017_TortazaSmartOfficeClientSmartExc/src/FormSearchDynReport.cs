@@ -6,8 +6,9 @@ using System.Linq;
 using System.Text;
 using Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Constants;
 using Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util;
+using ListViewSorter = Tortaza.SmartOffice.Client.SmartPost.ListViewSorter;
 using Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Resources;
-using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Criteria;
+using ProgressBar = Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util.ProgressBar;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows;
 
 namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin

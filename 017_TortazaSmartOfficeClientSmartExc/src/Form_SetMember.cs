@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Data;
 using Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
+using ProgressBar = Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util.ProgressBar;
 #endregion
 
 /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Tortaza.SmartOffice.Client.SmartExcelReportPlugin;
 using Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util;
+using ListViewSorter = Tortaza.SmartOffice.Client.SmartPost.ListViewSorter;
 
 namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 {

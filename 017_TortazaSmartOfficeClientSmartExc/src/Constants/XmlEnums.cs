@@ -1,6 +1,7 @@
 namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Constants
 {
-    internal enum eIcon { ICON_ID_1 = 1, ICON_ID_2 = 2, ICON_ID_3 = 3, ICON_ID_4 = 4, ICON_ID_5 = 5 };
+    internal enum eIcon { ICON_ID_1 = 1, ICON_ID_2 = 2, ICON_ID_3 = 3, ICON_ID_4 = 4, ICON_ID_5 = 5,
+        eSmartReportIcon = ICON_ID_1, eSmartViewLogIcon = ICON_ID_2, eSmartEmailLogIcon = ICON_ID_3, ePostToSO = ICON_ID_4, DNC = ICON_ID_5 };
     /// <summary>
     /// These values are fixed lookup ids, and changing them breaks lookups.
     /// </summary>

@@ -53,7 +53,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
             }
             catch (Exception ex)
             {
-                Tortaza.SmartOffice.Client.SmartExcelReportPlugin.SmartUtil.LogException(ex);
+                Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util.SmartUtil.LogException(ex);
             }
             return table;
         }

@@ -407,7 +407,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
             return value;
         }
 
-        internal static bool IsUserLoggedIn(bool bNotify)
+        internal static bool IsUserLoggedIn(bool bNotify = false)
         {
             bool isLoggedIn = false;
             try

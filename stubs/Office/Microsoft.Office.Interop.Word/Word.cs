@@ -103,7 +103,11 @@ namespace Microsoft.Office.Interop.Word
         internal bool OnBeforeSave(Document d) { bool ui = false, cancel = false; DocumentBeforeSave?.Invoke(d, ref ui, ref cancel); return !cancel; }
         internal void OnOpen(Document d, bool isNew)
         {
+            // Word shows the document before it raises DocumentOpen/NewDocument: it is the active one in the handlers.
+            var before = active;
+            active = d;
             if (isNew) NewDocument?.Invoke(d); else DocumentOpen?.Invoke(d);
+            if (active == d) active = before;
             Activate(d);
         }
         internal void Activate(Document d)
@@ -259,18 +263,19 @@ namespace Microsoft.Office.Interop.Word
         }
         public void Unprotect(object Password = null) => Unprotect(ref Password);
 
-        readonly Stack<string> undo = new Stack<string>();
-        internal void Snapshot() => undo.Push(main.text.ToString());
-        /// <summary>Takes back the last text changes made through ranges or the selection.</summary>
+        readonly Stack<Tuple<string, List<Field>>> undo = new Stack<Tuple<string, List<Field>>>();
+        internal void Snapshot() => undo.Push(Tuple.Create(main.text.ToString(), main.fields.Select(f => new Field(main) { start = f.start, length = f.length, code = f.code, type = f.type }).ToList()));
+        /// <summary>Takes back the last text changes (and the fields they replaced) made through ranges or the selection.</summary>
         public bool Undo(ref object Times)
         {
             int n = Times == null || Times == Type.Missing ? 1 : Convert.ToInt32(Times);
             bool any = false;
             for (int i = 0; i < n && undo.Count > 0; i++)
             {
-                string t = undo.Pop();
-                main.fields.RemoveAll(f => f.start + f.length > t.Length);
-                main.text.Clear().Append(t);
+                var t = undo.Pop();
+                main.fields.Clear();
+                main.fields.AddRange(t.Item2);
+                main.text.Clear().Append(t.Item1);
                 any = true;
             }
             return any;

@@ -48,6 +48,7 @@
 //    <method><GetConfiguration><key>devcpp.smartbridgedxo</key></GetConfiguration>
 //            <GetLookupRelation><childLookupId>CLT0412CD</childLookupId><parentLookupValue>-1</parentLookupValue></GetLookupRelation>
 //            <GetContactsForEmail UniqueID=""><UniqueID/><EmailAddresses>a@b.c,d@e.f</EmailAddresses></GetContactsForEmail>
+//            <ProcessCorrTransData><TransactionID/><CorrTransactionID/><IsCleanupRequired/></ProcessCorrTransData>  (CorrTransaction Status 2)
 //    </method>
 //    Inserted elements may carry refid="R"; in the same request a later column "@R" becomes that record's id and
 //    "@R.Column" that element's column (nested elements with a refid share their record's id).

@@ -337,6 +337,13 @@ namespace SmartOfficeServer
                         .Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(a => a.Trim()).Select(address =>
                         new XElement("WebAddress", new XElement("Address", address), Records.Elements("Contact").Where(c => Same(Field(c, "EMail"), address))
                             .Select(c => new XElement("Contact", new XAttribute("id", (string)c.Attribute("id")), c.Elements().Where(e => e.Name != "Phones"))))));
+                case "ProcessCorrTransData":
+                    // 011: marks the recipient's CorrTransaction processed (Status 2); the clean-up call (id 0) only answers.
+                    string trans = call.Element("TransactionID")?.Value.Trim() ?? "", corr = call.Element("CorrTransactionID")?.Value.Trim() ?? "";
+                    foreach (XElement ct in Records.Elements("CorrTransaction").Where(c => Same(Field(c, "TransactionID"), trans) && Field(c, "CorrTransactionID") == corr))
+                        ct.SetElementValue("Status", "2");
+                    text = "";
+                    break;
                 case "DynamicReport": return DynamicReport(call);
                 case "DynamicReportFilterDetail":
                     // The report's runtime filter (its FilterData text), for the client's filter dialog.

@@ -1,0 +1,227 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Tortaza.SmartOffice.Client.SmartBridgeDXO;
+using Tortaza.SmartOffice.Client.SmartExcelReportPlugin;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace SmartOffice.Tests.SmartExcelReportPlugin
+{
+    /// <summary>
+    /// The Excel add-in (017) in the Excel stand-in, signed in through SmartBridgeDXO (013) against the
+    /// server stand-in (on a copy of its data file). Its dialogs are answered as a user would.
+    /// </summary>
+    [Collection("ROT")]
+    public class SmartExcelReportPluginTests : IDisposable
+    {
+        const string SOXLS = @"Software\Tortaza Inc\SOPro\soxls";
+        readonly string _data = Path.GetTempFileName();
+        readonly SmartOfficeServer.Server _server;
+        readonly FormMain _session = new FormMain();
+        readonly Excel.Application _app = new Excel.Application();
+        readonly Connect _connect = new Connect();
+        readonly Timer _dialogs = new Timer { Interval = 300 };
+
+        public SmartExcelReportPluginTests()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", "server", "data.xml"))) dir = Path.GetDirectoryName(dir);
+            File.Copy(Path.Combine(dir, "stubs", "server", "data.xml"), _data, true);
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            _server = new SmartOfficeServer.Server(_data);
+            _server.Start(port);
+            string url = "http://127.0.0.1:" + port + "/";
+            Assert.True(_session.LoginFromDXOXml($"<dxo><url>{url}xmlengine</url><sourl>{url}</sourl><office>Main</office><user>jdoe</user><password>Passw0rd!</password></dxo>"));
+            _app.Workbooks.Add();
+            Connect(_connect, _app);
+            _dialogs.Tick += (s, e) => Answer();
+            _dialogs.Start();
+        }
+
+        public void Dispose()
+        {
+            _dialogs.Dispose();
+            _session.Logout();
+            _session.Dispose();
+            _server.Dispose();
+            File.Delete(_data);
+        }
+
+        /// <summary>Search dialogs: the report or contact named; pickers: OK; messages and file dialogs: closed.</summary>
+        void Answer()
+        {
+            // The dialogs of this test's thread, and the add-in's own on its worker threads (not the
+            // progress bar, nor other tests' forms).
+            var addIn = typeof(Connect).Assembly;
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is Tortaza.SmartOffice.Client.SmartExcelReportPlugin.FormProgressBar)
+                && (!f.InvokeRequired || f.GetType().Assembly == addIn)).ToList())
+            {
+                if (f.InvokeRequired) f.BeginInvoke((Action)f.Close);
+                else if (f is FormSearchDynReport)
+                {
+                    ((TextBox)Field(f, "textBox_ReportName")).Text = "phone";
+                    Call(f, "button_Search_Click");
+                    Call(f, "button_RunReport_Click");
+                }
+                else if (f is FormSearchContacts)
+                {
+                    ((RadioButton)Field(f, "rdoIndividual")).Checked = true;
+                    ((TextBox)Field(f, "txtSearch")).Text = "Doe";
+                    Call(f, "btnSearch_Click");
+                }
+                else if (f is Form_SetMember) Call(f, "btn_Select_Click");
+                else f.Close();
+            }
+        }
+
+        /// <summary>OnConnection with ext_cm_Startup (1); the add-in's Office interface copies are called by name, as Office does.</summary>
+        static void Connect(Connect addIn, Excel.Application app)
+        {
+            MethodInfo connection = typeof(Connect).GetMethod("OnConnection");
+            connection.Invoke(addIn, new object[] { app, Enum.ToObject(connection.GetParameters()[1].ParameterType, 1), null, new object[0] });
+        }
+
+        /// <summary>A ribbon button's callback (Office passes the IRibbonControl; the add-in does not use it).</summary>
+        void Press(string callback) => typeof(Connect).GetMethods().First(m => m.Name == callback && m.IsPublic).Invoke(_connect, new object[] { null });
+
+        static object Field(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        static void Call(object o, string name) => o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+
+        /// <summary>Runs the host's message loop until the sheet holds the rows, or 40 s.</summary>
+        Excel.Worksheet WaitForSheet(string name, int rows)
+        {
+            for (DateTime until = DateTime.Now.AddSeconds(40); DateTime.Now < until; System.Threading.Thread.Sleep(100))
+            {
+                Application.DoEvents();
+                var sheet = _app.Workbooks.Cast<Excel.Workbook>().SelectMany(w => w.Sheets.Cast<Excel.Worksheet>()).FirstOrDefault(s => s.Name == name);
+                if (sheet != null && sheet.UsedRange.Rows.Count >= rows) return sheet;
+            }
+            throw new TimeoutException("No sheet " + name + " with " + rows + " rows");
+        }
+
+        static string[] Column(Excel.Worksheet sheet, int column, int from, int to) =>
+            Enumerable.Range(from, to - from + 1).Select(r => Convert.ToString((object)sheet.Cells[r, column].Value2)).ToArray();
+
+        [Fact]
+        public void DynamicReportChosenInTheSearchDialogIsWrittenPageByPage()
+        {
+            Press("BtnRunDynamicReport_Event");
+            var sheet = WaitForSheet("Client phone list", 6);
+            // Three pages of two rows under the header row; none overwrites another.
+            Assert.Equal(new[] { "Last Name", "Doe", "Smith", "Acme Insurance", "Brown", "Brown" }, Column(sheet, 1, 2, 7));
+        }
+
+        [Fact]
+        public void ReportStartedBySmartOfficeRunsAndItsRequestIsRemoved()
+        {
+            using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(SOXLS))
+                key.SetValue("dynamicreport", "<dynamicreport id=\"DynamicReport.1.1\" format=\"0\" />");
+            Array custom = new object[0];
+            _connect.OnStartupComplete(ref custom);
+            var sheet = WaitForSheet("Client phone list", 6);
+            // Unformatted: no banner row, the header and the three pages from row 2.
+            Assert.Equal(new[] { "Last Name", "Doe", "Smith", "Acme Insurance", "Brown", "Brown" }, Column(sheet, 1, 2, 7));
+            using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SOXLS))
+                Assert.Null(key?.GetValue("dynamicreport"));
+        }
+
+        [Fact]
+        public void DncExportListsThePhonesOfTheChosenContacts()
+        {
+            Press("BtnDNC_Export");
+            var sheet = WaitForSheet("DNC List", 2);
+            Assert.Equal(new[] { "Contact.1.1", "Phone.1.1", "Doe, John", "Home", "1", "555", "0100" }, Enumerable.Range(1, 7).Select(c => Convert.ToString((object)sheet.Cells[2, c].Value2)));
+            Assert.True((bool)sheet.Columns[2, Type.Missing].Hidden);
+        }
+
+        [Fact]
+        public void DncImportUpdatesThePhonesInOneTransactionAndRefusesASheetWithoutTheHeaders()
+        {
+            Excel.Worksheet sheet = _app.ActiveWorkbook.ActiveSheet;
+            object[,] rows = { { "ContactID", "PhoneId", "Name", "PhoneType", "CountryCode", "AreaCode", "Number", "DNC" },
+                               { "Contact.1.1", "Phone.1.1", "Doe, John", "Home", "1", "555", "0100", "1" },
+                               { "Contact.1.2", "Phone.1.2", "Smith, Ann", "Home", "1", "555", "0142", "0" },
+                               { "Contact.1.2", "Fax.1.2", "Not a phone", "", "", "", "", "1" } };
+            sheet.get_Range("A1", Type.Missing).get_Resize(4, 8).Value2 = rows;
+            Press("BtnDNC_Import");
+            string DNC(string phone) => XDocument.Load(_data).Descendants("Phone").First(p => (string)p.Attribute("id") == phone).Element("DNC")?.Value;
+            Assert.Equal("1", DNC("Phone.1.1"));
+            Assert.Equal("0", DNC("Phone.1.2"));
+
+            string before = File.ReadAllText(_data);
+            _app.Workbooks.Add();
+            Press("BtnDNC_Import");
+            Assert.Equal(before, File.ReadAllText(_data));
+        }
+
+        [Fact]
+        public void PostToSmartOfficeSavesACopyForSmartPost()
+        {
+            string book = Path.Combine(Path.GetTempPath(), "Post017.xlsx");
+            _app.ActiveWorkbook.SaveAs(book);
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            Press("BtnPostToSO_Event");
+            string upload = Path.Combine(Path.GetTempPath(), @"Tortaza Inc\SmartExcelReportPlugin", "Upload");
+            Assert.Contains(Directory.GetFiles(upload, "Post017.xlsx", SearchOption.AllDirectories), f => File.GetLastWriteTime(f) >= start);
+        }
+
+        [Fact]
+        public void EmailLogZipsTheLogFolder()
+        {
+            string zip = Path.Combine(Path.GetTempPath(), "SmartExcelReportPlugin.zip");
+            File.Delete(zip);
+            Press("BtnEmailLogButton_Click_Event");
+            Assert.True(new FileInfo(zip).Length > 0);
+        }
+
+        [Fact]
+        public void ExcelWithoutRibbonGetsTheToolbarWiredToTheButtons()
+        {
+            var bars = new CommandBars();
+            var old = new Excel.Application { Version = "11.0", CommandBars = bars.GetTransparentProxy() };
+            old.Workbooks.Add();
+            var addIn = new Connect();
+            Connect(addIn, old);
+            Array custom = new object[0];
+            addIn.OnStartupComplete(ref custom);
+            var buttons = bars.Items.Single().Items;
+            Assert.Equal(new[] { "Dynamic Reports", "Post to SmartOffice", "View Log", "E-mail Log" }, buttons.Select(b => b.Props["Caption"]));
+            Assert.All(buttons, b => Assert.IsAssignableFrom<Delegate>(b.Props["Click"]));
+        }
+
+        /// <summary>The command bars an Excel without ribbon hands over: each bar, control and button answers the add-in's own interfaces.</summary>
+        class CommandBars : RealProxy, System.Runtime.Remoting.IRemotingTypeInfo
+        {
+            public readonly List<CommandBars> Items = new List<CommandBars>();
+            public readonly Dictionary<string, object> Props = new Dictionary<string, object>();
+            public CommandBars() : base(typeof(MarshalByRefObject)) { }
+            public string TypeName { get; set; }
+            public bool CanCastTo(Type type, object o) => type.IsInterface && type.Assembly == typeof(Connect).Assembly;
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                string name = call.MethodName;
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                object ret = type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+                if (name == "Add") { var item = new CommandBars(); Items.Add(item); ret = item.GetTransparentProxy(); }
+                else if (name == "get_Controls") ret = GetTransparentProxy();
+                else if (name.StartsWith("set_") || name.StartsWith("add_")) Props[name.Substring(4)] = call.Args.Last();
+                else if (name.StartsWith("get_") && Props.ContainsKey(name.Substring(4))) ret = Props[name.Substring(4)];
+                return new ReturnMessage(ret, call.Args, call.ArgCount, call.LogicalCallContext, call);
+            }
+        }
+    }
+}
