@@ -197,7 +197,7 @@ namespace SmartOffice.Tests.SmartPost
             File.Delete(zip);
             RunMain("-l");
             using (var archive = ZipFile.OpenRead(zip))
-                Assert.Contains(archive.Entries, e => e.FullName.Contains("SmartPost/Logs"));
+                Assert.Contains(archive.Entries, e => e.FullName.EndsWith("SmartPost.log"));
         }
     }
 }
