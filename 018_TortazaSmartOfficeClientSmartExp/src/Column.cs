@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Tortaza.SmartOffice.Client.Sdk;
 using System.Windows.Forms;
 using System.Xml;
 using System.Resources;

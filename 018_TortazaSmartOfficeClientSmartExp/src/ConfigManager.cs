@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Linq;
-using Tortaza.SmartOffice.Client.Sdk;
 using System.Xml;
 using System.IO;
 

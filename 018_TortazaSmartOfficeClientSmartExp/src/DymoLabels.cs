@@ -11,6 +11,7 @@ using System.Xml.Linq;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
 
 using DYMO.Label.Framework;
+using SIResult = Tortaza.SmartOffice.Client.SmartOfficeClientLib.SIRequestStatus;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using System.Windows.Forms;
 
@@ -790,10 +791,10 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                 if (objList.Contains("Barcode"))
                 {
                     IBarcodeObject barcodeObj = (IBarcodeObject)label.GetObjectByName("Barcode");
-                    barcodeObj.BarcodeType = dymoBarcodeForm.BarcodeType;
-                    barcodeObj.BarcodeSize = dymoBarcodeForm.BarcodeSize;
-                    barcodeObj.TextPosition = dymoBarcodeForm.BarcodeTextPosition;
-                    barcodeObj.HorizontalAlignment = dymoBarcodeForm.HorizontalAlignment;
+                    barcodeObj.BarcodeType = (BarcodeType)dymoBarcodeForm.BarcodeType;
+                    barcodeObj.BarcodeSize = (BarcodeSize)dymoBarcodeForm.BarcodeSize;
+                    barcodeObj.TextPosition = (BarcodeTextPosition)dymoBarcodeForm.BarcodeTextPosition;
+                    barcodeObj.HorizontalAlignment = (DYMO.Label.Framework.HorizontalAlignment)dymoBarcodeForm.HorizontalAlignment;
                     barcodeObj.BarcodeText = dymoBarcodeForm.BarcodeData;
                 }
                 if (printer is ILabelWriterPrinter)

@@ -11,6 +11,7 @@ using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Tortaza.SmartOffice.Client.SmartExportPro.Constants;
 using Tortaza.SmartOffice.Client.AsposeLibEx;
+using SIRequestResponse = Tortaza.SmartOffice.Client.SmartOfficeClientLib.SIRequestStatus;
 namespace Tortaza.SmartOffice.Client.SmartExportPro
 {
 	/// <summary>

@@ -10,7 +10,6 @@ using System.IO;
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using Tan.Parsers.RegularExpressions;
 using System.Xml.Schema;
 
 namespace Tortaza.SmartOffice.Client.SmartExportPro

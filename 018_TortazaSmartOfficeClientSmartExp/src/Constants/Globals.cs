@@ -2,7 +2,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
-using Tortaza.SmartOffice.Client.SmartExportPro.Common;
  
 namespace Tortaza.SmartOffice.Client.SmartExportPro.Constants
 {
