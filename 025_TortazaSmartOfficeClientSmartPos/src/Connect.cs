@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Tortaza.SmartOffice.NetLibrary.New;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
