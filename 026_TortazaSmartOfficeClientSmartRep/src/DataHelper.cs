@@ -39,7 +39,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                 SmartObjectArray responseLetters = new SmartObjectArray(string.Empty);
                 // Typed overload: the server reply is parsed straight into responseLetters using
                 // the request id.
-                SIResponse status = _sihelper.SendRequest(_xeLetter.ToString(), Constants.RequestResponseID.LETTER_SEARCH_ALL, ref responseLetters);
+                SIRequestStatus status = _sihelper.SendRequest(_xeLetter.ToString(), Constants.RequestResponseID.LETTER_SEARCH_ALL, ref responseLetters);
                 if (status.Status == SIRequestStatus.eStatus.SUCCESS && !SmartObjectArray.IsNullOrEmpty(responseLetters))
                 {
                     letters = responseLetters;
@@ -65,7 +65,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                 XElement _xeLetter = _sihelper.GetRequestXML(Constants.RequestResponseID.LETTER_SEARCH);
                 Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.SetAttrValue(_xeLetter, Constants.Letter.xpathLetterId, Constants.Letter.ATTR_ID, letterId);
                 SmartObjectArray responseLetters = new SmartObjectArray(string.Empty);
-                SIResponse status = _sihelper.SendRequest(_xeLetter.ToString(), Constants.RequestResponseID.LETTER_SEARCH, ref responseLetters);
+                SIRequestStatus status = _sihelper.SendRequest(_xeLetter.ToString(), Constants.RequestResponseID.LETTER_SEARCH, ref responseLetters);
                 if (status.Status == SIRequestStatus.eStatus.SUCCESS && responseLetters != null)
                 {
                     // Only the first result is used; an empty array throws here and is caught, so
@@ -108,7 +108,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
 
                 string responseString = string.Empty;
                 // Untyped overload returns raw text, which is parsed separately with the same id.
-                SIResponse status = _sihelper.SendRequest(xeInterestParty.ToString(), ref responseString);
+                SIRequestStatus status = _sihelper.SendRequest(xeInterestParty.ToString(), ref responseString);
                 if (status.Status == SIRequestStatus.eStatus.SUCCESS)
                 {
                     interestPartyList = _sihelper.ParseResponse(responseString, Constants.RequestResponseID.SEARCH_CONTACT_LIST);
@@ -137,7 +137,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                 xmlRequest.Descendants("condition").FirstOrDefault().ReplaceWith(XElement.Parse(condition1));
 
                 SmartObjectArray soaSearchResult = new SmartObjectArray(string.Empty);
-                SIResponse status = _sihelper.SendRequest(xmlRequest.ToString(), Constants.RequestResponseID.SEARCH_CONTACTS, ref soaSearchResult);
+                SIRequestStatus status = _sihelper.SendRequest(xmlRequest.ToString(), Constants.RequestResponseID.SEARCH_CONTACTS, ref soaSearchResult);
                 if (status.Status == SIRequestStatus.eStatus.SUCCESS && !SmartObjectArray.IsNullOrEmpty(soaSearchResult))
                 {
                     tmpObjects.Add(soaSearchResult);
@@ -300,7 +300,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                     xeInterestParty.Descendants("condition").FirstOrDefault().ReplaceWith(System.Xml.Linq.XElement.Parse(strSearchCondition));
 
                     SmartObjectArray interestPartyList = new SmartObjectArray(string.Empty);
-                    SIResponse status = _sihelper.SendRequest(xeInterestParty.ToString(), Constants.RequestResponseID.INTERESTPARTY_SEARCH_BY_ROLE, ref interestPartyList);
+                    SIRequestStatus status = _sihelper.SendRequest(xeInterestParty.ToString(), Constants.RequestResponseID.INTERESTPARTY_SEARCH_BY_ROLE, ref interestPartyList);
 
                     if (status.Status == SIRequestStatus.eStatus.SUCCESS && !SmartObjectArray.IsNullOrEmpty(interestPartyList))
                     {
@@ -342,7 +342,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                 xeInterestParty.Descendants("condition").FirstOrDefault().ReplaceWith(System.Xml.Linq.XElement.Parse(policyCondition));
 
                 SmartObjectArray interestPartyList = new SmartObjectArray(string.Empty);
-                SIResponse status = _sihelper.SendRequest(xeInterestParty.ToString(), Constants.RequestResponseID.POLICY_SEARCH_CONTINGETNT_BENEFICIARY, ref interestPartyList);
+                SIRequestStatus status = _sihelper.SendRequest(xeInterestParty.ToString(), Constants.RequestResponseID.POLICY_SEARCH_CONTINGETNT_BENEFICIARY, ref interestPartyList);
 
                 if (status.Status == SIRequestStatus.eStatus.SUCCESS && !SmartObjectArray.IsNullOrEmpty(interestPartyList))
                 {
@@ -372,7 +372,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                 xeInterestParty.Descendants("condition").FirstOrDefault().ReplaceWith(System.Xml.Linq.XElement.Parse(policyCondition));
 
                 SmartObjectArray interestPartyList = new SmartObjectArray(string.Empty);
-                SIResponse status = _sihelper.SendRequest(xeInterestParty.ToString(), Constants.RequestResponseID.SEARCH_HOUSEHOLD_MEMBERS, ref interestPartyList);
+                SIRequestStatus status = _sihelper.SendRequest(xeInterestParty.ToString(), Constants.RequestResponseID.SEARCH_HOUSEHOLD_MEMBERS, ref interestPartyList);
 
                 if (status.Status == SIRequestStatus.eStatus.SUCCESS && !SmartObjectArray.IsNullOrEmpty(interestPartyList))
                 {

@@ -24,7 +24,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
 
         private void Form_Main_Load(object sender, EventArgs e)
         {
-            this.Icon = Properties.Resources.ezlogo;
+            this.Icon = Resources.ezlogo;
 
             this.comboBoxExtn_contact.MaxDropDownItems = 25;
             this.comboBoxExtn_contact.SetDelayedTextChangedTimeout(1000);

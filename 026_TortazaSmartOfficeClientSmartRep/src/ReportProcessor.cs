@@ -6,6 +6,7 @@ using Aspose.Words.Fields;
 using Aspose.Words.Tables;
 using Table = Aspose.Words.Tables.Table;
 using Row = Aspose.Words.Tables.Row;
+using MergeField = Tortaza.SmartOffice.Client.AsposeLibEx.MergeField;
 
 namespace Tortaza.SmartOffice.Client.SmartReportPro
 {

@@ -102,6 +102,12 @@ namespace Aspose.Words.Saving
         public PdfTextCompression TextCompression { get; set; } = PdfTextCompression.Flate;
         public int PageIndex { get; set; }
         public int PageCount { get; set; } = int.MaxValue;
+        public OutlineOptions OutlineOptions { get; } = new OutlineOptions();
+    }
+
+    public class OutlineOptions
+    {
+        public int ExpandedOutlineLevels { get; set; }
     }
 }
 

@@ -55,6 +55,7 @@ namespace Aspose.Words.Tables
         public Cell LastCell { get { return (Cell)Wrap(Doc, El.Elements<W.TableCell>().LastOrDefault()); } }
         public bool IsFirstRow { get { return El.Parent != null && El.Parent.Elements<W.TableRow>().First() == El; } }
         public bool IsLastRow { get { return El.Parent != null && El.Parent.Elements<W.TableRow>().Last() == El; } }
+        public int IndexOf(Node child) { return El.Elements<W.TableCell>().ToList().IndexOf(child.El as W.TableCell); }
     }
 
     public class CellCollection : IEnumerable
