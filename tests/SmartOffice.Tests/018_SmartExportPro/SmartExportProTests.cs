@@ -80,8 +80,9 @@ namespace SmartOffice.Tests.SmartExportPro
             using (AnswerDialogs())
                 data = DownloadedData(() => new DynamicReport().Run("<dynamicreport id=\"DynReport.1.1\" format=\"1\" />"));
 
-            // The report's own filter (face amount over 80000) on two-row pages: three rows in all.
-            Assert.Equal(3, data.Split(new[] { "<row>" }, StringSplitOptions.None).Length - 1);
+            // The report's own filter (face amount over 80000) on two-row pages: every such policy of the data, once.
+            int policies = System.Xml.Linq.XDocument.Load(_data).Root.Element("records").Elements("Policy").Count(p => (decimal?)p.Element("FaceAmount") > 80000);
+            Assert.Equal(policies, data.Split(new[] { "<row>" }, StringSplitOptions.None).Length - 1);
             Assert.Contains("L-2606", data);
             Assert.DoesNotContain("L-2604", data);
         }
