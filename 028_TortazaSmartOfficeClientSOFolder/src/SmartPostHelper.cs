@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 
 using Tortaza.SmartOffice.Client.SOFolderWatch.Util;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 
 namespace Tortaza.SmartOffice.Client.SOFolderWatch
 {

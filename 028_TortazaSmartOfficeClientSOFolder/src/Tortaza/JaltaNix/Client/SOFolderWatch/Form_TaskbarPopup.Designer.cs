@@ -1,4 +1,4 @@
-namespace Tortaza.JaltaNix.Client.SOFolderWatch {
+namespace Tortaza.SmartOffice.Client.SOFolderWatch {
     partial class Form_TaskbarPopup {
         /// <summary>
         /// Required designer variable.

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
-using Tortaza.JaltaNix.Client.SOFolderWatch.Util;
+using Tortaza.SmartOffice.Client.SOFolderWatch.Util;
 
-namespace Tortaza.JaltaNix.Client.SOFolderWatch {
+namespace Tortaza.SmartOffice.Client.SOFolderWatch {
     public partial class Form_TaskbarPopup : Form {
         #region Delegates
         public delegate void PostClickEvent(string FilePath);

@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Tortaza.SmartOffice.Client.SOFolderWatch;
+using Tortaza.SmartOffice.Client.SOFolderWatch.Forms;
+using SmartUtil = Tortaza.SmartOffice.Client.SOFolderWatch.Util.SmartUtil;
+using Xunit;
+
+namespace SmartOffice.Tests.SOFolderWatch
+{
+    /// <summary>
+    /// SOFolderWatch (028): the setup dialog, new files in a watched folder, the pending list and the
+    /// command line, through the program's own forms. %APPDATA% (Config.xml, PostList.xml) is a
+    /// temporary folder (XDG_CONFIG_HOME under Mono). Needs a display (xvfb-run).
+    /// </summary>
+    public class SOFolderWatchTests : IDisposable
+    {
+        readonly string _root = Path.Combine(Path.GetTempPath(), "sofw-" + Guid.NewGuid().ToString("N"));
+        readonly string _watch;
+        readonly string _config;
+        readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        readonly string _upload = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Upload Documents To SmartOffice");
+        readonly bool _uploadExisted;
+
+        public SOFolderWatchTests()
+        {
+            _uploadExisted = Directory.Exists(_upload);
+            _watch = Directory.CreateDirectory(Path.Combine(_root, "watch")).FullName;
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_root, "appdata"));
+            _config = Path.Combine(Directory.CreateDirectory(Path.Combine(_root, "appdata", "Tortaza Inc", "SOFolderWatch")).FullName, "Config.xml");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
+            Directory.Delete(_root, true);
+            // The setup form creates the default upload folder under Documents when it is missing.
+            if (!_uploadExisted && Directory.Exists(_upload)) Directory.Delete(_upload, true);
+        }
+
+        /// <summary>A saved setup: the watched folder with sub-folders, alert mode, pdf ticked, txt not.</summary>
+        void WriteConfig(string alert)
+        {
+            new XDocument(new XElement("SetUpInfo",
+                new XElement("WatchList", new XElement("DirInfo", new XElement("RootDir", _watch), new XElement("InclSubDir", "1"))),
+                new XElement("DesktopAlert", alert),
+                new XElement("FileTypeInfo",
+                    new XElement("FileType", new XElement("Type", "*.pdf"), new XElement("Check", "1")),
+                    new XElement("FileType", new XElement("Type", "*.txt"), new XElement("Check", "0"))),
+                new XElement("StartUp", "0"))).Save(_config);
+        }
+
+        static object Call(object target, string name, params object[] args)
+        {
+            Type type = target as Type ?? target.GetType();
+            return type.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(target is Type ? null : target, args);
+        }
+
+        static T Field<T>(object target, string name)
+        {
+            Type type = target as Type ?? target.GetType();
+            return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).GetValue(target is Type ? null : target);
+        }
+
+        [Fact]
+        public void Setup_SaveWritesConfigAndRestartsTheWatchers()
+        {
+            WriteConfig("1");
+            string added = Directory.CreateDirectory(Path.Combine(_root, "added")).FullName;
+            using (var form = new Form_Setup(string.Empty))
+            {
+                form.ValidateAndAddToList(added);
+                Field<RadioButton>(form, "radio_PopUp").Checked = true;
+                Call(form, "btn_Save_Click", form, EventArgs.Empty);
+
+                XElement setup = XElement.Load(_config);
+                Assert.Equal(new[] { _watch, added }, setup.Descendants("RootDir").Select(e => e.Value));
+                Assert.Equal("2", (string)setup.Element("DesktopAlert"));
+                FileSystemWatcher second = Field<FileSystemWatcher>(form, "watcher2");
+                Assert.True(second.EnableRaisingEvents);
+                Assert.Equal(added, second.Path);
+                form.ExitForm();
+            }
+        }
+
+        [Fact]
+        public void NewFile_OnlyATickedTypeSeenOnceGoesToThePendingList()
+        {
+            WriteConfig("2");
+            string pdf = Path.Combine(_watch, "scan.pdf");
+            foreach (string name in new[] { "scan.pdf", "notes.txt", ".hidden.pdf", "README" })
+                File.WriteAllText(Path.Combine(_watch, name), "x");
+            using (var form = new Form_Setup(string.Empty))
+            {
+                foreach (string name in new[] { "scan.pdf", "scan.pdf", "notes.txt", ".hidden.pdf", "README" })
+                    form.OnFileAddEvent(form, new FileSystemEventArgs(WatcherChangeTypes.Created, _watch, name));
+
+                Assert.Equal(new[] { pdf }, SmartUtil.GetPendingFiles().Cast<string>());
+                form.ExitForm();
+            }
+        }
+
+        [Fact]
+        public void PendingList_RemoveKeepsOnlyTheUncheckedFiles()
+        {
+            string a = Path.Combine(_watch, "a.pdf"), b = Path.Combine(_watch, "b.pdf");
+            File.WriteAllText(a, "x");
+            File.WriteAllText(b, "x");
+            SmartUtil.AddToPendingList(a);
+            SmartUtil.AddToPendingList(b);
+            using (var form = new Form_PostList())
+            {
+                Call(form, "Form_PostList_Load", form, EventArgs.Empty);
+                ListView list = Field<ListView>(form, "list_PostFileList");
+                list.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "b.pdf").Checked = false;
+                Call(form, "btn_Remove_Click", form, EventArgs.Empty);
+                Call(form, "RestoreList");
+            }
+            Assert.Equal(new[] { b }, SmartUtil.GetPendingFiles().Cast<string>());
+        }
+
+        [Fact]
+        public void CommandLine_AddsAFolderOrEnds()
+        {
+            Type program = typeof(Form_Setup).Assembly.GetType("Tortaza.SmartOffice.Client.SOFolderWatch.Program");
+            try
+            {
+                Call(program, "ProcessArguments", new[] { "-a", _watch }, true);
+                Assert.True(Field<bool>(program, "_adddir"));
+                Assert.Equal(_watch, Field<string>(program, "_dir"));
+                Call(program, "ProcessArguments", new[] { "-U" }, false);
+                Assert.True(Field<bool>(program, "_exit"));
+                Assert.False(Field<bool>(program, "_adddir"));
+            }
+            finally
+            {
+                Call(program, "ProcessArguments", new[] { "" }, false);
+            }
+        }
+    }
+}
