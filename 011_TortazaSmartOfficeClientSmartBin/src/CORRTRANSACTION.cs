@@ -316,7 +316,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 if (_LetterFormat != 1)
                 {
                   //DOCX - convert it to DOC
-                  objWord.SetSaveFormat = AsposeLibEx.Word.eSaveFormat.WordDoc;  //.DOC
+                  objWord.SetSaveFormat = AsposeLibEx.Word.eSaveFormat.DOC;  //.DOC
                   objWord.SaveAs(strTempFile, strLetterFile);
 
                   Util.LogMessage("Updating Letter in docx format");

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Tortaza.SmartOffice.Client.AsposeLibEx;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Forms;
 
 namespace Tortaza.SmartOffice.Client.SmartBinderPro
 {
@@ -511,7 +512,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                     // A persistent header or footer goes on all pages; otherwise it goes on the
                     // first page only.
                     if (HFP)
-                        WD.Copy(header, template, Word.eCopyType.HEADER, Word.eHeaderFooterType.ALL);
+                        WD.Copy(header, template, Word.eCopyType.HEADER, Word.eHeaderFooterType.PRIMARY | Word.eHeaderFooterType.FIRST | Word.eHeaderFooterType.EVEN);
                     else
                         WD.Copy(header, template, Word.eCopyType.HEADER, Word.eHeaderFooterType.FIRST);
                 }
@@ -519,7 +520,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 if (File.Exists(footer))
                 {
                     if (FFP)
-                        WD.Copy(footer, template, Word.eCopyType.FOOTER, Word.eHeaderFooterType.ALL);
+                        WD.Copy(footer, template, Word.eCopyType.FOOTER, Word.eHeaderFooterType.PRIMARY | Word.eHeaderFooterType.FIRST | Word.eHeaderFooterType.EVEN);
                     else
                         WD.Copy(footer, template, Word.eCopyType.FOOTER, Word.eHeaderFooterType.FIRST);
                 }
@@ -570,7 +571,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         _LetterTitle = soFile.GetAttrValue(Constants.Globals.ATTR_TITLE);
 
                         if (hfp)
-                            WD.Copy(szsrcpath, docfile, Word.eCopyType.HEADER, Word.eHeaderFooterType.ALL);
+                            WD.Copy(szsrcpath, docfile, Word.eCopyType.HEADER, Word.eHeaderFooterType.PRIMARY | Word.eHeaderFooterType.FIRST | Word.eHeaderFooterType.EVEN);
                         else
                             WD.Copy(szsrcpath, docfile, Word.eCopyType.HEADER, Word.eHeaderFooterType.FIRST);
                     }
@@ -598,7 +599,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         _LetterTitle = soFile.GetAttrValue(Constants.Globals.ATTR_TITLE);
 
                         if (ffp)
-                            WD.Copy(szsrcpath, docfile, Word.eCopyType.FOOTER, Word.eHeaderFooterType.ALL);
+                            WD.Copy(szsrcpath, docfile, Word.eCopyType.FOOTER, Word.eHeaderFooterType.PRIMARY | Word.eHeaderFooterType.FIRST | Word.eHeaderFooterType.EVEN);
                         else
                             WD.Copy(szsrcpath, docfile, Word.eCopyType.FOOTER, Word.eHeaderFooterType.FIRST);
                     }
@@ -854,7 +855,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 // A corrupted-file error from the library falls back to Word automation; every
                 // other exception is logged and swallowed, so the caller cannot tell whether the
                 // target file was written.
-                oWD.Copy(TempFileName, FileName, Word.eCopyType.HDRFTR_HDRFTR_HDRFTR, Word.eHeaderFooterType.ALL_ALL_ALL);
+                oWD.Copy(TempFileName, FileName, Word.eCopyType.HEADER | Word.eCopyType.FOOTER | Word.eCopyType.BODY, Word.eHeaderFooterType.PRIMARY | Word.eHeaderFooterType.FIRST | Word.eHeaderFooterType.EVEN);
             }
             catch (FileCorruptedException)
             {

@@ -15,6 +15,7 @@ using System.Xml.Linq;
 using static Tortaza.SmartOffice.Client.SmartBinderPro.DataHelper;
 using static Tortaza.SmartOffice.Client.SmartBinderPro.EnumInfo;
 using static Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Forms;
 
 namespace Tortaza.SmartOffice.Client.SmartBinderPro
 {
@@ -47,12 +48,12 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
             {
                 XDocument xdoc = XDocument.Parse(xmlstr);
                 _TransElementList = xdoc.Descendants("transaction").ToList();
-                _UserId = GetAttributeValue(xdoc.Root, "", "uid");
+                _UserId = Xml.GetAttributeValue(xdoc.Root, "", "uid");
 
                 if (string.IsNullOrEmpty(_UserId))
                 {
                     // If the first node is not an element, the cast gives null.
-                    _UserId = GetAttributeValue(xdoc.Root.FirstNode as XElement, "", "uid");
+                    _UserId = Xml.GetAttributeValue(xdoc.Root.FirstNode as XElement, "", "uid");
                 }
 
                 bRet = (_TransElementList.Count > 0) ? true : false;
@@ -123,7 +124,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 for (int i = 0; i < _TransElementList.Count; i++)
                 {
                     // Variable Declaration
-                    string TransactionID = GetAttributeValue(_TransElementList[i], "", "id").ToUpper();
+                    string TransactionID = Xml.GetAttributeValue(_TransElementList[i], "", "id").ToUpper();
 
                     Util.ClearTempFolders(TransactionID);
                                        
@@ -407,7 +408,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
 
                         string emailbody = string.Empty;
 
-                        if (CTHelper.CorrTransaction.ContactMethod == (int)EnumInfo.eContactMethod.EMAIL)
+                        if (CTHelper.CorrTransaction.ContactMethod == (int)EnumInfo.eLetterSentMethod.EMAIL)
                         {
                             switch ((eEmailOption)CTHelper.Settings.EmailOption)
                             {
@@ -472,9 +473,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 queue.Stop();
 
                 // _unprocessedContacts is shared across every batch in this run, so one skipped
-                // contact in an earlier batch marks every later batch PARTPROCESSED even if all of
+                // contact in an earlier batch marks every later batch PARTIALDONE even if all of
                 // its own letters went out.
-                status = (_unprocessedContacts.Count > 0) ? eTransactionStatus.PARTPROCESSED : eTransactionStatus.DONE;
+                status = (_unprocessedContacts.Count > 0) ? eTransactionStatus.PARTIALDONE : eTransactionStatus.DONE;
             }
             catch (Exception ex)
             {

@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Tortaza.SmartOffice.Client.SmartBinderPro.Constants;
-using Tortaza.SmartOffice.Client.SmartBinderPro.Controls;
-using Tortaza.SmartOffice.Client.SmartBinderPro.UI.Configuration;
 #endregion namespace
 
 namespace Tortaza.SmartOffice.Client.SmartBinderPro
@@ -418,7 +416,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         // the title. The format code picks the file type.
                         filePath = SmartUtil.GetFileFromBytes(Util.Base64ToString(base64EncodedText), letterTitle, isCompressed, lettertype, (EnumInfo.eLetterFormat)letterFormat.ToInt());
                         //to avoid duplication of content in docx
-                        if (letterFormat.ToInt() == (int)EnumInfo.eLetterFormat.DOCX)
+                        if (letterFormat.ToInt() == (int)EnumInfo.eLetterFormat.MSWORD)
                         {
                             // DOCX files are post-processed in place after they are written, to
                             // prevent content appearing twice.
@@ -609,7 +607,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                     // The size sent is the length of the Base64 string, not the file's byte count.
                     // A 3-byte file gives a 4-character string and a size of "4".
                     Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.SetNodeValue(nodeRequest, Constants.LetterUpdate.xpathLetterSize, data.Length.ToString());
-                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.SetNodeValue(nodeRequest, Constants.LetterUpdate.xpathLetterFormat, ((int)EnumInfo.eLetterFormat.DOCX).ToString());
+                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.SetNodeValue(nodeRequest, Constants.LetterUpdate.xpathLetterFormat, ((int)EnumInfo.eLetterFormat.MSWORD).ToString());
 
                     // The modified-on value comes from the cache when present, otherwise from the
                     // server. When it is unknown, the node is removed rather than sent empty.
@@ -1082,7 +1080,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
 
                         // Create temp folder and move files to it
                         string folder = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueString(8);
-                        string sDestFolder = System.IO.Path.Combine(Util.GetTempDirectory(SmartBinderPro.EnumInfo.eDirectoryType.ATTACHMENT), folder);
+                        string sDestFolder = System.IO.Path.Combine(Util.GetTempDirectory(EnumInfo.eDirectoryType.ATTACHMENT), folder);
                         if (!System.IO.Directory.Exists(sDestFolder))
                         {
                             System.IO.Directory.CreateDirectory(sDestFolder);
@@ -1140,7 +1138,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
 
                         // Create temp folder and move files to it
                         string folder = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueString(8);
-                        string sDestFolder = System.IO.Path.Combine(Util.GetTempDirectory(SmartBinderPro.EnumInfo.eDirectoryType.ATTACHMENT), folder);
+                        string sDestFolder = System.IO.Path.Combine(Util.GetTempDirectory(EnumInfo.eDirectoryType.ATTACHMENT), folder);
                         if (!System.IO.Directory.Exists(sDestFolder))
                         {
                             System.IO.Directory.CreateDirectory(sDestFolder);

@@ -10,8 +10,6 @@ using Tortaza.SmartOffice.Client.SmartBinderPro.Constants;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Tortaza.SmartOffice.Client.AsposeLibEx;
-using Tortaza.SmartOffice.Client.AsposeLibEx.DataTypes;
-using Tortaza.SmartOffice.Client.AsposeLibEx.Constants;
 
 namespace Tortaza.SmartOffice.Client.SmartBinderPro
 {
@@ -102,11 +100,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                     }
                     if (File.Exists(headerDoc))
                     {
-                        word.Copy(headerDoc, letterDoc, Word.eCopyType.HEADER, HFP ? Word.eHeaderFooterType.FIRST_PAGE : Word.eHeaderFooterType.OTHERS);
+                        word.Copy(headerDoc, letterDoc, Word.eCopyType.HEADER, HFP ? Word.eHeaderFooterType.FIRST : Word.eHeaderFooterType.PRIMARY);
                     }
                     if (File.Exists(footerDoc))
                     {
-                        word.Copy(footerDoc, letterDoc, Word.eCopyType.FOOTER, FFP ? Word.eHeaderFooterType.FIRST_PAGE : Word.eHeaderFooterType.OTHERS);
+                        word.Copy(footerDoc, letterDoc, Word.eCopyType.FOOTER, FFP ? Word.eHeaderFooterType.FIRST : Word.eHeaderFooterType.PRIMARY);
                     }
                 }
             }
@@ -639,14 +637,14 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 string optOut = _CorrTransHelper.CorrTransaction.CNTLetterOptOut;
                 if (!string.IsNullOrEmpty(optOut))
                 {
-                    word.InsertHtmlInDoc(tempBodyFile2, optOut, Word.eInsert_Position.eBottom);
+                    word.InsertHtmlInDoc(tempBodyFile2, optOut, Word.eInsert_Position.END);
                 }
                 #endregion
 
                 #region Insert Barcode
                 if (File.Exists(BarCodeFileName))
                 {
-                    word.InsertImage(tempBodyFile2, BarCodeFileName, Word.eInsert_Position.eBottom);
+                    word.InsertImage(tempBodyFile2, BarCodeFileName, Word.eInsert_Position.END);
                 }
                 #endregion 
                
@@ -697,14 +695,14 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 string optOut = _CorrTransHelper.CorrTransaction.CNTLetterOptOut;
                 if (!string.IsNullOrEmpty(optOut))
                 {
-                    word.InsertHtmlInDoc(tempBodyFile2, optOut, Word.eInsert_Position.eBottom);
+                    word.InsertHtmlInDoc(tempBodyFile2, optOut, Word.eInsert_Position.END);
                 }
                 #endregion
 
                 #region Insert Barcode
                 if (File.Exists(BarCodeFileName))
                 {
-                    word.InsertImage(tempBodyFile2, BarCodeFileName, Word.eInsert_Position.eBottom);
+                    word.InsertImage(tempBodyFile2, BarCodeFileName, Word.eInsert_Position.END);
                 }
                 #endregion 
                
@@ -747,7 +745,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
 
                 // Batch sending runs only when no local mail client is found. In every other case
                 // false is returned without sending.
-                if (SMTPClient.DefaultMailClient == SmartMailer.eLocalMailClientType.UNKNOWN)
+                if (SMTPClient.DefaultMailClient == SmartMailer.eMailClient.Unknown)
                 {
                     SMTPClient.ExportFileFolder = SendFolder;
                     SMTPClient.SendBatchEmail = true;
@@ -903,18 +901,18 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
 
                 if (!string.IsNullOrEmpty(_CorrTransHelper.CorrTransaction.CNTLetterOptOut))
                 {
-                    word.InsertMHtml(tempBodyFile, _CorrTransHelper.CorrTransaction.CNTLetterOptOut, Word.eInsert_Position.eBottom);
+                    word.InsertMHtml(tempBodyFile, _CorrTransHelper.CorrTransaction.CNTLetterOptOut, Word.eInsert_Position.END);
                 }
 
                 #region Insert Barcode
                 if (File.Exists(BarCodeFileName))
                 {
-                    word.InsertImage(tempBodyFile, BarCodeFileName, Word.eInsert_Position.eBottom);
+                    word.InsertImage(tempBodyFile, BarCodeFileName, Word.eInsert_Position.END);
                 }
                 #endregion 
 
                 mailclient.BodyFromFile = tempBodyFile;
-                mailclient.BodyFormat = SMTPMail.eBodyFormat.FormatHTML;
+                mailclient.BodyFormat = SMTPMail.eBodyFormat.HTML;
                 mailclient.BodyEncoding = Encoding.UTF8;
             }
             catch (Exception exp)
@@ -936,20 +934,20 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
 
                 if (!string.IsNullOrEmpty(_CorrTransHelper.CorrTransaction.CNTLetterOptOut))
                 {
-                    word.InsertHtmlInDoc(tempBodyFile, _CorrTransHelper.CorrTransaction.CNTLetterOptOut, Word.eInsert_Position.eBottom);
+                    word.InsertHtmlInDoc(tempBodyFile, _CorrTransHelper.CorrTransaction.CNTLetterOptOut, Word.eInsert_Position.END);
                 }
 
                 #region Insert Barcode
                 if (File.Exists(BarCodeFileName))
                 {
-                    word.InsertImage(tempBodyFile, BarCodeFileName, Word.eInsert_Position.eBottom);
+                    word.InsertImage(tempBodyFile, BarCodeFileName, Word.eInsert_Position.END);
                 }
                 #endregion 
 
                 string mimeBodyFile = word.SaveAsMHtml(tempBodyFile);
                 
                 mailclient.BodyFromFile = mimeBodyFile;
-                mailclient.BodyFormat = SMTPMail.eBodyFormat.FormatHTML;
+                mailclient.BodyFormat = SMTPMail.eBodyFormat.HTML;
                 mailclient.BodyEncoding = Encoding.UTF8;
 
                 string attachmentFile = _CorrTransHelper.CorrTransaction.PreviewedFilePath;
@@ -1057,7 +1055,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         string barCodeFileName = GetContextBarCode();
                         if (File.Exists(barCodeFileName))
                         {
-                            word.InsertImage(tempBodyFile2, barCodeFileName, Word.eInsert_Position.eBottom);
+                            word.InsertImage(tempBodyFile2, barCodeFileName, Word.eInsert_Position.END);
                         }
                                                 
                         string tempBodyFile=string.Empty;
@@ -1079,7 +1077,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         string optOut = _CorrTransHelper.CorrTransaction.CNTLetterOptOut;
                         if (!string.IsNullOrEmpty(optOut))
                         {
-                            word.InsertHtml(tempBodyFile, optOut, Word.eInsert_Position.eBottom);
+                            word.InsertHtml(tempBodyFile, optOut, Word.eInsert_Position.END);
                         }
                       
                         ziphelper.AddFile(tempBodyFile);
@@ -1155,7 +1153,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         orgSigFile.Extension.Equals(".html", StringComparison.OrdinalIgnoreCase))
                     {
                         signatureFile = GetSignature(signature, EnumInfo.FileExtension.HTML);
-                        word.InsertHtmlInDoc(docFileName, signatureFile, Word.eInsert_Position.eBottom);
+                        word.InsertHtmlInDoc(docFileName, signatureFile, Word.eInsert_Position.END);
                     }
                     else if (orgSigFile.Extension.Equals(".rtf", StringComparison.OrdinalIgnoreCase))
                     {
@@ -1169,14 +1167,14 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                     else if (orgSigFile.Extension.Equals(".txt", StringComparison.OrdinalIgnoreCase))
                     {
                         signatureFile = GetSignature(signature, EnumInfo.FileExtension.TXT);
-                        word.InsertText(docFileName, signatureFile, Word.eInsert_Position.eBottom);
+                        word.InsertText(docFileName, signatureFile, Word.eInsert_Position.END);
                     }
                 }
                 //The profile signature is text, not a file.
                 else if (!string.IsNullOrEmpty(signature))
                 {
                     Util.LogMessage("Using text signature from mail client...");
-                    word.InsertText(docFileName, signature, Word.eInsert_Position.eBottom);
+                    word.InsertText(docFileName, signature, Word.eInsert_Position.END);
                 }
             }
             catch (Exception exp)

@@ -104,7 +104,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
             LABEL,
             TEMPLATE,
             HEADER_FOOTER,
-            SMSTEMPLATE
+            SMSTEMPLATE,
+            MERGE,
+            LAYOUT
         }
 
         [ComVisible(false)]

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 using Tortaza.SmartOffice.Client.AsposeLibEx;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
-using Tortaza.SmartOffice.Client.SmartBinderPro.Properties;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Forms;
 using Tortaza.SmartOffice.Client.SmartBinderNotesLib;
 using Tortaza.SmartOffice.Client.XceedLibEx;
 
@@ -277,7 +277,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         SetPreviewAllBtn(ResourceHelper.BTN_TXT_CANCEL_PREVIEW_ALL);
 
                         // Transaction type
-                        if (_TransList.ElementAt(0).Value.Settings.Method == (int)TortazaOAL.eLetterSentMethod.LABEL)
+                        if (_TransList.ElementAt(0).Value.Settings.Method == (int)EnumInfo.eLetterSentMethod.LABEL)
                             PreviewAllLabels();
                         else
                             PreviewAllLetters();
@@ -686,7 +686,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                     header = _DataHelper.GetLetterTileById(id);
                     AppendSettings("Footer Name", header);
 
-                    if (dm.ContactMethod == (int)EnumInfo.eRecipientContactMethod.EMAIL)
+                    if (dm.ContactMethod == (int)EnumInfo.eLetterSentMethod.EMAIL)
                     {
                         AppendSettings("E-Mail Subject", rh.Settings.EmailSubject);
 

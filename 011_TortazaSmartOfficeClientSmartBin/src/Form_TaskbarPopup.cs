@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Forms;
 
 namespace Tortaza.SmartOffice.Client.SmartBinderPro
 {

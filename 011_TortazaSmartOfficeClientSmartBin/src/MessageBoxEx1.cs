@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Windows;
 using Tortaza.SmartOffice.Client.SmartBinderPro.Constants;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Forms;
 using System.Drawing.Printing;
 
 namespace Tortaza.SmartOffice.Client.SmartBinderPro
@@ -294,7 +295,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
             this.DialogResult = (DialogResult)(sender as Button).Tag;
             // All instances share one settings key, so the choice applies to every use of this
             // dialog.
-            Util.WriteDialogSettings(Globals.APP_NAME, _FormId, chk_hidedialog.Checked.ToString());
+            SmartOfficeClientLib.Util.WriteDialogSettings(Globals.APP_NAME, _FormId, chk_hidedialog.Checked.ToString());
             this.Close();
         }
         /// <summary>

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Tortaza.SmartOffice.Client.AsposeLibEx;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
+using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Forms;
 namespace Tortaza.SmartOffice.Client.SmartBinderPro
 {
     /// <summary>

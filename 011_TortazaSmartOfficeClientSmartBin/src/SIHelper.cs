@@ -9,7 +9,6 @@ using System.Xml.XPath;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Tortaza.SmartOffice.Client.SmartBinderPro.Constants;
-using Tortaza.SmartOffice.Client.SmartBinderPro.Resources;
 
 namespace Tortaza.SmartOffice.Client.SmartBinderPro
 {
@@ -563,7 +562,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
         {
             try
             {
-                XDocument xDoc = XDocument.Parse(Resources.Resources.RequestTemplates);
+                XDocument xDoc = XDocument.Parse(Resources.RequestTemplates);
                 foreach (XElement xeleQuery in xDoc.Root.Elements("SIRequest"))
                 {
                     string requestId = xeleQuery.Attribute("id").Value;
@@ -584,7 +583,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
         {
             try
             {
-                XDocument xDoc = XDocument.Parse(Resources.Resources.ResponseTemplates);
+                XDocument xDoc = XDocument.Parse(Resources.ResponseTemplates);
                 foreach (XElement responseNode in xDoc.Root.Elements("SIResponse"))
                 {
                     ResponseTemplate resTemplate = new ResponseTemplate(responseNode);

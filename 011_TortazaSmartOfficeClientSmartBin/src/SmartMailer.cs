@@ -13,6 +13,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro {
     using Microsoft.Win32;
 
     using TortazaAsposeEmail = Tortaza.SmartOffice.Client.AsposeLibEx;
+    using Mapi32Ex = Tortaza.SmartOffice.Client.SmartBinder.Mapi32Ex;
 
     /// <summary>
     /// This class combines all mail related operations for SmartBinder 
@@ -1339,19 +1340,19 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro {
                 TortazaAsposeEmail.EMailMessage email = new TortazaAsposeEmail.EMailMessage();
 
                 if (this._Recipient.ContainsKey(eRecipientType.TO)) {
-                    email.AddRecipients(TortazaAsposeEmail.EMailMessage.eRecipientType.To, new System.Collections.ArrayList(this._Recipient[eRecipientType.TO]));
+                    email.AddRecipients(TortazaAsposeEmail.EMailMessage.eRecipientType.TO, new System.Collections.ArrayList(this._Recipient[eRecipientType.TO]));
                 }
                 if (this._Recipient.ContainsKey(eRecipientType.CC)) {
-                    email.AddRecipients(TortazaAsposeEmail.EMailMessage.eRecipientType.Cc, new System.Collections.ArrayList(this._Recipient[eRecipientType.CC]));
+                    email.AddRecipients(TortazaAsposeEmail.EMailMessage.eRecipientType.CC, new System.Collections.ArrayList(this._Recipient[eRecipientType.CC]));
                 }
                 if (this._Recipient.ContainsKey(eRecipientType.BCC)) {
-                    email.AddRecipients(TortazaAsposeEmail.EMailMessage.eRecipientType.Bcc, new System.Collections.ArrayList(this._Recipient[eRecipientType.BCC]));
+                    email.AddRecipients(TortazaAsposeEmail.EMailMessage.eRecipientType.BCC, new System.Collections.ArrayList(this._Recipient[eRecipientType.BCC]));
                 }
                 if (this._Recipient.ContainsKey(eRecipientType.REPLY)) {
-                    email.AddRecipients(TortazaAsposeEmail.EMailMessage.eRecipientType.ReplyTo, new System.Collections.ArrayList(this._Recipient[eRecipientType.REPLY]));
+                    email.AddRecipients(TortazaAsposeEmail.EMailMessage.eRecipientType.REPLY, new System.Collections.ArrayList(this._Recipient[eRecipientType.REPLY]));
                 }
                 if (this._Recipient.ContainsKey(eRecipientType.FROM)) {
-                    email.AddRecipients(TortazaAsposeEmail.EMailMessage.eRecipientType.From, new System.Collections.ArrayList(this._Recipient[eRecipientType.FROM]));
+                    email.AddRecipients(TortazaAsposeEmail.EMailMessage.eRecipientType.FROM, new System.Collections.ArrayList(this._Recipient[eRecipientType.FROM]));
                 }
 
                 email.Subject = _Subject;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using System.Security.Cryptography;
 
-using Tortaza.SmartOffice.SmartClasses;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Tortaza.SmartOffice.Client.AsposeLibEx;
@@ -640,7 +639,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 }
                 string ddocx = Path.Combine(destinationDir, Path.GetFileNameWithoutExtension(RtfFilePath) + EnumInfo.eLetterFormat.MSWORD.GetExtension());
                 Word word = new Word();
-                word.SetSaveFormat = Word.eSaveFormat.Docx;
+                word.SetSaveFormat = Word.eSaveFormat.DOCX;
                 word.SaveAs(RtfFilePath, ddocx);
                 if (File.Exists(ddocx))
                 {

@@ -12,7 +12,7 @@ using System.Data.OleDb;
 using Microsoft.Win32;
 using System.Timers;
 using Tortaza.SmartOffice.Client.SmartBinderPro.Constants;
-using Tortaza.SmartOffice.Client.SmartBinderPro.Properties;
+using Form_ProgressBar = Tortaza.SmartOffice.Client.SmartPost.FormProgressBar;
 
 namespace Tortaza.SmartOffice.Client.SmartBinderPro
 {

@@ -76,7 +76,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             {
                 // The key path uses the version with one decimal place, for example 12 becomes
                 // "12.0".
-                using (RegistryKey Key = Registry.CurrentUser.OpenSubKey(string.Format("Software\\Microsoft\\Office\\{0:0.0}\\Common", this._outlookVersion), false))
+                using (RegistryKey Key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(string.Format("Software\\Microsoft\\Office\\{0:0.0}\\Common", this._outlookVersion), false))
                         { 
                     try
                     {

@@ -379,7 +379,8 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             LANGUAGE = 151,
             TOBACCO = 10,
             REQUIREMENTPROCESSEDBY = 390,
-            PURPOSE = 370
+            PURPOSE = 370,
+            CALENDARSUBJECT = ACTIVITYSUBJECTLOOKUPID
 
         }
         #endregion
@@ -392,7 +393,9 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             NONE = 0,
             CONTACT = 1,
             CALENDAR = 2,
-            TASK = 3
+            TASK = 3,
+            Activities = CALENDAR,
+            Tasks = TASK
         }
 
         internal enum eLetterType
@@ -429,6 +432,25 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             RELATIONS = 17
 
 
+        }
+        /// <summary>
+        /// Module keys of the user's rights (SBDXOLinkHelper.HasUserRights).
+        /// </summary>
+        internal enum eSOModuleID
+        {
+            SOACTIVITY = 4,
+            ACTIVITIES = 4,
+            CASE = 6,
+            SOACTIVITY_CHAIN = 10,
+            eSONOTESMODULE = 11
+        }
+        /// <summary>
+        /// The activity's ToDo value: a calendar entry or a to-do.
+        /// </summary>
+        internal enum OutToDoFields
+        {
+            AppointmentItem = 0,
+            TaskItem = 1
         }
         internal enum eSOTableIds
         {

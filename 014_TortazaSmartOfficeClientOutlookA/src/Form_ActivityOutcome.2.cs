@@ -8,6 +8,7 @@ using System.Security;
 using System.Xml;
 using System.Xml.Linq;
 using mshtml;
+using Tortaza.SmartOffice.Client.SmartPost.Constants;
 
 namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
 {

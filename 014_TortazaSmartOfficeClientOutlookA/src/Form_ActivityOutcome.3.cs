@@ -3,8 +3,9 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using mshtml;
+using Tortaza.SmartOffice.Client.SmartPost.Constants;
+using Form_RecordTags = Tortaza.SmartOffice.Client.SmartPost.Form_RecordTags;
 using System.Drawing;
-using Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.Res;
 
 namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
 {
@@ -183,28 +184,28 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 switch (comboBox_FontSize.Text.Trim())
                 {
                     case "1":
-                        this.FontSize = Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.One;
+                        this.FontSize = FontSize.One;
                         break;
                     case "2":
-                        this.FontSize = Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Two;
+                        this.FontSize = FontSize.Two;
                         break;
                     case "3":
-                        this.FontSize = Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Three;
+                        this.FontSize = FontSize.Three;
                         break;
                     case "4":
-                        this.FontSize = Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Four;
+                        this.FontSize = FontSize.Four;
                         break;
                     case "5":
-                        this.FontSize = Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Five;
+                        this.FontSize = FontSize.Five;
                         break;
                     case "6":
-                        this.FontSize = Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Six;
+                        this.FontSize = FontSize.Six;
                         break;
                     case "7":
-                        this.FontSize = Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Seven;
+                        this.FontSize = FontSize.Seven;
                         break;
                     default:
-                        this.FontSize = Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Seven;
+                        this.FontSize = FontSize.Seven;
                         break;
                 }
             }
@@ -464,30 +465,30 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                     int fontSize;
                     switch (this.FontSize)
                     {
-                        case Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.One:
+                        case FontSize.One:
                             fontSize = 1;
                             break;
-                        case Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Two:
+                        case FontSize.Two:
                             fontSize = 2;
                             break;
-                        case Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Three:
+                        case FontSize.Three:
                             fontSize = 3;
                             break;
-                        case Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Four:
+                        case FontSize.Four:
                             fontSize = 4;
                             break;
-                        case Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Five:
+                        case FontSize.Five:
                             fontSize = 5;
                             break;
-                        case Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Six:
+                        case FontSize.Six:
                             fontSize = 6;
                             break;
-                        case Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.Seven:
+                        case FontSize.Seven:
                             fontSize = 7;
                             break;
                         // NA shows as "0", which is not one of the listed sizes 1 to 7, so the
                         // combo shows it as free text. Values outside the enum show as 7.
-                        case Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.FontSize.NA:
+                        case FontSize.NA:
                             fontSize = 0;
                             break;
                         default:
@@ -535,7 +536,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             {
                 // Writes are dropped until the document has finished loading and has a body style.
                 // Nothing is queued to be applied later.
-                if (this.ReadyState == Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.ReadyState.Complete &&
+                if (this.ReadyState == ReadyState.Complete &&
                     _Document.body != null &&
                     _Document.body.style != null)
                 {

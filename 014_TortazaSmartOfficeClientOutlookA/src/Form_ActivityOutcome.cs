@@ -8,7 +8,6 @@ using System.Linq;
 using System.Xml.Linq;
 using mshtml;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
-using Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.LaunchGoToWeb;
 
 namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
 {

@@ -47,7 +47,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 // With no set id nothing is requested, and the grid stays empty.
                 if (!string.IsNullOrEmpty(_SetID))
                 {
-                    SmartOffice.ProgressBar.Start(ResourceHelper.MSG_PROCESSING);
+                    ProgressBar.Start(ResourceHelper.MSG_PROCESSING);
 
                     Icon = SmartClientResources.ezlogo;
                     // The request template takes the set id in its {0} placeholder.
@@ -170,7 +170,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                     {
                         // The progress bar is ended before the message box, so it does not stay up
                         // while the box waits.
-                        SmartOffice.ProgressBar.End();
+                        ProgressBar.End();
                         MessageBox.Show(ResourceHelper.MSG_RECORD_UNAVAILABLE, ResourceHelper.TXT_FORMREGION_HEADING, MessageBoxButtons.OK);
                         this.Close();
                     }
@@ -182,7 +182,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             }
             finally
             {
-                SmartOffice.ProgressBar.End();
+                ProgressBar.End();
             }
         }
 

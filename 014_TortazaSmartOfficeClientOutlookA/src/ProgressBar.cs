@@ -3,6 +3,7 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using System.Drawing;
+using FormProgressBar = Tortaza.SmartOffice.Client.SmartPost.FormProgressBar;
 
 #endregion
 

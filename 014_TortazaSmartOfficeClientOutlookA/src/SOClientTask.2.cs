@@ -19,7 +19,6 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
     /// <summary>
     /// This class describes the Task Form Region used in Outlook.
     /// </summary>
-    [System.ComponentModel.ToolboxItem(false)]
  partial class SOClientTask
     {
         /// <summary>
@@ -421,9 +420,9 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 toolTip_Help.SetToolTip(button_Help, ResourceHelper.TOOLTIP_HELP);
                 // The add, modify and delete buttons are enabled according to the user's rights on
                 // the CASE module.
-                btn_AddActivityNote.Enabled = _siManager.ShowAddButton(SmartOfficeClientLib.Constants.eSOModuleID.CASE);
-                btn_Modify.Enabled = _siManager.ShowModifyButton(SmartOfficeClientLib.Constants.eSOModuleID.CASE);
-                btn_ActivityNoteDelete.Enabled = _siManager.ShowDeleteButton(SmartOfficeClientLib.Constants.eSOModuleID.CASE);
+                btn_AddActivityNote.Enabled = _siManager.ShowAddButton(Constants.eSOModuleID.CASE);
+                btn_Modify.Enabled = _siManager.ShowModifyButton(Constants.eSOModuleID.CASE);
+                btn_ActivityNoteDelete.Enabled = _siManager.ShowDeleteButton(Constants.eSOModuleID.CASE);
                 // The theme is reset before its colours are read, so every control below gets the
                 // current values.
                 _colorTheme.Reset();
@@ -557,7 +556,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 oSmartPad.ActivitySubject = oActivityInfo.Subject;
                 // Changes are saved only when the dialog returns OK and the user holds modify
                 // rights on the CASE module. Otherwise the edits are dropped without any message.
-                if (oSmartPad.ShowDialog() == System.Windows.Forms.DialogResult.OK && _siManager.HasModifyRight(SmartOfficeClientLib.Constants.eSOModuleID.CASE))
+                if (oSmartPad.ShowDialog() == System.Windows.Forms.DialogResult.OK && _siManager.HasModifyRight(Constants.eSOModuleID.CASE))
                 {
                     // An expired session stops the save before any request is built, and the user
                     // is asked to log in again.

@@ -5,7 +5,6 @@ using OlRecurrenceState = Microsoft.Office.Interop.Outlook.OlRecurrenceState;
 
 namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
 {
-    [System.ComponentModel.ToolboxItem(false)]
     internal partial class SOClientTask : Microsoft.Office.Tools.Outlook.FormRegionBase
     {
         #region "3IXF"

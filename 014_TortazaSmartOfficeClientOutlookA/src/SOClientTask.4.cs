@@ -6,13 +6,11 @@ using Microsoft.Office.Interop.Outlook;
 using SWF = System.Windows.Forms;
 
 using Microsoft.Office.Tools.Outlook;
-using Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.ServerReferences;
 using System.Runtime.Versioning;
 
 
 namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
 {
-    [System.ComponentModel.ToolboxItem(false)]
     partial class SOClientTask : FormRegionBase
     {
         /// <summary>

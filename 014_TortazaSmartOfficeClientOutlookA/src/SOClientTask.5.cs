@@ -5,7 +5,6 @@ using System.Drawing;
 
 namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
 {
-    [System.ComponentModel.ToolboxItem(false)]
     internal partial class SOClientTask : Microsoft.Office.Tools.Outlook.FormRegionBase
     {
         public partial class SOClientTaskFactory

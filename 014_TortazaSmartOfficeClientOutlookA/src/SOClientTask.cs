@@ -13,20 +13,6 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
     [System.ComponentModel.ToolboxItemAttribute(false)]
     internal partial class SOClientTask : Microsoft.Office.Tools.Outlook.FormRegionBase
     {
-        #region Form Region Factory
-        [Microsoft.Office.Tools.Outlook.FormRegionMessageClass(Microsoft.Office.Tools.Outlook.FormRegionMessageClassAttribute.Task)]
-        [Microsoft.Office.Tools.Outlook.FormRegionName("Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.SOClientTask")]
-        [System.ComponentModel.ToolboxItemAttribute(false)]
-        internal partial class SOClientTaskFactory
-        {
-            // Occurs before the form region is initialized.
-            // To prevent the form region from appearing, set e.Cancel to true.
-            // Use e.OutlookItem to get a reference to the current Outlook item.
-            private void SOClientTaskFactory_FormRegionInitializing(object sender, Microsoft.Office.Tools.Outlook.FormRegionInitializingEventArgs e)
-            {
-            }
-        }
-        #endregion
 
         #region Private Members
         /// <summary>

@@ -9,14 +9,13 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
     using System.ComponentModel;
     using System.Linq;
     using Tortaza.SmartOffice.Client.SmartOfficeClientLib;
-    using Tortaza.SmartOffice.Client.OutlookAddin.Properties;
     using Outlook = Microsoft.Office.Interop.Outlook;
+    using OutlookHelper = Tortaza.SmartOffice.Client.SmartMailOLPlugin.OutlookHelper;
     using Office = Microsoft.Office.Core;
     using Microsoft.Office.Tools.Outlook;
     using Microsoft.Office.Tools;
     
     
-    [System.ComponentModel.ToolboxItemAttribute(false)]
     internal partial class SOClientTask : FormRegionBase
     {
         

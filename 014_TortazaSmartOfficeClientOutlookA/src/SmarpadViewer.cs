@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using mshtml;
+using Tortaza.SmartOffice.Client.SmartPost.Constants;
+using Form_RecordTags = Tortaza.SmartOffice.Client.SmartPost.Form_RecordTags;
 using System.Collections.Generic;
 using System.Xml;
 using System.Globalization;

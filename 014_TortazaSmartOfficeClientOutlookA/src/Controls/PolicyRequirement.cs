@@ -3,8 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
-using Tortaza.SmartOffice.Client.Common;
-using Constants = Tortaza.SmartOffice.Client.Common.Constants;
 
 namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.Controls
 {

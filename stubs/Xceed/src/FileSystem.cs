@@ -84,7 +84,8 @@ namespace Xceed.FileSystem
         public override bool Exists { get { return File.Exists(FullName); } }
         public override FileAttributes Attributes { get { return File.GetAttributes(FullName); } }
         public override long Size { get { return new FileInfo(FullName).Length; } }
-        public override void Create() { File.Create(FullName).Dispose(); }
+        /// <summary>Creates the file, and its parent folders when they are missing (as Xceed does).</summary>
+        public override void Create() { Directory.CreateDirectory(Path.GetDirectoryName(FullName)); File.Create(FullName).Dispose(); }
         public override Stream OpenRead() { return File.OpenRead(FullName); }
     }
 

@@ -1,4 +1,5 @@
 using Outlook = Microsoft.Office.Interop.Outlook;
+using OutlookHelper = Tortaza.SmartOffice.Client.SmartMailOLPlugin.OutlookHelper;
 using System;
 using System.Data;
 using System.Drawing;
