@@ -12,6 +12,7 @@ using Microsoft.Win32;
 using System.Windows;
 using System.Diagnostics.Eventing.Reader;
 using Tortaza.SmartOffice.Client.SmartBinder;
+using SmartBinderConstants = Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants;
 
 
 namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
@@ -458,6 +459,16 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
                     Doc = null;
                 }
             }
+        }
+
+        /// <summary>
+        /// IDocumentHelper's preview: shows the document on the default printer's layout and
+        /// returns once the user has closed it.
+        /// </summary>
+        public bool PrintPreview(string docpath, bool openreadonly, int lettertype)
+        {
+            Preview(string.Empty, docpath, lettertype, 0);
+            return _PreviewClosed;
         }
 
         /// <summary>

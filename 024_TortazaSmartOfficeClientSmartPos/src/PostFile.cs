@@ -920,9 +920,9 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                     DateTime dtModDate = FInfo.LastWriteTime;
                     string strModifydate = dtModDate.ToShortDateString() + " " + dtModDate.ToShortTimeString();
 
-                    // The Id is the full path in upper case, which later serves as the path to
-                    // read or zip.
-                    FileObject.Id = FInfo.FullName.ToUpper();
+                    // The Id is the full path, which later serves as the path to read or zip. It is
+                    // upper-cased only where file names ignore case (Windows).
+                    FileObject.Id = Path.DirectorySeparatorChar == '\\' ? FInfo.FullName.ToUpper() : FInfo.FullName;
                     FileObject.SetAttrValue(Attributes._FILENAME, strFileName);
                     FileObject.SetAttrValue(Attributes._FILEDIR, strFileDir);
                     FileObject.SetAttrValue(Attributes._FILESIZE, strFileSize);
@@ -957,7 +957,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                     DateTime dtModDate = DInfo.LastWriteTime;
                     string strModifydate = dtModDate.ToShortDateString() + " " + dtModDate.ToShortTimeString();
 
-                    DirectoryObject.Id = DInfo.FullName.ToUpper();
+                    DirectoryObject.Id = Path.DirectorySeparatorChar == '\\' ? DInfo.FullName.ToUpper() : DInfo.FullName;
                     DirectoryObject.SetAttrValue(Attributes._LINKEDFOLDERNAME, strDirectoryName);
                     DirectoryObject.SetAttrValue(Attributes._LINKEDFOLDERPATH, strDirectoryPath);
                     DirectoryObject.SetAttrValue(Attributes._LINKEDFOLDERTYPE, Attributes._LINKEDDIRTYPE);
@@ -1366,11 +1366,11 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 reqRtReqUpdate = oSIManager.LoadXMLTemplate(SIRequestXMLIds.RTREQ_UPDATE);
 
                 oSIManager.SetNodeValue(reqRtReqUpdate, RtReqUpdate.RtReqId, oFileDetail.GetAttrValue(FileProp.LinkId));
-                oSIManager.SetNodeValue(reqRtReqUpdate, RtReqInsert.OfficeID, oSIManager.SOOfficeId);
-                oSIManager.SetNodeValue(reqRtReqUpdate, RtReqInsert.Name, m_Subject);
+                oSIManager.SetNodeValue(reqRtReqUpdate, RtReqUpdate.OfficeID, oSIManager.SOOfficeId);
+                oSIManager.SetNodeValue(reqRtReqUpdate, RtReqUpdate.Name, m_Subject);
 
-                oSIManager.SetNodeValue(reqRtReqUpdate, RtReqInsert.DocumentURL, oFileDetail.GetAttrValue(Image.FileURL));
-                oSIManager.SetNodeValue(reqRtReqUpdate, RtReqInsert.DocumentData, oFileDetail.GetAttrValue(Image.FileContent));
+                oSIManager.SetNodeValue(reqRtReqUpdate, RtReqUpdate.DocumentURL, oFileDetail.GetAttrValue(Image.FileURL));
+                oSIManager.SetNodeValue(reqRtReqUpdate, RtReqUpdate.DocumentData, oFileDetail.GetAttrValue(Image.FileContent));
             }
             catch (Exception ex)
             {

@@ -152,6 +152,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants
         Envelope = ENVELOP,
         Label = LABEL,
         Template = TEMPLATE,
-        Header_Footer = HEADER_FOOTER
+        Header_Footer = HEADER_FOOTER,
+        // The text (SMS) template: 012's DocumentHelper saves it as no merge document.
+        Text = 7
     }
 }

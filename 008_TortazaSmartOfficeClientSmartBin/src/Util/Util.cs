@@ -15,7 +15,10 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
         SUCCESS=0,
         FAILED=1,
         CANCELED=2,
-        ABORTED=3
+        ABORTED=3,
+        // The names 012 (SmartBinderWordPlugin) uses for the same results.
+        Success = SUCCESS,
+        Fail = FAILED
     }
 
 }

@@ -244,6 +244,10 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Constants
         /// This selects the id attribute of the RtReq node in an update request.
         /// </summary>
         public static readonly string RtReqId = "update/RtReq/@id";
+        public static readonly string OfficeID      = "update/RtReq/OfficeID";
+        public static readonly string Name          = "update/RtReq/Name";
+        public static readonly string DocumentURL   = "update/RtReq/DocumentURL";
+        public static readonly string DocumentData  = "update/RtReq/DocumentData";
     }
 
     /// <summary>
