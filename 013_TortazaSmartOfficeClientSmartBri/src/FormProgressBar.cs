@@ -1,3 +1,4 @@
+// Also compiled into 006, 016, 018, 022 and 026 (see their csproj), whose global using aliases bind Util (and, in 006 and 022, SmartProgressBar) to their own.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -239,7 +240,7 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 			this.ShowInTaskbar = false;
 			this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			this.Text = "SmartBridgeDXO";
+			this.Text = Application.ProductName;
 			this.Load += new System.EventHandler(this.FormProgressBar_Load);
 			this.panel1.ResumeLayout(false);
 			this.groupBox_border.ResumeLayout(false);
