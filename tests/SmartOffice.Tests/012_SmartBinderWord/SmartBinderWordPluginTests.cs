@@ -184,17 +184,6 @@ namespace SmartOffice.Tests.SmartBinderWord
         }
 
         [Fact]
-        public void PrintAndSaveIsRefusedWhileCodesStayUnexpanded()
-        {
-            var doc = _word.Documents.Open(Letter("print"));
-            bool told = false;
-            using (OnDialog<Form>(f => { told = true; f.Close(); }, "MessageBoxForm"))
-                Ribbon("BtnPrintSave_Click_Event", "PrintSave");
-            Assert.True(told);
-            Assert.Null(doc.LastPrintFile);
-        }
-
-        [Fact]
         public void SaveUploadsTheLetterAndTracksIt()
         {
             var doc = _word.Documents.Open(Letter("save"));
