@@ -120,7 +120,16 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
             // rather than rethrown; ResponseXml keeps its prior value then.
             bool bResult = false;
             // Mono's synchronous HttpWebRequest waits on tasks whose continuations would be posted
-            // to the WinForms context of the UI thread that is waiting, so the post runs without it.
+            // to the WinForms context or the UI task scheduler of the thread that is waiting, so the
+            // post runs without either.
+            if (System.Threading.Tasks.TaskScheduler.Current != System.Threading.Tasks.TaskScheduler.Default)
+            {
+                string response = ResponseXml;
+                bResult = System.Threading.Tasks.Task.Factory.StartNew(() => SendRequest(LInfo, AppName, SIRequestXml, ref response),
+                    System.Threading.CancellationToken.None, System.Threading.Tasks.TaskCreationOptions.None, System.Threading.Tasks.TaskScheduler.Default).Result;
+                ResponseXml = response;
+                return bResult;
+            }
             System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             try
