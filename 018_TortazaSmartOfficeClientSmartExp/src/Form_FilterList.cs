@@ -162,7 +162,7 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
 				oData.Customizable = (oNode.Attributes["customizable"] != null) ? oNode.Attributes["customizable"].Value : string.Empty;
 				hasTemplate = !string.IsNullOrEmpty(oData.TemplateID);
 
-				oData.eSQLOP = Util.GetSQLOP(oData.SQLOP);
+				oData.eSQLOP = (SmartExcelReportPlugin.eSQLOP)Util.GetSQLOP(oData.SQLOP);
 
 				// The entry is stored even when the element is hidden, so map keys always match
 				// element positions.
@@ -320,8 +320,8 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
 					}
 					if (string.IsNullOrEmpty(strFilter)) strFilter = sbText.ToString();
 
-					oData.eColumnType = colType;
-					oData.eSQLOP = sqlOP;
+					oData.eColumnType = (SmartExcelReportPlugin.eColumnType)colType;
+					oData.eSQLOP = (SmartExcelReportPlugin.eSQLOP)sqlOP;
 				}
 			}
 			catch(Exception ex)
@@ -582,7 +582,7 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
 				// Only attributes already on the node are overwritten; none are ever added. A
 				// range writes only value1 and value2. Other operators write value and uiValue,
 				// and template "1" also writes the operator and its description.
-				if (oData.eSQLOP == EnumInfo.eSQLOP.RANGE)
+				if ((EnumInfo.eSQLOP)oData.eSQLOP == EnumInfo.eSQLOP.RANGE)
 				{
                     if (node.Attributes["value1"] != null)
                         node.Attributes["value1"].Value = oData.Value1;
