@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Tortaza.Common;
 using Tortaza.SmartOffice.Client.SmartBinder.Util;
 
 namespace Tortaza.SmartOffice.Client.SmartBinder

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Tortaza.Common;
 using Tortaza.SmartOffice.Client.SmartBinder.Util;
 using ProgressBar = Tortaza.SmartOffice.Client.SmartBinder.Util.ProgressBar;
 

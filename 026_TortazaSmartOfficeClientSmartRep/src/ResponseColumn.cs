@@ -10,6 +10,8 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
         public static readonly string RES_COLUMN_ATTR_XPATH = "xpath";
         public static readonly string RES_COLUMN_ATTR_XATTR = "xattr";
         public static readonly string RES_COLUMN_ATTR_PKEY = "pkey";
+        // The xpath that keeps a column with an empty value (read by SOUpdater's SIHelper).
+        public static readonly string __NULL = "__NULL";
 
         private string m_sicolumn;
         private string m_xpath;

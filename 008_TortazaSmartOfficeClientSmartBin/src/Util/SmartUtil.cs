@@ -48,6 +48,15 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
         #region Public Methods
 
         /// <summary>
+        /// Logs to SmartBinder's log; the list and progress bar classes compiled in from 013 and 018
+        /// call it as Util.LogException.
+        /// </summary>
+        public static void LogException(Exception ex)
+        {
+            SIHelper.Instance.LogException(ex);
+        }
+
+        /// <summary>
         /// Replaces every pixel whose ARGB equals oldcolor with newcolor. Comparison is on full
         /// ARGB, so a pixel that differs only in alpha is left alone. GetPixel/SetPixel per pixel
         /// is slow for large images. Any failure, such as an indexed pixel format that rejects
