@@ -55,6 +55,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
         /// Set back to true every second by timer_PopUP.
         /// </summary>
         private bool m_bShowPopUP = true;
+        private bool m_bLoaded = false;
         #endregion
 
         #region Controls
@@ -1907,6 +1908,10 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                     this.Close();
                     return;
                 }
+                // Mono raises Load again each time ShowInTaskbar recreates the window (.NET once);
+                // a second run would hook the popup's Post event and add the column again.
+                if (this.m_bLoaded) return;
+                this.m_bLoaded = true;
                 this.Icon = Resources.App;
                 this.notifyIcon1.Icon = Resources.App;
                 // The resource text holds a literal "\r\n" sequence, which is turned into real

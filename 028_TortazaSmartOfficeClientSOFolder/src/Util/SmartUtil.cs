@@ -110,6 +110,8 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch.Util
 		{
 			try
 			{
+				// One spelling a file: the dialogs join folder + "\\" + name, the watchers use "/" here.
+				strFilePath = Path.GetFullPath(strFilePath);
 				string strAppDataDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 				string strRootDir = strAppDataDir + "\\Tortaza Inc"; ;
 				if(!Directory.Exists(strRootDir))
@@ -198,6 +200,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch.Util
 		{
 			try
 			{
+				strFilePath = Path.GetFullPath(strFilePath);
 				// Unlike the add path, no folders are created here; a missing list means there is
 				// nothing to remove.
 				string strAppDataDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);

@@ -105,6 +105,49 @@ namespace SmartOffice.Tests.SOFolderWatch
         }
 
         [Fact]
+        public void Prompt_PostLaterListsTheFileOnceAndPauseStopsTheWatchers()
+        {
+            WriteConfig("2");
+            string pdf = Path.Combine(_watch, "scan.pdf");
+            File.WriteAllText(pdf, "x");
+            int prompts = 0;
+            // The modal dialogs are answered from the UI thread: the prompt with "post later", the pause with OK.
+            var answer = new Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && (f is Form_Prompt || f is Form_Pause)).ToList())
+                {
+                    if (dialog is Form_Prompt)
+                    {
+                        prompts++;
+                        Field<RadioButton>(dialog, "radio_PostLater").Checked = true;
+                    }
+                    Field<Button>(dialog, "btn_OK").PerformClick();
+                }
+            };
+            answer.Start();
+            using (var form = new Form_Setup(string.Empty))
+            {
+                form.Show();
+                form.HideUI();
+                form.ShowUI(); // Mono raises Load again here
+                // Popup only: the file is pending (as the watcher spells it); the popup's Post opens the prompt.
+                form.OnFileAddEvent(form, new FileSystemEventArgs(WatcherChangeTypes.Created, _watch, "scan.pdf"));
+                var popup = Field<Form_TaskbarPopup>(form, "_TaskbarPopup");
+                typeof(Form_TaskbarPopup).GetField("_CurrentFile", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(popup, pdf);
+                Call(popup, "button_post_Click", popup, EventArgs.Empty);
+                Assert.Equal(1, prompts);
+                Assert.Equal(new[] { pdf }, SmartUtil.GetPendingFiles().Cast<string>());
+
+                Call(form, "menu_Pause_Click", form, EventArgs.Empty);
+                Assert.False(Field<FileSystemWatcher>(form, "watcher1").EnableRaisingEvents);
+                Assert.Contains(Field<MenuItem>(form, "menu_Resume"), Field<ContextMenu>(form, "contextMenu1").MenuItems.Cast<MenuItem>());
+                answer.Dispose();
+                form.ExitForm();
+            }
+        }
+
+        [Fact]
         public void PendingList_RemoveKeepsOnlyTheUncheckedFiles()
         {
             string a = Path.Combine(_watch, "a.pdf"), b = Path.Combine(_watch, "b.pdf");
