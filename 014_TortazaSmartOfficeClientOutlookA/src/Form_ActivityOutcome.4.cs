@@ -42,7 +42,10 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             FillTimeSlots();
 
             webBrowser_Notes.DocumentText = "<html><body></body></html>";
-            _Document = webBrowser_Notes.Document == null ? null : webBrowser_Notes.Document.DomDocument as IHTMLDocument2;
+            // Mono's HtmlDocument has no MSHTML object behind it (DomDocument throws NotSupportedException):
+            // the editor's formatting commands then find no document, while the body's HTML still reads.
+            try { _Document = webBrowser_Notes.Document == null ? null : webBrowser_Notes.Document.DomDocument as IHTMLDocument2; }
+            catch (NotSupportedException) { _Document = null; }
             InitWebBrowserCtrl();
 
             rdb_ContactMade.Checked = true;

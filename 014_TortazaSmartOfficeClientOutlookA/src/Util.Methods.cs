@@ -638,6 +638,8 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             }
             combo.DisplayMember = "Text";
             combo.ValueMember = "Value";
+            // The callers read SelectedItem whenever the list has items: the first (or the empty) choice.
+            if (combo.Items.Count > 0) combo.SelectedIndex = 0;
         }
 
         /// <summary>

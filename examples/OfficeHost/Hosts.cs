@@ -126,6 +126,17 @@ namespace Examples.OfficeHost
                     explorer.CurrentFolder = folder;
                     explorer.Select(entry);
                     break;
+                case "SelectContact":
+                    var contacts = app.Session.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderContacts);
+                    var contact = (Outlook.ContactItem)app.CreateItem(Outlook.OlItemType.olContactItem);
+                    contact.FirstName = "Mary";
+                    contact.LastName = "Brown";
+                    contact.FullName = "Mary Brown";
+                    contact.Email1Address = "mary.brown@example.com";
+                    contact.Save();
+                    explorer.CurrentFolder = contacts;
+                    explorer.Select(contact);
+                    break;
                 case "Startup": app.RaiseStartup(); break;
                 case "Close": explorer.Close(); break;
                 case "Quit": app.Quit(); break;
@@ -150,7 +161,7 @@ namespace Examples.OfficeHost
                     }
                     else if (o is Outlook.OutlookItem i)
                     {
-                        Console.WriteLine("  " + o.GetType().Name + " '" + i.Subject + "'");
+                        Console.WriteLine("  " + o.GetType().Name + " '" + i.Subject + "'" + (o is Outlook.TaskItem t && t.Complete ? " (complete)" : ""));
                         foreach (Outlook.UserProperty p in i.UserProperties) Console.WriteLine("    property " + p.Name + " = " + p.Value);
                     }
                 }

@@ -4,7 +4,7 @@
 // controls through the add-in's own callbacks (command-bar buttons by caption where the add-in
 // built a toolbar instead), raises the events asked for, prints what the host holds, and shuts
 // the add-in down.
-//   mono out/OfficeHost.exe <Outlook|Word|Excel> <add-in assembly or ProgId> [--open <file or folder of mails>] [control id/label | event:<Name> | event:NewMail:<to> | wait:<seconds>] ...
+//   mono out/OfficeHost.exe <Outlook|Word|Excel> <add-in assembly or ProgId> [--open <file or folder of mails>] [control id/label | event:<Name> | event:NewMail:<to> | wait:<seconds> | region:<control in an open form region, or row:<grid>> | pane:<control in a task pane>] ...
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,6 +42,9 @@ namespace Examples.OfficeHost
                 case "excel": host = new ExcelHost(); break;
                 default: Console.Error.WriteLine("unknown host " + args[0]); return 2;
             }
+            // The browser engine of the WinForms WebBrowser controls the add-ins show (Office has
+            // Internet Explorer's): under Mono, the HTML-text engine in stubs/mshtml/mono-webkit.
+            if (Environment.GetEnvironmentVariable("MONO_BROWSER_ENGINE") == null) Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
             DialogCloser.Start();
             host.Start(open);
 
@@ -55,9 +58,13 @@ namespace Examples.OfficeHost
                     if (step.Equals("event:FormRegion", StringComparison.OrdinalIgnoreCase)) { Console.WriteLine("== event FormRegion"); vsto.ShowFormRegions(host.Item); }
                     else if (step.StartsWith("event:", StringComparison.OrdinalIgnoreCase)) { Console.WriteLine("== event " + step.Substring(6)); Callbacks.Guard(() => host.Raise(step.Substring(6))); }
                     else if (step.StartsWith("wait:", StringComparison.OrdinalIgnoreCase) && int.TryParse(step.Substring(5), out int pause)) Wait(pause);
+                    else if (step.StartsWith("region:", StringComparison.OrdinalIgnoreCase)) { if (!vsto.ClickInRegion(step.Substring(7))) Console.WriteLine("== no control " + step); }
+                    else if (step.StartsWith("pane:", StringComparison.OrdinalIgnoreCase)) { if (!vsto.ClickInPane(step.Substring(5))) Console.WriteLine("== no control " + step); }
                     else if (!vsto.Press(step)) Console.WriteLine("== no control " + step);
                     Application.DoEvents();
                 }
+                vsto.CloseFormRegions();
+                vsto.PrintPanes();
                 Console.WriteLine("== host holds");
                 host.Print();
                 vsto.Stop();
@@ -243,22 +250,45 @@ namespace Examples.OfficeHost
         }
     }
 
-    /// <summary>Closes the dialogs an add-in opens (no one clicks them here), printing what they said.</summary>
+    /// <summary>Closes the dialogs an add-in opens, printing what they said; first types the texts of
+    /// OFFICEHOST_DIALOG_SET and clicks the buttons named in OFFICEHOST_DIALOG_CLICK (comma-separated
+    /// control names or button texts, such as Yes) that a dialog holds.</summary>
     static class DialogCloser
     {
         static Timer timer;
+        /// <summary>The Tag of the host's own item windows, which stay open.</summary>
+        public const string ItemWindow = "OfficeHost item window";
         public static void Start()
         {
             int seconds = int.TryParse(Environment.GetEnvironmentVariable("OFFICEHOST_DIALOG_SECONDS"), out var s) ? s : 2;
+            string[] clicks = (Environment.GetEnvironmentVariable("OFFICEHOST_DIALOG_CLICK") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            // OFFICEHOST_DIALOG_SET="name=text;...": what the user types into a dialog's controls first (a WebBrowser gets it as its page's body).
+            var sets = (Environment.GetEnvironmentVariable("OFFICEHOST_DIALOG_SET") ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(new[] { '=' }, 2)).Where(x => x.Length == 2).ToList();
             timer = new Timer { Interval = seconds * 1000 };
             timer.Tick += (o, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!f.Visible) continue;
+                    if (!f.Visible || Equals(f.Tag, ItemWindow)) continue;
                     var texts = All(f).OfType<Label>().Select(l => l.Text).Concat(All(f).OfType<TextBox>().Select(t => t.Text)).Where(t => !string.IsNullOrWhiteSpace(t));
-                    Console.WriteLine("  dialog '" + f.Text + "'" + (texts.Any() ? ": " + string.Join(" | ", texts).Replace("\n", " ") : "") + " (closed)");
-                    f.Close();
+                    Console.WriteLine("  dialog '" + f.Text + "'" + (texts.Any() ? ": " + string.Join(" | ", texts).Replace("\n", " ") : ""));
+                    foreach (var c in All(f).ToList())
+                    {
+                        // Each text is typed once, into the first dialog that has the control.
+                        var set = sets.FirstOrDefault(x => x[0] == c.Name);
+                        if (set == null) continue;
+                        sets.Remove(set);
+                        Console.WriteLine("  type into " + c.Name + ": " + set[1]);
+                        if (c is WebBrowser w) w.DocumentText = "<html><body>" + set[1] + "</body></html>"; else c.Text = set[1];
+                    }
+                    foreach (var b in All(f).Where(c => (c is IButtonControl || c is CheckBox || c is RadioButton) && (clicks.Contains(c.Name) || clicks.Contains(c.Text.Replace("&", "")))).ToList())
+                    {
+                        Console.WriteLine("  click " + b.Name + " '" + b.Text + "'");
+                        if (b is CheckBox box) box.Checked = !box.Checked;
+                        else if (b is RadioButton radio) radio.Checked = true;
+                        else ((IButtonControl)b).PerformClick();
+                    }
+                    if (!f.IsDisposed && f.Visible && f.DialogResult == DialogResult.None) { Console.WriteLine("  (closed)"); f.Close(); }
                 }
             };
             timer.Start();

@@ -752,6 +752,14 @@ namespace Microsoft.Office.Interop.Outlook
             if (h.TryGetValue("Bcc", out v)) m.BCC = Dec(v);
             if (h.TryGetValue("Subject", out v)) m.Subject = Dec(v);
             if (h.TryGetValue("Sender", out v)) m.SentOnBehalfOfName = v;
+            if (h.TryGetValue("From", out v))
+            {
+                // "Name <address>" as Write puts it (or a bare address).
+                string from = Dec(v);
+                int lt = from.IndexOf('<');
+                m.SenderEmailAddress = lt >= 0 ? from.Substring(lt + 1).TrimEnd('>', ' ') : from.Trim();
+                m.SenderName = lt > 0 ? from.Substring(0, lt).Trim().Trim('"') : m.SenderEmailAddress;
+            }
             if (h.TryGetValue("Importance", out v)) m.Importance = v == "high" ? OlImportance.olImportanceHigh : v == "low" ? OlImportance.olImportanceLow : OlImportance.olImportanceNormal;
             foreach (var kv in h.Where(k => k.Key.StartsWith("X-User-Property-", StringComparison.OrdinalIgnoreCase)))
             {

@@ -158,8 +158,9 @@ namespace SmartOffice.Tests.SmartClientOL
         }
 
         [Fact]
-        public void MarkDoneOpensTheOutcomeWizardAndFinishSendsTheOutcome()
+        public void MarkDoneOpensTheOutcomeWizardAndFinishSendsTheOutcomeAndCompletesTheTask()
         {
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit"); // the notes editor's engine, as OfficeHost sets it
             var task = (OL.TaskItem)AddIn.App.CreateItem(OL.OlItemType.olTaskItem);
             task.Subject = "Call the client";
             task.StartDate = DateTime.Today;
@@ -172,10 +173,28 @@ namespace SmartOffice.Tests.SmartClientOL
             var ribbon = AddIn.Ribbon();
 
             string wizardSubject = null;
+            bool referralAsked = false;
+            int referrals = 0;
             using (OnTick(() =>
             {
+                var referral = Application.OpenForms.OfType<Form_AddReferral>().FirstOrDefault();
+                if (referral != null)
+                {
+                    AddIn.Field<TextBox>(referral, "txt_Referral_FName").Text = "Nina";
+                    AddIn.Field<TextBox>(referral, "txt_Referral_LName").Text = "Referred";
+                    AddIn.Field<Button>(referral, "btn_Ok").PerformClick();
+                    return;
+                }
                 var wizard = Application.OpenForms.OfType<Form_ActivityOutcome>().FirstOrDefault();
                 if (wizard == null) return;
+                if (!referralAsked)
+                {
+                    // The referrals tab: a referral added through its dialog (opened after this tick).
+                    referralAsked = true;
+                    wizard.BeginInvoke(new Action(AddIn.Field<ToolStripButton>(wizard, "btn_AddReferral").PerformClick));
+                    return;
+                }
+                referrals = AddIn.Field<DataGridView>(wizard, "grv_Referrals").Rows.Count;
                 wizardSubject = AddIn.Field<TextBox>(wizard, "txt_Subject").Text;
                 AddIn.Field<Button>(wizard, "btn_Finish").PerformClick();
                 wizard.Close();
@@ -186,8 +205,99 @@ namespace SmartOffice.Tests.SmartClientOL
 
             Assert.Equal("Call the client", wizardSubject);
             var records = XDocument.Load(_data).Root.Element("records");
-            Assert.Equal("1041", (string)records.Elements("Activity").Single(a => (string)a.Attribute("id") == "Activity.1.40").Element("Outcome"));
+            var activity = records.Elements("Activity").Single(a => (string)a.Attribute("id") == "Activity.1.40");
+            Assert.Equal("1041", (string)activity.Element("Outcome"));
+            Assert.Equal("2", (string)activity.Element("ActivityStatus"));
+            Assert.True(task.Complete);
+            Assert.Equal(1, referrals);
             Assert.Contains(records.Elements("ActivityHistory"), h => (string)h.Element("ActivityID") == "Activity.1.40" && (string)h.Element("Outcome") == "700");
+        }
+
+        /// <summary>Pumps the message loop until the add-in's background work has shown its result.</summary>
+        static void Until(Func<bool> done)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(50)) Application.DoEvents();
+            Assert.True(done());
+        }
+
+        static T Open<T>(IFormRegionFactory factory, object item) where T : FormRegionBase
+        {
+            var region = (T)factory.CreateFormRegion(new OL.FormRegion { Item = item, FormRegionMode = OL.OlFormRegionMode.olFormRegionRead });
+            var handle = region.Handle;
+            region.BindingContext = new BindingContext();
+            region.PerformShowing();
+            return region;
+        }
+
+        static OL.MailItem MailFrom(string name, string address)
+        {
+            var mail = (OL.MailItem)AddIn.App.CreateItem(OL.OlItemType.olMailItem);
+            mail.SenderName = name;
+            mail.SenderEmailAddress = address;
+            mail.Save();
+            var inbox = AddIn.App.Session.GetDefaultFolder(OL.OlDefaultFolders.olFolderInbox);
+            AddIn.App.ActiveExplorer().CurrentFolder = inbox;
+            AddIn.App.ActiveExplorer().Select(mail);
+            return mail;
+        }
+
+        [Fact]
+        public void TaskRegionAddsAnActivityNoteAndShowsItInTheNotesGrid()
+        {
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+            SignIn();
+            var started = AddIn.Started;
+            var task = (OL.TaskItem)AddIn.App.CreateItem(OL.OlItemType.olTaskItem);
+            task.Subject = "Review the policy";
+            task.Save();
+            using (var region = Open<SOClientTask>(new SOClientTask.SOClientTaskFactory(), task))
+            {
+                var notes = AddIn.Field<DataGridView>(region, "grv_ActivityNotes");
+                Until(() => !AddIn.Field<System.ComponentModel.BackgroundWorker>(region, "backgroundWorker1").IsBusy);
+                using (OnTick(() =>
+                {
+                    var viewer = Application.OpenForms.OfType<SmarpadViewer>().FirstOrDefault();
+                    if (viewer == null) return;
+                    AddIn.Field<WebBrowser>(viewer, "webBrowser_SmartViewer").DocumentText = "<html><body>Policy reviewed</body></html>";
+                    AddIn.Field<Button>(viewer, "button_Ok").PerformClick();
+                }))
+                {
+                    AddIn.Field<ToolStripButton>(region, "btn_AddActivityNote").PerformClick();
+                }
+                Until(() => notes.Rows.Count == 1);
+                Assert.Equal("Policy reviewed", notes.Rows[0].Cells["HTMLNotes"].Value);
+                region.PerformClosed();
+            }
+            Assert.Contains(XDocument.Load(_data).Root.Element("records").Elements("SmartPad"), n => (string)n.Element("Note") == "Policy reviewed");
+        }
+
+        [Fact]
+        public void MailPaneShowsThePostedStatusAndTheSendersPersonalInfo()
+        {
+            SignIn();
+            var pane = (OLPluginPane)Assert.Single(AddIn.Started.CustomTaskPanes).Control;
+            MailFrom("Mary Brown", "mary.brown@example.com");
+            pane.GetDetailsForMail();
+            Until(() => AddIn.Field<Label>(pane, "label1").Text == "Not Posted to SmartOffice");
+            var personal = AddIn.Field<PictureBox>(pane, "picbox_PersonalInfo");
+            pane.GetType().GetMethod("picbox_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { personal, EventArgs.Empty });
+            Until(() => AddIn.Field<Label>(pane, "lbl_Name_Value").Text == "Mary Brown");
+        }
+
+        [Fact]
+        public void MailRegionShowsTheSendersRecordsFromTheContactLoaders()
+        {
+            SignIn(d => d.Root.Element("records").Add(XElement.Parse(
+                "<SmartPad id='SmartPad.1.90'><ContactID>Contact.1.26</ContactID><Note>Asked for a policy summary</Note><SmartPadType>1</SmartPadType><CreatedByID>User.1.1</CreatedByID><Date>" + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + "</Date></SmartPad>")));
+            var started = AddIn.Started;
+            var mail = MailFrom("Mary Brown", "mary.brown@example.com");
+            using (var region = Open<SOClientInfo>(new SOClientInfo_Email.SOClientInfo_EmailFactory(), mail))
+            {
+                Assert.Equal("Mary Brown", AddIn.Field<Label>(region, "heading").Text);
+                var grid = (DataGridView)region.Tabs.First().Controls[0];
+                Assert.Contains(((System.Data.DataTable)grid.DataSource).Rows.Cast<System.Data.DataRow>(), r => r.ItemArray.Contains("Asked for a policy summary"));
+                Assert.Equal(15, region.Tabs.Count(t => t.Controls[0] is DataGridView));
+            }
         }
 
         [Fact]
