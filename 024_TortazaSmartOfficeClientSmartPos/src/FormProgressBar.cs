@@ -60,6 +60,9 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                     // The animation is stopped and the bar disposed before the form closes.
                     this.smartPBar.Stop();
                     this.smartPBar.Dispose();
+                    // Under Mono a modal dialog of another thread disables this form, and a
+                    // disabled form ignores Close.
+                    this.Enabled = true;
                     this.Close();
                 }
             }

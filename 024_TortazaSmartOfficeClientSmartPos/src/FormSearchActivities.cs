@@ -60,7 +60,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 return;
             }
             m_SIExpr = string.Format(CultureInfo.InvariantCulture,
-                "<expr prop=\"StartTime\" op=\"ge\"><v>{0:yyyy-MM-dd}T00:00:00</v></expr><expr prop=\"StartTime\" op=\"le\"><v>{1:yyyy-MM-dd}T23:59:59</v></expr>",
+                "<expr prop=\"Date\" op=\"ge\"><v>{0:yyyy-MM-dd} 00:00:00</v></expr><expr prop=\"Date\" op=\"le\"><v>{1:yyyy-MM-dd} 23:59:59</v></expr>",
                 dateTimePicker_From.Value, dateTimePicker_To.Value);
             if (textBox_Subject.Text.Trim().Length > 0)
                 m_SIExpr += "<expr prop=\"Subject\" op=\"like\"><v>%" + System.Security.SecurityElement.Escape(textBox_Subject.Text.Trim()) + "%</v></expr>";

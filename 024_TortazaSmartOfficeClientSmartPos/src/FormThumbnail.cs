@@ -82,12 +82,14 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 			try
 			{
 				// Keys are upper-cased so lookups ignore case. Show must upper-case the same way,
-				// and the extension check lower-cases it back.
+				// and the extension check lower-cases it back. The image is read from the path as
+				// given (file names are case-sensitive outside Windows).
+				string strPath = FilePath;
 				FilePath = FilePath.ToUpper();
 
 				if(!_Collections.ContainsKey(FilePath))
 				{
-					Image _Image = GetThumbnailImage(FilePath);
+					Image _Image = GetThumbnailImage(strPath);
 					// Unsupported or unreadable files are not cached, so a later Add tries them
 					// again.
 					if(_Image != null)

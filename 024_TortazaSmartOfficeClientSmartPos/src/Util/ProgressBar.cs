@@ -27,7 +27,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Util
 
 
         /// <summary>
-        /// Thread body for the dialog thread. ShowDialog runs its own message loop and does not
+        /// Thread body for the dialog thread. Application.Run runs its own message loop and does not
         /// return until the form is closed, which keeps this thread alive until End.
         /// </summary>
         private static void ShowProgressbar()
@@ -63,8 +63,10 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Util
                 
                 // End may have run before the form existed; then this thread is no longer the
                 // progress thread and the dialog is not shown.
+                // A message loop of this thread alone: under Mono a modal dialog disables the
+                // forms of every thread and can leave the caller's dialog disabled.
                 if (m_PBThread == Thread.CurrentThread)
-                    ((FormProgressBar)m_object).ShowDialog();
+                    Application.Run((FormProgressBar)m_object);
             }
             catch(Exception ex)
             {

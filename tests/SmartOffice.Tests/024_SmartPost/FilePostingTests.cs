@@ -50,14 +50,14 @@ namespace SmartOffice.Tests.SmartPost
         }
 
         /// <summary>Writes the "File" XML as 028's SmartPostHelper does and runs Main with its Base64 path.</summary>
-        int PostFiles(params string[] files)
+        int PostFiles(string contact, params string[] files)
         {
             var file = new SmartObject { Name = "File" };
             file.SetAttrValue("__AppName", "SOFolderWatch");
             file.SetAttrValue("__MakeZip", "0");
             file.SetAttrValue("__LinkOnly", "0");
             file.SetAttrValue("__LinkTable", "1");
-            file.SetAttrValue("__LinkId", "Contact.1.2");
+            file.SetAttrValue("__LinkId", contact);
             var items = new SmartObjectArray { Name = "__Items" };
             foreach (string f in files)
             {
@@ -108,10 +108,10 @@ namespace SmartOffice.Tests.SmartPost
             }, null, 500, 300);
             try
             {
-                Assert.Equal(0, PostFiles(doc));
+                Assert.Equal(0, PostFiles("Contact.1.2", doc));
                 Assert.Equal(1, listed);
                 // A harmless mistake: the file named in the item is gone, so nothing is posted.
-                Assert.NotEqual(0, PostFiles(Path.Combine(_dir, "missing.txt")));
+                Assert.NotEqual(0, PostFiles("Contact.1.2", Path.Combine(_dir, "missing.txt")));
             }
             finally { poller.Dispose(); form.Logout(); form.Dispose(); }
             XElement image = null;
@@ -122,6 +122,47 @@ namespace SmartOffice.Tests.SmartPost
             Assert.NotNull(image);
             Assert.Equal("Renewal letter", Encoding.UTF8.GetString(Convert.FromBase64String((string)image.Element("ImageData"))));
             Assert.Equal("renewal.txt", Encoding.UTF8.GetString(Convert.FromBase64String((string)image.Element("Description"))));
+        }
+
+        [Fact]
+        public void LinksAFilePostToARecordOfTheContactWithAdviceTagsLeftOutWithoutLicence()
+        {
+            var form = new FormMain();
+            Assert.True(form.LoginFromDXOXml($"<dxo><url>{_url}xmlengine</url><sourl>{_url}</sourl><office>Main</office><user>jdoe</user><password>Passw0rd!</password></dxo>"));
+            string doc = Path.Combine(_dir, "proposal.txt");
+            File.WriteAllText(doc, "Rollover proposal");
+            bool advice = true;
+            var seen = new HashSet<Form>();
+            EventHandler idle = (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Visible || !seen.Add(f)) continue;
+                    if (f.GetType().Name == "FormPostFile")
+                        f.BeginInvoke((Action)(() =>
+                        {
+                            advice = Field<CheckBox>(f, "checkBox_Advice").Visible || Field<LinkLabel>(f, "linkLabel_Advice").Visible;
+                            Field<ListView>(f, "listView_Contacts").Items[0].Selected = true;
+                            Field<ToolStripButton>(f, "BtnOpportunity").PerformClick();
+                            Field<ListView>(f, "listView_Contacts").Items[0].Checked = true;
+                            Field<Button>(f, "btnPost").PerformClick();
+                        }));
+                    else if (f.GetType().Name == "FormSOContacts")
+                        f.BeginInvoke((Action)(() =>
+                        {
+                            Field<ListView>(f, "listView_SOContacts").Items[0].Checked = true;
+                            Field<Button>(f, "btnOK").PerformClick();
+                        }));
+                    else if (f.GetType().Name.StartsWith("EzMessageBox"))
+                        f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            Application.Idle += idle;
+            try { Assert.Equal(0, PostFiles("Contact.1.26", doc)); }
+            finally { Application.Idle -= idle; form.Logout(); form.Dispose(); }
+            Assert.False(advice);
+            XElement image = XDocument.Load(_data).Root.Element("records").Elements("Image").Single(m => (string)m.Element("URL") == doc);
+            Assert.Equal("Opportunity.1.1", (string)image.Element("Link"));
         }
 
         [Fact]
@@ -136,7 +177,7 @@ namespace SmartOffice.Tests.SmartPost
                 var policies = module.GetModuleRecordsForContact(Tortaza.SmartOffice.Client.SmartPost.ModuleProperties.Policy, contact);
                 Assert.Equal(new[] { "L-2601", "L-2602", "A-2603" }, Enumerable.Range(0, policies.Count).Select(i => policies.GetAt(i).GetAttrValue("PolicyNumber")));
                 Assert.Equal("L-2601 (Active) ", module.GetLinkedWithDisplayText(Tortaza.SmartOffice.Client.SmartPost.ModuleProperties.Policy, policies.GetAt(0)));
-                Assert.Equal(0, module.GetModuleRecordsForContact(Tortaza.SmartOffice.Client.SmartPost.ModuleProperties.Investment, contact).Count);
+                Assert.Equal(0, module.GetModuleRecordsForContact(Tortaza.SmartOffice.Client.SmartPost.ModuleProperties.Investment, new SmartObject { Id = "Contact.1.27" }).Count);
             }
             finally { form.Logout(); form.Dispose(); }
         }

@@ -51,10 +51,10 @@ namespace SmartOffice.Tests.SmartPost
 
         static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
 
-        string Mail(string uid, string to, string dateSent, bool attach = false)
+        string Mail(string uid, string to, string dateSent, bool attach = false, string file = null)
         {
-            string note = Path.Combine(_dir, "note.txt");
-            File.WriteAllText(note, "Policy renewal note");
+            string note = file ?? Path.Combine(_dir, "note.txt");
+            if (file == null) File.WriteAllText(note, "Policy renewal note");
             string att = attach ? "<SmartObject id=\"\" name=\"Attachments\"><SmartObject id=\"\" name=\"att1\"><Name>note.txt</Name><ContentType>text/plain</ContentType>" +
                 $"<AttachementPath>{note}</AttachementPath><AttachementDirPath>{_dir}</AttachementDirPath><AttachementSize>20</AttachementSize></SmartObject></SmartObject>" : "";
             return $"<SmartObject id=\"\" name=\"\"><__AppName>SmartMail</__AppName><UniqueID>{uid}</UniqueID><From>jdoe@example.com</From><To>{to}</To>" +
@@ -107,7 +107,12 @@ namespace SmartOffice.Tests.SmartPost
             EventHandler idle = (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.Visible && !done.Contains(f) && answers.TryGetValue(f.GetType().Name, out var act)) { done.Add(f); act(f); }
+                    if (f.Visible && !done.Contains(f) && answers.TryGetValue(f.GetType().Name, out var act))
+                    {
+                        // A form still loading (its list empty) is answered at a later idle.
+                        done.Add(f);
+                        try { act(f); } catch (ArgumentOutOfRangeException) { done.Remove(f); }
+                    }
             };
             Application.Idle += idle;
             return new Unsubscribe(() => Application.Idle -= idle);
@@ -186,6 +191,113 @@ namespace SmartOffice.Tests.SmartPost
                 Assert.Equal("26", (string)mail.Element("LinkedTablePKey"));
                 XElement note = Stored("Policy", p => (string)p.Attribute("id") == "Policy.1.26").Single().Element("PolicyNotes").Element("SmartPad");
                 Assert.Equal((string)mail.Attribute("id"), (string)note.Element("LinkID"));
+                form.Logout();
+            }
+        }
+
+        [Fact]
+        public void CreatesAContactNotFoundAndKeepsTheColumnChoice()
+        {
+            var names = new Queue<string>(new[] { "Zed", "Smith" });
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["FormContacts"] = f =>
+                {
+                    _ = Field<ListView>(f, "listView_Contacts").Items[0];
+                    Field<ToolStripButton>(f, "BtnSearch").PerformClick();
+                    Field<ToolStripButton>(f, "BtnSearch").PerformClick();
+                    foreach (ListViewItem item in Field<ListView>(f, "listView_Contacts").Items) item.Checked = true;
+                    Click(f, "btnPost");
+                },
+                ["FormSearchContacts"] = f => { Field<TextBox>(f, "txtSearch").Text = names.Dequeue(); Click(f, "btnSearch"); },
+                ["EzMessageBox"] = f => f.DialogResult = DialogResult.OK,
+                ["FrmContactType"] = f => Click(f, "btnOK"),
+                ["FormNewContact"] = f => { Field<TextBox>(f, "textBox_FName").Text = "Zoe"; Click(f, "button_Save"); },
+                ["FormSOContacts"] = f => f.BeginInvoke((Action)(() =>
+                {
+                    Field<ToolStripButton>(f, "BtnCustomize").PerformClick();
+                    Field<ListView>(f, "listView_SOContacts").Items[0].Checked = true;
+                    Click(f, "btnOK");
+                })),
+                ["FormColumnCustomize"] = f => f.BeginInvoke((Action)(() =>
+                {
+                    foreach (ListViewItem item in Field<ListView>(f, "lvColumns").Items) item.Checked = true;
+                    Click(f, "btnSave");
+                })),
+            };
+            using (var form = SignIn())
+                try
+                {
+                    using (Answer(answers))
+                        Assert.Equal(0, PostMail(Mail("T-0030", "zoe.zed@example.com", "2026-01-06 10:00:00"), true));
+                    string zoe = (string)Stored("Contact", c => (string)c.Element("LastName") == "Zed" && (string)c.Element("FirstName") == "Zoe").Single().Attribute("id");
+                    string mail = (string)Stored("EZMail", m => (string)m.Element("UniqueID") == "T-0030").Single().Attribute("id");
+                    Assert.Equal(new[] { "Contact.1.2", zoe }, Stored("SmartPad", p => (string)p.Element("LinkID") == mail).Select(p => (string)p.Element("ContactID")).OrderBy(c => c));
+                    Assert.Equal("0,1,2,3,", Tortaza.SmartOffice.Client.SmartPost.Setting.GetOption("SOContacts"));
+                }
+                finally { Tortaza.SmartOffice.Client.SmartPost.Setting.SetOption("SOContacts", ""); form.Logout(); }
+        }
+
+        [Fact]
+        public void CreatesAnActivityAndTheSmartPadOfTheLinkedActivity()
+        {
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["FormContacts"] = f =>
+                {
+                    Field<ListView>(f, "listView_Contacts").Items[0].Selected = true;
+                    Field<ToolStripButton>(f, "BtnActivity").PerformClick();
+                    Field<CheckBox>(f, "checkBox_confirm").Checked = true;
+                    Click(f, "btnPost");
+                },
+                ["FormSearchActivities"] = f =>
+                {
+                    Field<DateTimePicker>(f, "dateTimePicker_From").Value = new DateTime(2026, 1, 1);
+                    Field<DateTimePicker>(f, "dateTimePicker_To").Value = new DateTime(2030, 1, 1);
+                    Click(f, "btnOK");
+                },
+                ["FormSOContacts"] = f => { Field<ListView>(f, "listView_SOContacts").Items[0].Checked = true; Click(f, "btnOK"); },
+            };
+            using (var form = SignIn())
+            {
+                using (Answer(answers))
+                    Assert.Equal(0, PostMail(Mail("T-0031", "mary.brown@example.com", "2026-01-07 10:00:00"), true));
+                string mail = (string)Stored("EZMail", m => (string)m.Element("UniqueID") == "T-0031").Single().Attribute("id");
+                Assert.Equal("Activity.1.26", (string)Stored("SmartPad", p => (string)p.Element("LinkID") == mail).Single().Element("ParentLinkID"));
+                Assert.Equal("Contact.1.26", (string)Stored("Activity", a => (string)a.Element("Subject") == "About T-0031").Single().Element("ContactID"));
+                form.Logout();
+            }
+        }
+
+        [Fact]
+        public void ListsWhereAMailWasPostedBeforeAndPreviewsItsImage()
+        {
+            string png = Path.Combine(_dir, "scan.png");
+            File.WriteAllBytes(png, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAAAAAA6fptVAAAACklEQVR4nGP4DwABAQEAsTj2FAAAAABJRU5ErkJggg=="));
+            string postedTo = null;
+            double preview = 0;
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["EzMessageBox"] = f => f.DialogResult = DialogResult.Yes,
+                ["FormAlreadyPosted"] = f => { postedTo = Field<ListView>(f, "listView_AlreadyPosted").Items[0].Text; f.Close(); },
+                ["FormContacts"] = f =>
+                {
+                    var list = Field<ListView>(f, "listView_ViewAttachments");
+                    var atIcon = new MouseEventArgs(MouseButtons.None, 0, list.Columns.Cast<ColumnHeader>().Take(5).Sum(c => c.Width) + 5, list.Items[0].Bounds.Top + 3, 0);
+                    Click(f, "btnPreviouslyPostedTo");
+                    f.GetType().GetMethod("listView_ViewAttachments_MouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { list, atIcon });
+                    preview = Field<Form>(f, "_FrmThumbnail").Opacity;
+                    Click(f, "btnCancel");
+                },
+            };
+            using (var form = SignIn())
+            {
+                string mail = Mail("T-0032", "ann.smith@example.com", "2026-01-08 10:00:00", true, png);
+                Assert.Equal(0, PostMail(mail, false));
+                using (Answer(answers))
+                    Assert.Equal(2, PostMail(mail, true));
+                Assert.Equal("Ann Smith", postedTo);
+                Assert.Equal(1, preview);
                 form.Logout();
             }
         }
