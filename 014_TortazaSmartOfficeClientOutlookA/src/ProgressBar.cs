@@ -51,13 +51,15 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                     parentLocation = Screen.PrimaryScreen.WorkingArea.Location;
                 }
                 
-                // The form is created on the worker thread so that its ShowDialog loop runs there
+                // The form is created on the worker thread so that its message loop runs there
                 // and the calling thread is not blocked.
                 m_object = new FormProgressBar();
 
                 ((FormProgressBar)m_object).SetText(m_text);
                 ((FormProgressBar)m_object).SetLocation(parentSize, parentLocation);
-                ((FormProgressBar)m_object).ShowDialog();
+                // A message loop of this thread alone: under Mono a modal dialog disables the
+                // forms of every thread, which left the caller's wizard disabled.
+                Application.Run((FormProgressBar)m_object);
             }
             catch (Exception )
             {

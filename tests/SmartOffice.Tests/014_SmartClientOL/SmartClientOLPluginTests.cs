@@ -210,6 +210,7 @@ namespace SmartOffice.Tests.SmartClientOL
             Assert.Equal("2", (string)activity.Element("ActivityStatus"));
             Assert.True(task.Complete);
             Assert.Equal(1, referrals);
+            Assert.Contains(records.Elements(), e => e.ToString().Contains("Nina"));
             Assert.Contains(records.Elements("ActivityHistory"), h => (string)h.Element("ActivityID") == "Activity.1.40" && (string)h.Element("Outcome") == "700");
         }
 
