@@ -80,7 +80,7 @@ namespace Mono.WebKit
     void INavigation.Go(String url, LoadFlags flags) { document.Body.Html = ""; Finished(url); }
     }
 
-    class Document : IDocument
+    class Document : Node, IDocument
     {
         internal readonly Element Root = new Element("html"), Body = new Element("body");
 
@@ -121,45 +121,9 @@ namespace Mono.WebKit
     void IDocument.Write(String text) { Root.Html = text ?? ""; }
     String IDocument.InvokeScript(String script) => default;
     Int32 IDocument.GetHashCode() => default;
-    IAttributeCollection INode.Attributes { get => default; }
-    INodeList INode.ChildNodes { get => default; }
-    INode INode.FirstChild { get => default; }
-    INode INode.LastChild { get => default; }
-    String INode.LocalName { get => default; }
-    INode INode.Next { get => default; }
-    IDocument INode.Owner { get => default; }
-    INode INode.Parent { get => default; }
-    INode INode.Previous { get => default; }
-    NodeType INode.Type { get => default; }
-    String INode.Value { get => default; set { } }
-    IntPtr INode.AccessibleObject { get => default; }
-    event NodeEventHandler INode.Click { add { } remove { } }
-    event NodeEventHandler INode.DoubleClick { add { } remove { } }
-    event NodeEventHandler INode.KeyDown { add { } remove { } }
-    event NodeEventHandler INode.KeyPress { add { } remove { } }
-    event NodeEventHandler INode.KeyUp { add { } remove { } }
-    event NodeEventHandler INode.MouseDown { add { } remove { } }
-    event NodeEventHandler INode.MouseEnter { add { } remove { } }
-    event NodeEventHandler INode.MouseLeave { add { } remove { } }
-    event NodeEventHandler INode.MouseMove { add { } remove { } }
-    event NodeEventHandler INode.MouseOver { add { } remove { } }
-    event NodeEventHandler INode.MouseUp { add { } remove { } }
-    event NodeEventHandler INode.OnFocus { add { } remove { } }
-    event NodeEventHandler INode.OnBlur { add { } remove { } }
-    INode INode.InsertBefore(INode newChild, INode refChild) => default;
-    INode INode.ReplaceChild(INode newChild, INode oldChild) => default;
-    INode INode.RemoveChild(INode child) => default;
-    INode INode.AppendChild(INode child) => default;
-    void INode.FireEvent(String eventName) { }
-    Int32 INode.GetHashCode() => default;
-    Boolean INode.Equals(Object obj) => default;
-    void INode.AttachEventHandler(String eventName, EventHandler handler) { }
-    void INode.DetachEventHandler(String eventName, EventHandler handler) { }
-    void INode.AttachEventHandler(String eventName, Delegate handler) { }
-    void INode.DetachEventHandler(String eventName, Delegate handler) { }
     }
 
-    class Element : IElement
+    class Element : Node, IElement
     {
         internal readonly string Tag;
         internal Document Page;
@@ -210,6 +174,11 @@ namespace Mono.WebKit
     Int32 IElement.GetHashCode() => default;
     void IElement.ScrollIntoView(Boolean alignWithTop) { }
     void IElement.SetAttribute(String name, String value) { }
+    }
+
+    /// <summary>The DOM node members Document and Element share: none does anything.</summary>
+    class Node : INode
+    {
     IAttributeCollection INode.Attributes { get => default; }
     INodeList INode.ChildNodes { get => default; }
     INode INode.FirstChild { get => default; }
