@@ -80,6 +80,8 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 // is bound.
                 Util.ShowHtmlColInGridcell(ref dtActivityNotes, ResourceHelper.COL_SP_NOTES);
                 grv_ActivityNotes.DataSource = dtActivityNotes;
+                // Shown before the columns are set up: Mono's grid builds its columns again when its window is made.
+                grv_ActivityNotes.Visible = true;
                 // The notes column takes 70% of the panel width when the label5 keyword column is
                 // present, and 80% when it is not. For example, on a 1000 px panel it is 700 px or
                 // 800 px.
@@ -94,8 +96,6 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 Util.ShowHideGridColumns(ref grv_ActivityNotes, "1");
                 grv_ActivityNotes.Columns[ResourceHelper.COL_SP_TIME].Visible = true;
 
-
-                grv_ActivityNotes.Visible = true;
 
             }
             catch (Exception ex)

@@ -191,7 +191,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             SI.SetNodeValue(requestNode, InsertActivity.AllDayEvent, info.IsAllDayEvent ? "1" : "0");
             SI.SetNodeValue(requestNode, InsertActivity.Place, info.Location);
             SI.SetNodeValue(requestNode, InsertActivity.ToDo, (info.IsAppointmentItem ? Constants.OutToDoFields.AppointmentItem : Constants.OutToDoFields.TaskItem).ToString());
-            SI.SetNodeValue(requestNode, InsertActivity.Reason, info.Guid);
+            SI.SetNodeValue(requestNode, InsertActivity.GetXPath("OutlookGUID"), info.Guid);
             if (string.IsNullOrEmpty(info.ActivityContactID))
             {
                 XmlNode contactNode = requestNode.SelectSingleNode(InsertActivity.ContactID);

@@ -33,7 +33,9 @@ namespace Examples.OfficeHost
         public override object App => app;
         public override string RibbonId => "Microsoft.Outlook.Explorer";
         public override object Context => app.ActiveExplorer();
-        public override object Item => app.ActiveExplorer().Selection.Count > 0 ? (object)app.ActiveExplorer().Selection[1] : null;
+        public override object Item => draft ?? (app.ActiveExplorer().Selection.Count > 0 ? (object)app.ActiveExplorer().Selection[1] : null);
+        /// <summary>The new appointment or task open in its own window (event:NewAppointment, event:NewTask).</summary>
+        object draft;
 
         /// <summary>A received mail in the Inbox, selected in the explorer (or the .eml/.msg given).</summary>
         public override void Start(string open)
@@ -114,14 +116,18 @@ namespace Examples.OfficeHost
                     explorer.CurrentFolder = inbox;
                     explorer.Select(inbox.Items.Cast<object>().ToArray());
                     break;
+                case "NewAppointment":
+                case "NewTask":
                 case "SelectAppointment":
                 case "SelectTask":
-                    bool appt = name == "SelectAppointment";
+                    bool appt = name.EndsWith("Appointment");
                     var folder = app.Session.GetDefaultFolder(appt ? Outlook.OlDefaultFolders.olFolderCalendar : Outlook.OlDefaultFolders.olFolderTasks);
                     var entry = (Outlook.OutlookItem)app.CreateItem(appt ? Outlook.OlItemType.olAppointmentItem : Outlook.OlItemType.olTaskItem);
                     entry.Subject = appt ? "Client meeting" : "Call the client";
                     if (entry is Outlook.AppointmentItem a) { a.Start = DateTime.Today.AddHours(10); a.End = a.Start.AddHours(1); }
                     if (entry is Outlook.TaskItem t) { t.StartDate = DateTime.Today; t.DueDate = DateTime.Today.AddDays(1); }
+                    // A new one is written in its own window and not saved yet.
+                    if (name.StartsWith("New")) { entry.Display(); draft = entry; break; }
                     entry.Save();
                     explorer.CurrentFolder = folder;
                     explorer.Select(entry);

@@ -123,8 +123,8 @@ namespace Examples.OfficeHost
             Callbacks.Guard(() =>
             {
                 if (item != null) item.PerformClick();
-                else if (c is IButtonControl b) b.PerformClick();
                 else if (c is LinkLabel l) Protected(l, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(l.Links.Count > 0 ? l.Links[0] : new LinkLabel.Link()));
+                else if (c is IButtonControl b) b.PerformClick();
                 else Protected(c, "OnClick", EventArgs.Empty);
             });
             return true;

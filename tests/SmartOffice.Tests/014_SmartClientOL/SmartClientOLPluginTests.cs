@@ -272,6 +272,78 @@ namespace SmartOffice.Tests.SmartClientOL
             Assert.Contains(XDocument.Load(_data).Root.Element("records").Elements("SmartPad"), n => (string)n.Element("Note") == "Policy reviewed");
         }
 
+        /// <summary>Clicks the button of that text in the open message box.</summary>
+        static void Answer(string button) =>
+            Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<Button>()).FirstOrDefault(b => b.Text.Replace("&", "") == button)?.PerformClick();
+
+        [Fact]
+        public void TaskRegionModifiesTheSelectedNoteAndDeletesItOnlyOnceConfirmed()
+        {
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+            var started = AddIn.Started;
+            var task = (OL.TaskItem)AddIn.App.CreateItem(OL.OlItemType.olTaskItem);
+            task.Subject = "Send the quote";
+            task.Save();
+            SignIn(d => d.Root.Element("records").Add(
+                XElement.Parse("<Activity id='Activity.1.60'><Subject>Send the quote</Subject><ActivityStatus>1</ActivityStatus><ActivityType>3</ActivityType><Track>0</Track><OutlookGUID>" + task.EntryID + "</OutlookGUID></Activity>"),
+                XElement.Parse("<SmartPad id='SmartPad.1.60'><ParentLinkID>Activity.1.60</ParentLinkID><Note>Quote sent</Note><SmartPadType>1</SmartPadType><CreatedByID>User.1.1</CreatedByID><Date>" + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + "</Date></SmartPad>")));
+            Func<XElement> note = () => XDocument.Load(_data).Root.Element("records").Elements("SmartPad").SingleOrDefault(n => (string)n.Attribute("id") == "SmartPad.1.60");
+            using (var region = Open<SOClientTask>(new SOClientTask.SOClientTaskFactory(), task))
+            {
+                var notes = AddIn.Field<DataGridView>(region, "grv_ActivityNotes");
+                Func<bool> idle = () => !AddIn.Field<System.ComponentModel.BackgroundWorker>(region, "backgroundWorker1").IsBusy;
+                Action select = () =>
+                {
+                    Until(() => idle() && notes.Visible && notes.Rows.Count == 1);
+                    notes.CurrentCell = notes.Rows[0].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                    notes.Rows[0].Selected = true;
+                };
+                select();
+                using (OnTick(() =>
+                {
+                    var viewer = Application.OpenForms.OfType<SmarpadViewer>().FirstOrDefault();
+                    if (viewer == null) return;
+                    AddIn.Field<WebBrowser>(viewer, "webBrowser_SmartViewer").DocumentText = "<html><body>Quote sent and signed</body></html>";
+                    AddIn.Field<Button>(viewer, "button_Ok").PerformClick();
+                }))
+                {
+                    AddIn.Field<ToolStripButton>(region, "btn_Modify").PerformClick();
+                }
+                Assert.Equal("Quote sent and signed", (string)note().Element("Note"));
+
+                select();
+                var delete = AddIn.Field<ToolStripButton>(region, "btn_ActivityNoteDelete");
+                using (OnTick(() => Answer("No"))) delete.PerformClick();
+                Assert.Equal(1, notes.Rows.Count);
+                using (OnTick(() => Answer("Yes"))) delete.PerformClick();
+                Assert.Equal(0, notes.Rows.Count);
+                region.PerformClosed();
+            }
+            Assert.Null(note());
+        }
+
+        [Fact]
+        public void TaskRegionHandsANewTaskToTheSyncEngineAndAddsItToSmartOfficeFromItsLink()
+        {
+            SignIn();
+            var started = AddIn.Started;
+            var task = (OL.TaskItem)AddIn.App.CreateItem(OL.OlItemType.olTaskItem);
+            task.Subject = "Plan the review"; // new, not saved: not in SmartOffice
+            using (var region = Open<SOClientTask>(new SOClientTask.SOClientTaskFactory(), task))
+            {
+                var heading = AddIn.Field<LinkLabel>(region, "lbl_Heading");
+                Until(() => heading.Text.EndsWith("Add to SmartOffice"));
+                using (OnTick(() => Answer("Yes")))
+                    AddIn.Field<ToolStripButton>(region, "btn_AddActivityNote").PerformClick();
+                Assert.Contains(Directory.GetFiles(Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.Util.GetTempDirPath(), "QuickSyncExport_*.xml"), f => File.ReadAllText(f).Contains("<record_ids>" + task.EntryID + "</record_ids>"));
+                heading.GetType().GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(heading, new object[] { new LinkLabelLinkClickedEventArgs(heading.Links[0]) });
+                Until(() => AddIn.Field<string>(region, "_ActivityID") != "");
+                region.PerformClosed();
+            }
+            var activity = Assert.Single(XDocument.Load(_data).Root.Element("records").Elements("Activity"), a => (string)a.Element("OutlookGUID") == task.EntryID);
+            Assert.Equal("3", (string)activity.Element("ActivityType"));
+        }
+
         [Fact]
         public void MailPaneShowsThePostedStatusAndTheSendersPersonalInfo()
         {
