@@ -33,6 +33,12 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) btnOK.PerformClick(); };
+            // As the grid opens in Windows: on its first row (its first visible cell).
+            Shown += (s, e) =>
+            {
+                if (grid.CurrentRow == null && grid.Rows.Count > 0)
+                    grid.CurrentCell = grid.Rows[0].Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible);
+            };
             FlowLayoutPanel buttons = new FlowLayoutPanel() { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
             btnOK.Text = ResourceHelper.BTN_OK ?? "OK";
             btnCancel.Text = ResourceHelper.BTN_CANCEL ?? "Cancel";

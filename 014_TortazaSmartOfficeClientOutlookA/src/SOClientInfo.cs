@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Outlook = Microsoft.Office.Interop.Outlook;
@@ -66,7 +67,8 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 dataHelper.GetSmartPadDetails(contact, today.AddDays(-si.SmartPadPrevDays), string.Empty, today, pageSize);
                 AddTab(ResourceHelper.TXT_TAB_SPNOTES, dataHelper.GetSmartPadDatatable);
                 dataHelper.GetPendingcaselist(string.Empty);
-                AddTab(ResourceHelper.TXT_LINK_PENDINGCASE, dataHelper.GetPendingCaseDatatable);
+                DataGridView cases = AddTab(ResourceHelper.TXT_LINK_PENDINGCASE, dataHelper.GetPendingCaseDatatable, "grv_PendingCases");
+                AddTools(cases, Tool("btn_PolicyDetails", ResourceHelper.TXT_POLICYDETAILS, () => ShowPolicyDetails(cases)));
                 dataHelper.GetGroupPolicieslist(string.Empty);
                 AddTab(ResourceHelper.TXT_GROUPREQ, dataHelper.GetGrpPolicyDatatable);
                 dataHelper.GetDocumentList(today.AddDays(-si.DocumentsnLetterPrevDays), today, pageSize);
@@ -79,7 +81,15 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 dataHelper.GetOpportunity();
                 AddTab(ResourceHelper.TXT_OPPORTUNITY, dataHelper.GetOpportunityDatatable);
                 dataHelper.GetActivityLog(string.Empty, today.AddDays(-si.ActivityPreviousDays), today.AddDays(si.ActivityNextDays));
-                AddTab(ResourceHelper.TXT_ACTIVITYNOTES, dataHelper.GetActLogDatatable);
+                DataGridView activities = AddTab(ResourceHelper.TXT_ACTIVITYNOTES, dataHelper.GetActLogDatatable, "grv_ActivityLog");
+                Action reloadActivities = () =>
+                {
+                    dataHelper.GetActivityLog(string.Empty, today.AddDays(-si.ActivityPreviousDays), today.AddDays(si.ActivityNextDays));
+                    activities.DataSource = dataHelper.GetActLogDatatable;
+                };
+                AddTools(activities,
+                    Tool("btn_AddActivity", ResourceHelper.TXT_NEWAPPOINTMENT, () => ShowActivity(contact, null, reloadActivities)),
+                    Tool("btn_EditActivity", "Edit", () => { if (activities.CurrentRow != null) ShowActivity(contact, activities.CurrentRow, reloadActivities); }));
                 XDocument hierarchy;
                 dataHelper.GetAgentHirarchy(out hierarchy);
                 if (hierarchy != null)
@@ -95,13 +105,22 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 dataHelper.GetProduction();
                 AddTab("Production", dataHelper.GetAdvProdTable);
                 dataHelper.GetLetterLog(today.AddDays(-si.DocumentsnLetterPrevDays), today, pageSize);
-                AddTab("Letters", dataHelper.GetLetterLogTable);
+                AddTools(AddTab("Letters", dataHelper.GetLetterLogTable), Tool("btn_Correspondence", ResourceHelper.TITLE_FORM_CORRESPONDENCE, () => { using (Form_Correspondence form = new Form_Correspondence()) form.ShowDialog(); }));
                 dataHelper.GetPosition(string.Empty);
                 AddTab("Positions", dataHelper.GetPositionTable);
                 dataHelper.GetPresaleActivities();
                 AddTab("Presale", dataHelper.GetPresaleActivitiesTable);
                 dataHelper.GetRelations();
-                AddTab(ResourceHelper.TXT_ADDRELATION, dataHelper.RelationList);
+                DataGridView relations = AddTab(ResourceHelper.TXT_ADDRELATION, dataHelper.RelationList, "grv_Relations");
+                DataGridView business = AddTab(ResourceHelper.TXT_ADDBUSINESSRELATION, dataHelper.BusinessRelationList, "grv_BusinessRelations");
+                Action reloadRelations = () =>
+                {
+                    dataHelper.GetRelations();
+                    relations.DataSource = dataHelper.RelationList;
+                    business.DataSource = dataHelper.BusinessRelationList;
+                };
+                AddTools(relations, Tool("btn_AddKeyRelation", ResourceHelper.TXT_ADDRELATION, () => AddKeyRelation(contact, reloadRelations)));
+                AddTools(business, Tool("btn_AddBusinessRelation", ResourceHelper.TXT_ADDBUSINESSRELATION, () => AddBusinessRelation(contact, reloadRelations)));
             }
             catch (Exception ex)
             {
@@ -110,13 +129,122 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
         }
 
         /// <summary>A tab with a read-only grid of the loader's records (none: an empty grid).</summary>
-        private DataGridView AddTab(string text, object records)
+        private DataGridView AddTab(string text, object records, string name = "")
         {
             TabPage page = new TabPage(text ?? string.Empty);
-            DataGridView grid = new DataGridView() { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, DataSource = records };
+            DataGridView grid = new DataGridView() { Name = name, Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
             page.Controls.Add(grid);
             tabs.TabPages.Add(page);
+            // Bound once in the region, so that its rows are there before the tab is first shown.
+            grid.DataSource = records;
             return grid;
+        }
+
+        private static ToolStripButton Tool(string name, string text, Action click)
+        {
+            ToolStripButton button = new ToolStripButton(text) { Name = name };
+            button.Click += (s, e) => { try { click(); } catch (Exception ex) { SIManager.Instance.LogException(ex); } };
+            return button;
+        }
+
+        /// <summary>The tab's tool strip (above its grid) with the dialogs that work on its records.</summary>
+        private static void AddTools(DataGridView grid, params ToolStripItem[] tools)
+        {
+            ToolStrip strip = new ToolStrip() { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
+            strip.Items.AddRange(tools);
+            grid.Parent.Controls.Add(strip);
+        }
+
+        /// <summary>Adds an appointment for the contact (no row), or edits the activity of the row; on OK the log is read again.</summary>
+        private void ShowActivity(ContactInfo contact, DataGridViewRow row, Action reload)
+        {
+            int toDo = row == null ? (int)Constants.OutToDoFields.AppointmentItem : Tortaza.SmartOffice.Client.SmartOfficeClientLib.Converter.ToInt(row.Cells[ResourceHelper.COL_ACTLOG_TODO].Value);
+            using (FormAddActivity form = new FormAddActivity(toDo, contact.FullName, dataHelper.ContactID))
+            {
+                if (row == null)
+                {
+                    DateTime start = DateTime.Today.AddMinutes(Math.Ceiling(DateTime.Now.TimeOfDay.TotalMinutes / 30) * 30);
+                    form.StartDate = start;
+                    form.EndDate = start.AddMinutes(30);
+                }
+                else
+                {
+                    form.IsNewActivity = false;
+                    form.ActivityID = Convert.ToString(row.Cells["id"].Value);
+                    form.StartDate = Convert.ToDateTime(row.Cells[ResourceHelper.COL_ACTLOG_STARTDATE].Value);
+                    form.EndDate = Convert.ToDateTime(row.Cells["EndDate"].Value);
+                    form.Subject = Convert.ToString(row.Cells[ResourceHelper.COL_ACTLOG_SUBJECT].Value);
+                    form.ActivityType = Convert.ToString(row.Cells[ResourceHelper.COL_CALENDAR_TYPE].Value);
+                    form.ActivitySubType = Convert.ToString(row.Cells["ActivitySubType"].Value);
+                    form.Reason = Convert.ToString(row.Cells["Reason"].Value);
+                    form.AllDayEvent = Convert.ToString(row.Cells[ResourceHelper.COL_ACTLOG_ALLDAYEVENT].Value) == "1";
+                }
+                if (form.ShowDialog() == DialogResult.OK) reload();
+            }
+        }
+
+        /// <summary>The policy of the row (PolicyDetails) with its underwriting requirements (PolicyRequirement).</summary>
+        private void ShowPolicyDetails(DataGridView grid)
+        {
+            if (grid.CurrentRow == null) return;
+            using (Form form = new Form() { Text = ResourceHelper.TXT_POLICYDETAILS, Size = new System.Drawing.Size(680, 480), StartPosition = FormStartPosition.CenterScreen })
+            {
+                SmartClientOLPlugin.Controls.PolicyRequirement requirements = new SmartClientOLPlugin.Controls.PolicyRequirement() { Dock = DockStyle.Fill };
+                requirements.PolicyID = Convert.ToString(grid.CurrentRow.Cells["id"].Value);
+                requirements.RequirementType = Constants.RequirementType.UnderWritingRequirement;
+                requirements.PolicyStage = (Constants.PolicyStage)Tortaza.SmartOffice.Client.SmartOfficeClientLib.Converter.ToInt(grid.CurrentRow.Cells["Stage"].Value);
+                form.Controls.Add(requirements);
+                form.Controls.Add(new PolicyDetails() { Dock = DockStyle.Top, Height = 215, AvailableColumns = grid.Columns, CurrentRow = grid.CurrentRow });
+                form.Shown += (s, e) => requirements.Initialize();
+                form.ShowDialog();
+            }
+        }
+
+        /// <summary>The key relation types and the relations of each type (GetValidRelations), both by type id.</summary>
+        private static Dictionary<string, IEnumerable<XElement>> GetValidRelations(out Dictionary<string, string> types)
+        {
+            types = new Dictionary<string, string>();
+            Dictionary<string, IEnumerable<XElement>> relations = new Dictionary<string, IEnumerable<XElement>>();
+            string response = SIManager.Instance.SendFile(SIManager.Instance.GetRequestxml(Constants.GetValidRelations).InnerXml);
+            if (!SIManager.Instance.IsResponseStatusOK) return relations;
+            foreach (XElement type in XDocument.Parse(response).Descendants("RelationType"))
+            {
+                string id = Util.GetId((string)type.Attribute("id"));
+                types[id] = (string)type.Element("Name");
+                relations[id] = type.Elements("Relation").ToList();
+            }
+            return relations;
+        }
+
+        /// <summary>Relates a contact picked in the contact search to this contact (Form_AddKeyRelation).</summary>
+        private void AddKeyRelation(ContactInfo contact, Action reload)
+        {
+            string name = string.Empty, id = string.Empty;
+            Util.SearchContact(ref name, ref id, eContactSearchType.CONTACT);
+            if (string.IsNullOrEmpty(id)) return;
+            Dictionary<string, string> types;
+            Dictionary<string, IEnumerable<XElement>> relations = GetValidRelations(out types);
+            using (Form_AddKeyRelation form = new Form_AddKeyRelation(types, relations) { Contactid = dataHelper.ContactID, ContactName = contact.FullName, RelatedtoContactid = id, RelatedtoContactName = name })
+            {
+                if (form.ShowDialog() == DialogResult.OK) reload();
+            }
+        }
+
+        /// <summary>Relates this person to a business picked in the contact search, or this business to a person (Form_AddBusinessRelation).</summary>
+        private void AddBusinessRelation(ContactInfo contact, Action reload)
+        {
+            string name = string.Empty, id = string.Empty;
+            bool isBusiness = string.Equals(contact.ContactType, "2");
+            Util.SearchContact(ref name, ref id, isBusiness ? eContactSearchType.CONTACT : eContactSearchType.BUSINESS);
+            if (string.IsNullOrEmpty(id)) return;
+            using (Form_AddBusinessRelation form = new Form_AddBusinessRelation())
+            {
+                form.BusinessName = isBusiness ? contact.FullName : name;
+                form.Contactid = isBusiness ? dataHelper.ContactID : id;
+                form.RelatedName = isBusiness ? name : contact.FullName;
+                form.RelatedtoContactid = isBusiness ? id : dataHelper.ContactID;
+                if (form.ShowDialog() == DialogResult.OK) reload();
+            }
         }
 
         /// <summary>What both contact region factories share: the manifest and the role check.</summary>

@@ -351,7 +351,8 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                     if (!dt.Columns.Contains("id")) dt.Columns.Add("id");
                     row["id"] = (string)record.Attribute("id");
                 }
-                foreach (XElement col in record.Elements())
+                // The columns of a nested record named in TablestoMerge (e.g. the party's Contact) join the row.
+                foreach (XElement col in record.Elements().SelectMany(c => info.TablestoMerge != null && info.TablestoMerge.Contains(c.Name.LocalName) ? c.Elements() : new[] { c }))
                 {
                     string name = GetHeaderText(headerNode + "/" + col.Name.LocalName);
                     if (string.IsNullOrEmpty(name)) name = col.Name.LocalName;
@@ -516,12 +517,13 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             info.Args = new object[] { holdingId };
             info.TableName = "InterestParty";
             info.HeaderTextNode = "InterestParty";
+            info.TablestoMerge = new List<string>() { "Contact" };
             GetDataFromResponse(info);
             dt = info.dt;
         }
 
         /// <summary>
-        /// Opens the contact search (FormSearchContacts) and returns the picked name and id.
+        /// Opens the contact search (FormSearchContacts) and returns the picked name and id (and in dt the found contacts' e-mail addresses).
         /// </summary>
         internal static void SearchContact(ref string name, ref string id, eContactSearchType type)
         {
@@ -535,19 +537,27 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             form.ContactSearchType = type;
             if (form.ShowDialog() != DialogResult.OK) return;
             DataTable found = null;
+            // The e-mail addresses of the contacts found: ContactID, Preferred and the address.
+            DataTable addresses = new DataTable("WebAddress");
+            addresses.Columns.Add("ContactID");
+            addresses.Columns.Add("Preferred");
+            addresses.Columns.Add(ResourceHelper.TXT_SPTYPE_EMAIL);
             foreach (string expr in new[] { form.SIExpr, form.SIExpr_Business })
             {
                 if (string.IsNullOrEmpty(expr)) continue;
                 XmlNode requestNode = SI.GetRequestxml(Constants.SEARCHCONTACTS).Clone();
                 requestNode.SelectSingleNode("request/search/condition").InnerXml = expr;
                 DataSet ds = new DataSet();
-                ds.ReadXml(new StringReader(SI.SendFile(requestNode.InnerXml)));
+                string response = SI.SendFile(requestNode.InnerXml);
+                ds.ReadXml(new StringReader(response));
+                foreach (XElement web in XDocument.Parse(response).Descendants("WebAddress").Where(w => !string.IsNullOrEmpty((string)w.Element("Address"))))
+                    addresses.Rows.Add((string)web.Ancestors("Contact").First().Attribute("id"), (string)web.Element("Preferred"), (string)web.Element("Address"));
                 DataTable part = ds.Tables["Contact"];
                 if (part == null) continue;
                 if (found == null) found = part;
                 else found.Merge(part, true, MissingSchemaAction.Ignore);
             }
-            dt = found;
+            dt = addresses;
             if (found == null || found.Rows.Count == 0)
             {
                 MessageBox.Show(ResourceHelper.MSG_RECORD_UNAVAILABLE, ResourceHelper.TXT_FORMREGION_HEADING, MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -251,11 +251,12 @@ namespace Examples.OfficeHost
     }
 
     /// <summary>Closes the dialogs an add-in opens, printing what they said; first types the texts of
-    /// OFFICEHOST_DIALOG_SET and clicks the buttons named in OFFICEHOST_DIALOG_CLICK (comma-separated
-    /// control names or button texts, such as Yes) that a dialog holds.</summary>
+    /// OFFICEHOST_DIALOG_SET and clicks the buttons and links named in OFFICEHOST_DIALOG_CLICK (comma-separated
+    /// control names or button texts, such as Yes, in that order) that a dialog holds.</summary>
     static class DialogCloser
     {
         static Timer timer;
+        static readonly HashSet<Form> busy = new HashSet<Form>();
         /// <summary>The Tag of the host's own item windows, which stay open.</summary>
         public const string ItemWindow = "OfficeHost item window";
         public static void Start()
@@ -269,7 +270,8 @@ namespace Examples.OfficeHost
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!f.Visible || Equals(f.Tag, ItemWindow)) continue;
+                    // A dialog whose clicks wait for the end of a tick (below) is left alone meanwhile.
+                    if (!f.Visible || Equals(f.Tag, ItemWindow) || busy.Contains(f)) continue;
                     var texts = All(f).OfType<Label>().Select(l => l.Text).Concat(All(f).OfType<TextBox>().Select(t => t.Text)).Where(t => !string.IsNullOrWhiteSpace(t));
                     Console.WriteLine("  dialog '" + f.Text + "'" + (texts.Any() ? ": " + string.Join(" | ", texts).Replace("\n", " ") : ""));
                     foreach (var c in All(f).ToList())
@@ -281,14 +283,24 @@ namespace Examples.OfficeHost
                         Console.WriteLine("  type into " + c.Name + ": " + set[1]);
                         if (c is WebBrowser w) w.DocumentText = "<html><body>" + set[1] + "</body></html>"; else c.Text = set[1];
                     }
-                    foreach (var b in All(f).Where(c => (c is IButtonControl || c is CheckBox || c is RadioButton) && (clicks.Contains(c.Name) || clicks.Contains(c.Text.Replace("&", "")))).ToList())
+                    // In the order named, after this tick: Mono runs no tick inside another, and a click
+                    // may open another dialog (a message, a search), closed on later ticks.
+                    var targets = All(f).Where(c => (c is IButtonControl || c is CheckBox || c is RadioButton || c is LinkLabel) && (clicks.Contains(c.Name) || clicks.Contains(c.Text.Replace("&", ""))))
+                        .OrderBy(c => Math.Max(Array.IndexOf(clicks, c.Name), Array.IndexOf(clicks, c.Text.Replace("&", "")))).ToList();
+                    Action press = () =>
                     {
-                        Console.WriteLine("  click " + b.Name + " '" + b.Text + "'");
-                        if (b is CheckBox box) box.Checked = !box.Checked;
-                        else if (b is RadioButton radio) radio.Checked = true;
-                        else ((IButtonControl)b).PerformClick();
-                    }
-                    if (!f.IsDisposed && f.Visible && f.DialogResult == DialogResult.None) { Console.WriteLine("  (closed)"); f.Close(); }
+                        foreach (var b in targets)
+                        {
+                            Console.WriteLine("  click " + b.Name + " '" + b.Text + "'");
+                            if (b is CheckBox box) box.Checked = !box.Checked;
+                            else if (b is RadioButton radio) radio.Checked = true;
+                            else if (b is LinkLabel link) typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links.Count > 0 ? link.Links[0] : new LinkLabel.Link()) });
+                            else ((IButtonControl)b).PerformClick();
+                        }
+                        if (!f.IsDisposed && f.Visible && f.DialogResult == DialogResult.None) { Console.WriteLine("  (closed)"); f.Close(); }
+                    };
+                    busy.Add(f);
+                    f.BeginInvoke(new Action(() => { press(); busy.Remove(f); }));
                 }
             };
             timer.Start();

@@ -34,7 +34,7 @@
 //        again with searchid="sN" for the next page; more="true|false" tells whether pages remain.
 //        Objects whose name contains "License" answer no records (no licence is granted).
 //    <insert><Contact><FirstName>Ann</FirstName>...</Contact>...</insert>   new id Contact.<office>.<n>
-//    <update><Contact id="Contact.1.2"><EMail>a@b.c</EMail></Contact></update>  replaces the given columns
+//    <update><Contact id="Contact.1.2"><EMail>a@b.c</EMail></Contact></update>  replaces the given columns; new nested records (no id) join their collection
 //    <delete><Contact id="Contact.1.2"/></delete>   or   <delete><object><Contact/></object><condition>..</condition></delete>
 //    <transaction> insert/update/delete/search elements, or whole <request> elements (their header
 //        ignored) </transaction>   all-or-nothing: on an error nothing of it is kept

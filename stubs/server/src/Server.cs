@@ -271,6 +271,12 @@ namespace SmartOfficeServer
             XElement record = ById(item);
             foreach (XElement column in item.Elements())
             {
+                // A collection of new nested records (no ids, each with columns) is added to, not replaced.
+                if (column.HasElements && column.Elements().All(c => c.HasElements && c.Attribute("id") == null) && record.Element(column.Name) != null)
+                {
+                    record.Element(column.Name).Add(column.Elements());
+                    continue;
+                }
                 record.Elements(column.Name).Remove();
                 record.Add(new XElement(column));
             }

@@ -118,11 +118,11 @@ namespace SmartOffice.Tests.SmartClientOL
     [Collection("ROT")]
     public class SmartClientOLSessionTests : IDisposable
     {
-        readonly string _data = Path.GetTempFileName();
+        internal readonly string _data = Path.GetTempFileName();
         SmartOfficeServer.Server _server;
         FormMain _session;
 
-        void SignIn(Action<XDocument> addRecords = null)
+        internal void SignIn(Action<XDocument> addRecords = null)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "stubs", "server", "data.xml"))) dir = Path.GetDirectoryName(dir);
@@ -149,7 +149,7 @@ namespace SmartOffice.Tests.SmartClientOL
         }
 
         /// <summary>Runs the action on each tick of a form timer while the dialogs are open.</summary>
-        static Timer OnTick(Action tick)
+        internal static Timer OnTick(Action tick)
         {
             var timer = new Timer { Interval = 300 };
             timer.Tick += (s, e) => tick();
@@ -215,13 +215,13 @@ namespace SmartOffice.Tests.SmartClientOL
         }
 
         /// <summary>Pumps the message loop until the add-in's background work has shown its result.</summary>
-        static void Until(Func<bool> done)
+        internal static void Until(Func<bool> done)
         {
             for (DateTime end = DateTime.Now.AddSeconds(15); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(50)) Application.DoEvents();
             Assert.True(done());
         }
 
-        static T Open<T>(IFormRegionFactory factory, object item) where T : FormRegionBase
+        internal static T Open<T>(IFormRegionFactory factory, object item) where T : FormRegionBase
         {
             var region = (T)factory.CreateFormRegion(new OL.FormRegion { Item = item, FormRegionMode = OL.OlFormRegionMode.olFormRegionRead });
             var handle = region.Handle;
@@ -230,7 +230,7 @@ namespace SmartOffice.Tests.SmartClientOL
             return region;
         }
 
-        static OL.MailItem MailFrom(string name, string address)
+        internal static OL.MailItem MailFrom(string name, string address)
         {
             var mail = (OL.MailItem)AddIn.App.CreateItem(OL.OlItemType.olMailItem);
             mail.SenderName = name;
@@ -369,7 +369,7 @@ namespace SmartOffice.Tests.SmartClientOL
                 Assert.Equal("Mary Brown", AddIn.Field<Label>(region, "heading").Text);
                 var grid = (DataGridView)region.Tabs.First().Controls[0];
                 Assert.Contains(((System.Data.DataTable)grid.DataSource).Rows.Cast<System.Data.DataRow>(), r => r.ItemArray.Contains("Asked for a policy summary"));
-                Assert.Equal(15, region.Tabs.Count(t => t.Controls[0] is DataGridView));
+                Assert.Equal(16, region.Tabs.Count(t => t.Controls[0] is DataGridView));
             }
         }
 
