@@ -255,13 +255,7 @@ namespace SmartOffice.Tests.SmartClientOL
             {
                 var notes = AddIn.Field<DataGridView>(region, "grv_ActivityNotes");
                 Until(() => !AddIn.Field<System.ComponentModel.BackgroundWorker>(region, "backgroundWorker1").IsBusy);
-                using (OnTick(() =>
-                {
-                    var viewer = Application.OpenForms.OfType<SmarpadViewer>().FirstOrDefault();
-                    if (viewer == null) return;
-                    AddIn.Field<WebBrowser>(viewer, "webBrowser_SmartViewer").DocumentText = "<html><body>Policy reviewed</body></html>";
-                    AddIn.Field<Button>(viewer, "button_Ok").PerformClick();
-                }))
+                using (WriteNote("Policy reviewed"))
                 {
                     AddIn.Field<ToolStripButton>(region, "btn_AddActivityNote").PerformClick();
                 }
@@ -271,6 +265,15 @@ namespace SmartOffice.Tests.SmartClientOL
             }
             Assert.Contains(XDocument.Load(_data).Root.Element("records").Elements("SmartPad"), n => (string)n.Element("Note") == "Policy reviewed");
         }
+
+        /// <summary>Types the text into the SmartPad editor when it opens, then clicks OK.</summary>
+        static Timer WriteNote(string text) => OnTick(() =>
+        {
+            var viewer = Application.OpenForms.OfType<SmarpadViewer>().FirstOrDefault();
+            if (viewer == null) return;
+            AddIn.Field<WebBrowser>(viewer, "webBrowser_SmartViewer").DocumentText = "<html><body>" + text + "</body></html>";
+            AddIn.Field<Button>(viewer, "button_Ok").PerformClick();
+        });
 
         /// <summary>Clicks the button of that text in the open message box.</summary>
         static void Answer(string button) =>
@@ -299,13 +302,7 @@ namespace SmartOffice.Tests.SmartClientOL
                     notes.Rows[0].Selected = true;
                 };
                 select();
-                using (OnTick(() =>
-                {
-                    var viewer = Application.OpenForms.OfType<SmarpadViewer>().FirstOrDefault();
-                    if (viewer == null) return;
-                    AddIn.Field<WebBrowser>(viewer, "webBrowser_SmartViewer").DocumentText = "<html><body>Quote sent and signed</body></html>";
-                    AddIn.Field<Button>(viewer, "button_Ok").PerformClick();
-                }))
+                using (WriteNote("Quote sent and signed"))
                 {
                     AddIn.Field<ToolStripButton>(region, "btn_Modify").PerformClick();
                 }
