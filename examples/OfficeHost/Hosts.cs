@@ -243,11 +243,14 @@ namespace Examples.OfficeHost
         readonly Excel.Application app = new Excel.Application();
         public override string Name => "Excel";
         public override object App => app;
-        public override string RibbonId => "Microsoft.Excel.Workbook";
+        // Excel 2003 and older have no ribbon (command bars only).
+        public override string RibbonId => double.Parse(app.Version, System.Globalization.CultureInfo.InvariantCulture) < 12 ? null : "Microsoft.Excel.Workbook";
         public override object Context => app.ActiveWorkbook;
 
         public override void Start(string open)
         {
+            // OFFICEHOST_EXCEL_VERSION=11.0 plays Excel 2003 (command bars instead of the ribbon).
+            app.Version = Environment.GetEnvironmentVariable("OFFICEHOST_EXCEL_VERSION") ?? app.Version;
             if (open != null) app.Workbooks.Open(open); else app.Workbooks.Add();
         }
 

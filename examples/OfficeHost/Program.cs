@@ -190,7 +190,7 @@ namespace Examples.OfficeHost
         {
             this.addIn = addIn;
             this.host = host;
-            if (Callbacks.Find(addIn, "GetCustomUI", 1) == null) return;
+            if (host.RibbonId == null || Callbacks.Find(addIn, "GetCustomUI", 1) == null) return;
             string xml = Callbacks.Call(addIn, "GetCustomUI", host.RibbonId) as string;
             if (string.IsNullOrEmpty(xml)) { Console.WriteLine("Ribbon " + host.RibbonId + ": none"); return; }
             var doc = XDocument.Parse(xml);

@@ -576,6 +576,7 @@ namespace Microsoft.Office.Interop.Excel
                         c.Bold = cell.Style.Font.Bold;
                     }
                     foreach (var col in ws.ColumnsUsed()) if (col.IsHidden) s.hiddenColumns.Add(col.ColumnNumber());
+                    if (ws.TabActive) wb.activeSheet = s; // opened on the sheet saved as active
                 }
         }
 

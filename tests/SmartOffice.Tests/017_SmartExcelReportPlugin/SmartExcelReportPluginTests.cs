@@ -167,6 +167,19 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         }
 
         [Fact]
+        public void DncListSavedAfterTheExportImportsWhenOpenedAgain()
+        {
+            Press("BtnDNC_Export");
+            WaitForSheet("DNC List", 2).Cells[2, 8].Value2 = 1;
+            string book = Path.Combine(Path.GetTempPath(), "DNC017.xlsx");
+            _app.ActiveWorkbook.SaveAs(book);
+            _app.ActiveWorkbook.Close(false);
+            _app.Workbooks.Open(book);
+            Press("BtnDNC_Import");
+            Assert.Equal("1", XDocument.Load(_data).Descendants("Phone").First(p => (string)p.Attribute("id") == "Phone.1.1").Element("DNC")?.Value);
+        }
+
+        [Fact]
         public void PostToSmartOfficeSavesACopyForSmartPost()
         {
             string book = Path.Combine(Path.GetTempPath(), "Post017.xlsx");
@@ -199,6 +212,34 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
             var buttons = bars.Items.Single().Items;
             Assert.Equal(new[] { "Dynamic Reports", "Post to SmartOffice", "View Log", "E-mail Log" }, buttons.Select(b => b.Props["Caption"]));
             Assert.All(buttons, b => Assert.IsAssignableFrom<Delegate>(b.Props["Click"]));
+        }
+
+        [Fact]
+        public void Excel2003InOfficeHostGetsTheToolbarAndItsButtonsWork()
+        {
+            string zip = Path.Combine(Path.GetTempPath(), "SmartExcelReportPlugin.zip");
+            File.Delete(zip);
+            string output = OfficeHost("11.0", "E-mail Log");
+            Assert.Contains("Command bar SmartOfficeReport: Dynamic Reports, Post to SmartOffice, View Log, E-mail Log", output);
+            Assert.Contains("== click command-bar button 'E-mail Log'", output);
+            Assert.True(File.Exists(zip));
+        }
+
+        /// <summary>examples/OfficeHost playing that Excel version, with the add-in beside it.</summary>
+        static string OfficeHost(string version, params string[] steps)
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "out", "OfficeHost.exe"))) root = Path.GetDirectoryName(root);
+            var start = new System.Diagnostics.ProcessStartInfo("mono", "OfficeHost.exe Excel SmartExcelReportPlugin.dll \"" + string.Join("\" \"", steps) + "\"")
+                { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Path.Combine(root, "out") };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["OFFICEHOST_EXCEL_VERSION"] = version;
+            using (var process = System.Diagnostics.Process.Start(start))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(60000));
+                return output;
+            }
         }
 
         /// <summary>The command bars an Excel without ribbon hands over: each bar, control and button answers the add-in's own interfaces.</summary>
