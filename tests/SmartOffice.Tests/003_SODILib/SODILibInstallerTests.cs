@@ -1,7 +1,10 @@
 using System;
 using System.Collections;
 using System.Configuration.Install;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using Microsoft.Win32;
 using Tortaza.SmartOffice.Client.SODILib;
 using Xunit;
@@ -56,6 +59,41 @@ namespace SmartOffice.Tests.SODILib
             {
                 return key == null ? null : key.GetValue(name);
             }
+        }
+
+        /// <summary>examples/InstallerHost as the setup program runs the custom action, with a home (registry) of its own in the target folder.</summary>
+        int InstallerHost(params string[] args)
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "out", "InstallerHost.exe"))) root = Path.GetDirectoryName(root);
+            var start = new ProcessStartInfo("mono", "InstallerHost.exe Tortaza.SmartOffice.Client.SODILib.dll " + string.Join(" ", args.Concat(new[] { "/InstallStateDir=" + _target }).Select(a => "\"" + a + "\"")))
+                { UseShellExecute = false, WorkingDirectory = Path.Combine(root, "out") };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["HOME"] = _target;
+            using (Process process = Process.Start(start))
+            {
+                Assert.True(process.WaitForExit(60000));
+                return process.ExitCode;
+            }
+        }
+
+        /// <summary>A value of that home's HKCU, read from Mono's file for its key.</summary>
+        string UserValue(string key, string name)
+        {
+            string file = Path.Combine(new[] { _target, ".mono", "registry", "CurrentUser" }.Concat(key.ToLowerInvariant().Split('\\')).Concat(new[] { "values.xml" }).ToArray());
+            return File.Exists(file) ? XDocument.Load(file).Root.Elements("value").Where(v => (string)v.Attribute("name") == name).Select(v => v.Value).FirstOrDefault() : null;
+        }
+
+        [Fact]
+        public void InstallerHostRunsInstallAndCommitWithItsParametersThenRollbackAndUninstallWithTheSavedState()
+        {
+            Assert.Equal(0, InstallerHost("install", "/DP_TargetDir=" + _target, "/DNC=1"));
+            Assert.Equal("\"" + Path.Combine(Path.Combine(_target, @"Tortaza Inc\Common Files\"), "SOFileManager.exe") + "\"", UserValue(RunPath, "SOFileManager"));
+            Assert.Equal("1", UserValue(DncPath, "ShowDNC"));
+
+            Assert.Equal(0, InstallerHost("rollback"));
+            Assert.Null(UserValue(RunPath, "SOFileManager"));
+            Assert.Equal(0, InstallerHost("uninstall"));
         }
 
         [Fact]
