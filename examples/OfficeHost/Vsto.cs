@@ -36,6 +36,9 @@ namespace Examples.OfficeHost
         {
             foreach (var step in new[] { "Initialize", "FinishInitialization", "InitializeDataBindings", "OnStartup" })
                 Callbacks.Call(addIn, step);
+            // The task panes' windows are Outlook's own: they stay open.
+            if (addIn is Microsoft.Office.Tools.AddInBase a)
+                foreach (var p in a.CustomTaskPanes) if (p.Control.FindForm() is Form w) w.Tag = DialogCloser.ItemWindow;
             var made = Callbacks.Call(addIn, "CreateRibbonObjects") as IRibbonExtension[];
             var asm = addIn.GetType().Assembly;
             var types = asm.GetTypes();

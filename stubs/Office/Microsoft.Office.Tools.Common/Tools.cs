@@ -51,7 +51,20 @@ namespace Microsoft.Office.Tools
         public UserControl Control { get; }
         public string Title { get; }
         bool visible;
-        public bool Visible { get => visible; set { if (visible == value) return; visible = value; VisibleChanged?.Invoke(this, EventArgs.Empty); } }
+        Form window;
+        /// <summary>Shown, the control sits in a window of its own, as Office hosts a pane at the side of the explorer.</summary>
+        public bool Visible
+        {
+            get => visible;
+            set
+            {
+                if (visible == value) return;
+                visible = value;
+                if (window == null) { window = new Form { Text = Title, Width = Width, Height = Height, ShowInTaskbar = false }; Control.Dock = DockStyle.Fill; window.Controls.Add(Control); }
+                window.Visible = value;
+                VisibleChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
         public int Width { get; set; } = 300;
         public int Height { get; set; } = 300;
         public object Window { get; internal set; }
