@@ -226,6 +226,9 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                     {
                         DataTable tempdt = (dataHelper.GetSmartPadDatatable);
                         Util.ShowHtmlColInGridcell(ref tempdt, ResourceHelper.COL_SP_NOTES);
+                        // Shown first: Mono's DataGridView builds its columns again when its
+                        // window is made, which would show the hidden columns again.
+                        grv_SmartPad.Visible = true;
                         grv_SmartPad.DataSource = tempdt;
 
                         // Only the notes column is shown. The date and time columns are looked up
@@ -239,7 +242,6 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                         grv_SmartPad.Columns[ResourceHelper.COL_SP_NOTES].Width = grv_SmartPad.Width - 5;
                         grv_SmartPad.Columns[ResourceHelper.COL_SP_DATE].DefaultCellStyle.Format = "MM/dd/yyyy";
                         grv_SmartPad.Columns[ResourceHelper.COL_SP_TIME].DefaultCellStyle.Format = "hh:mm tt";
-                        grv_SmartPad.Visible = true;
                         pnl_Smartpad.Enabled = true;
 
                     }
