@@ -14,6 +14,7 @@ using Tortaza.SmartOffice.Client.SmartBridgeDXO;
 using Xunit;
 using OL = Microsoft.Office.Interop.Outlook;
 using Registry = Microsoft.Win32.Registry;
+using ResourceHelper = Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.ResourceHelper;
 
 namespace SmartOffice.Tests.SmartClientOL
 {
@@ -232,6 +233,7 @@ namespace SmartOffice.Tests.SmartClientOL
 
         internal static OL.MailItem MailFrom(string name, string address)
         {
+            var pane = (OLPluginPane)Assert.Single(AddIn.Started.CustomTaskPanes).Control;
             var mail = (OL.MailItem)AddIn.App.CreateItem(OL.OlItemType.olMailItem);
             mail.SenderName = name;
             mail.SenderEmailAddress = address;
@@ -239,6 +241,8 @@ namespace SmartOffice.Tests.SmartClientOL
             var inbox = AddIn.App.Session.GetDefaultFolder(OL.OlDefaultFolders.olFolderInbox);
             AddIn.App.ActiveExplorer().CurrentFolder = inbox;
             AddIn.App.ActiveExplorer().Select(mail);
+            // The pane checks the selected mail in the background on the session the regions share: its status first.
+            Until(() => AddIn.Field<System.Threading.Tasks.Task>(pane, "_task").IsCompleted && AddIn.Field<Label>(pane, "label1").Text != ResourceHelper.MSG_LOADING);
             return mail;
         }
 
@@ -342,17 +346,49 @@ namespace SmartOffice.Tests.SmartClientOL
         }
 
         [Fact]
-        public void MailPaneShowsThePostedStatusAndTheSendersPersonalInfo()
+        public void MailPaneShowsThePostedStatusTheSendersPersonalInfoAndSmartPads()
+        {
+            SignIn(d => d.Root.Element("records").Add(
+                XElement.Parse("<Contact id='Contact.1.31'><ContactType>1</ContactType><FullName>Lena Park</FullName><ClientTypeText>Client</ClientTypeText><EMail>lena.park@example.com</EMail><PrimaryAgent>Contact.1.1</PrimaryAgent>"
+                    + "<Phones><Phone><AreaCode>555</AreaCode><Number>0310</Number><Preferred>1</Preferred></Phone></Phones><Addresses><Address><Line1>12 Harbor Rd</Line1><City>Portland</City><Country>US</Country><Preferred>1</Preferred></Address></Addresses>"
+                    + "<WebAddresses><WebAddress><Address>lena.park@example.com</Address><Preferred>1</Preferred></WebAddress></WebAddresses></Contact>"),
+                XElement.Parse("<SmartPad id='SmartPad.1.31'><ContactID>Contact.1.31</ContactID><Note>Asked about a savings plan</Note><SmartPadType>1</SmartPadType><CreatedByID>User.1.1</CreatedByID><Date>" + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + "</Date></SmartPad>")));
+            MailFrom("Lena Park", "lena.park@example.com");
+            var pane = ShowPersonalInfo();
+            Assert.Equal("Not Posted to SmartOffice", AddIn.Field<Label>(pane, "label1").Text);
+            Func<string, string> text = name => AddIn.Field<Label>(pane, name).Text;
+            Assert.Equal(new[] { "Lena Park", "John Doe", "(555) - 0310", "lena.park@example.com", "12 Harbor Rd, Portland, US" },
+                new[] { "lbl_Name_Value", "lbl_Advisor_Value", "lbl_Phone_Value", "lbl_Email_Value", "lbl_Address_Value" }.Select(text));
+
+            Expand(pane, "picBox_SmartPad");
+            var grid = AddIn.Field<DataGridView>(pane, "grv_SmartPad");
+            Until(() => grid.Rows.Count == 1);
+            Assert.Equal("Asked about a savings plan", grid.Rows[0].Cells["HTMLNotes"].Value);
+            Assert.Equal(new[] { "Note" }, grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name));
+        }
+
+        [Fact]
+        public void MailPaneShowsNoPersonalInfoAndNoSmartPadsForASenderNoContactHas()
         {
             SignIn();
-            var pane = (OLPluginPane)Assert.Single(AddIn.Started.CustomTaskPanes).Control;
-            MailFrom("Mary Brown", "mary.brown@example.com");
-            pane.GetDetailsForMail();
-            Until(() => AddIn.Field<Label>(pane, "label1").Text == "Not Posted to SmartOffice");
-            var personal = AddIn.Field<PictureBox>(pane, "picbox_PersonalInfo");
-            pane.GetType().GetMethod("picbox_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { personal, EventArgs.Empty });
-            Until(() => AddIn.Field<Label>(pane, "lbl_Name_Value").Text == "Mary Brown");
+            MailFrom("Stranger", "nobody@unknown.example");
+            var pane = ShowPersonalInfo();
+            Assert.All(new[] { "lbl_Name_Value", "lbl_Advisor_Value", "lbl_Phone_Value", "lbl_Email_Value" }, name => Assert.False(AddIn.Field<Label>(pane, name).Visible));
+            Assert.False(AddIn.Field<Panel>(pane, "pnl_SmartpadTop").Enabled);
         }
+
+        /// <summary>The user opens the pane's personal info of the selected mail (once open, it stays open for the next mail).</summary>
+        static OLPluginPane ShowPersonalInfo()
+        {
+            var pane = (OLPluginPane)AddIn.Started.CustomTaskPanes[0].Control;
+            if (!AddIn.Field<Panel>(pane, "pnl_PersonalInfo").Visible) Expand(pane, "picbox_PersonalInfo");
+            Until(() => AddIn.Field<PictureBox>(pane, "pictureBox1").Image == null);
+            return pane;
+        }
+
+        /// <summary>The user's click on a section's expander in the pane.</summary>
+        static void Expand(OLPluginPane pane, string box) =>
+            pane.GetType().GetMethod("picbox_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(pane, new object[] { AddIn.Field<PictureBox>(pane, box), EventArgs.Empty });
 
         [Fact]
         public void MailRegionShowsTheSendersRecordsFromTheContactLoaders()
