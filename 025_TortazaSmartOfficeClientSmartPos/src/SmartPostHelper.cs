@@ -36,7 +36,7 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
                 SmartObject oFile = new SmartObject();
                 oFile.Name = "File";
                 oFile.SetAttrValue(FileProp.AppName, ResourceHelper.APPNAME);
-                oFile.SetAttrValue(FileProp.MakeZip, (multiple || IsDirectorySelected) ? "1" : "0");
+                oFile.SetAttrValue(FileProp.MakeZip, multiple ? "1" : "0");
                 oFile.SetAttrValue(FileProp.Description, multiple || items.Length == 0 ? string.Empty : Path.GetFileName(items[0].TrimEnd('\\', '/')));
                 oFile.SetAttrValue(FileProp.ZipFilePath, string.Empty);
                 oFile.SetAttrValue(FileProp.ZipPassword, string.Empty);

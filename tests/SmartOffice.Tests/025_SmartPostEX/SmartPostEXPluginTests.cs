@@ -82,6 +82,7 @@ namespace SmartOffice.Tests.SmartPostEXPlugin
             SmartPostEX.Program.Main(new[] { folder });
             XElement file = HandedToSmartPost();
             Assert.Equal("1", file.Element("__LinkedDirectory").Value);
+            Assert.Equal("0", file.Element("__MakeZip").Value);   // stored as the folder, not a zip of it
             XElement item = file.Element("SmartObjectArray").Elements().Single();
             Assert.Equal(folder, item.Element("URL").Value);
             Assert.Equal("1", item.Element("__IncludeSubDir").Value);
