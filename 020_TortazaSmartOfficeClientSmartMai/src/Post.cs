@@ -560,6 +560,8 @@ namespace Tortaza.SmartOffice.Client.SmartMailLNPlugin
                     int count = arMails.Count;
                     if (count > 0)
                     {
+                        // The server's limit is loaded with the SmartOffice info, as 021 does.
+                        SIManager.Instance.LoadSmartOfficeInfo();
                         int maxMailPostingCount = SIManager.Instance.MultipleEmailPostingSize;
                         // A batch over the server limit is refused as a whole and nothing is
                         // posted.

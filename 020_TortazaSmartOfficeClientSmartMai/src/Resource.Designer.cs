@@ -301,7 +301,7 @@ namespace Tortaza.SmartOffice.Client.SmartMailLNPlugin {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Total emails that must be posted.
+        ///   Looks up a localized string similar to Select at most {0} e-mails to post at one time.
         /// </summary>
         internal static string MSG_MAIL_POSTING_COUNT {
             get {

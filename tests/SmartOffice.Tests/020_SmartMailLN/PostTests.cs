@@ -160,8 +160,8 @@ namespace SmartOffice.Tests.SmartMailLN
             Assert.Equal("1", Option("TAG_CONTACTS"));
         }
 
-        [Fact]
-        public void LoginCheckSeesTheSmartBridgeDXOSession()
+        /// <summary>Runs body with the server stand-in and a SmartBridgeDXO session.</summary>
+        static void InSession(Action body)
         {
             string data = Path.GetTempFileName();
             string dir = AppDomain.CurrentDomain.BaseDirectory;
@@ -177,10 +177,59 @@ namespace SmartOffice.Tests.SmartMailLN
             {
                 server.Start(port);
                 Assert.True(form.LoginFromDXOXml($"<dxo><url>{url}xmlengine</url><sourl>{url}</sourl><office>Main</office><user>jdoe</user><password>Passw0rd!</password></dxo>"));
-                Assert.True(new Post().GetSODetails());
-                form.Logout();
+                try { body(); } finally { form.Logout(); }
             }
             File.Delete(data);
         }
+
+        [Fact]
+        public void LoginCheckSeesTheSmartBridgeDXOSession() => InSession(() => Assert.True(new Post().GetSODetails()));
+
+        [Fact]
+        public void SeveralMailsPostInOneCallUpToTheServersLimit() => InSession(() =>
+        {
+            string message = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.OfType<EzMessageBox>().FirstOrDefault(f => f.Visible);
+                if (box == null) return;
+                message = Field<Label>(box, "m_lblText").Text;
+                box.Close();
+            };
+            void Post(int count)
+            {
+                var post = new Post();
+                for (int i = 0; i < count; i++)
+                {
+                    post.AddMail();
+                    post.Id = Guid.NewGuid().ToString("N");
+                    post.Subject = "Renewal " + i;
+                    post.To = "ann.lee@client.example";
+                }
+                post.AutoPostToECP();
+            }
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            using (var cache = new SmartOffice.Tests.SOCache.SOVersionScope("SmartBridgeDXOCache"))
+            using (timer)
+            {
+                // The session's cache, as SOUpdater -rc writes it: the server's configuration holds the limit.
+                typeof(Tortaza.SmartOffice.Client.SOUpdater.SIHelper).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "-rc" } });
+                Registry.CurrentUser.DeleteSubKeyTree(@"Software\Tortaza Inc\SODI\" + cache.Version, false);
+                timer.Start();
+                Post(2);
+                Assert.Null(message);
+                // The server (stubs/server/data.xml) allows 10 at a time.
+                Post(11);
+            }
+            Assert.Equal("Select at most 10 e-mails to post at one time.", message);
+            FileInfo param = new DirectoryInfo(LNUtil.GetTempNotesDirPath()).GetFiles("SmartPostParam_*.xml").Single(f => f.LastWriteTime >= start);
+            StopSmartPost(param.FullName);
+            var dom = new XmlDocument();
+            dom.Load(param.FullName);
+            Assert.Equal("1", dom.SelectSingleNode("smartpost/post_multiple_mailitems").InnerText);
+            string mails = Encoding.UTF8.GetString(Convert.FromBase64String(dom.SelectSingleNode("smartpost/mail_detail").InnerText));
+            Assert.Contains(B64("Renewal 1"), mails);
+        });
     }
 }
