@@ -141,7 +141,8 @@ namespace SmartOffice.Tests.SmartPost
                     if (f.GetType().Name == "FormPostFile")
                         f.BeginInvoke((Action)(() =>
                         {
-                            advice = Field<CheckBox>(f, "checkBox_Advice").Visible || Field<LinkLabel>(f, "linkLabel_Advice").Visible;
+                            advice = Field<CheckBox>(f, "checkBox_Advice").Visible || Field<LinkLabel>(f, "linkLabel_Advice").Visible
+                                || Field<LinkLabel>(f, "Link_OBO").Visible || Field<TextBox>(f, "textBox_OBOUserId").Visible;
                             Field<ListView>(f, "listView_Contacts").Items[0].Selected = true;
                             Field<ToolStripButton>(f, "BtnOpportunity").PerformClick();
                             Field<ListView>(f, "listView_Contacts").Items[0].Checked = true;
