@@ -53,9 +53,10 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                     ((Form_Setup)_MainForm).ExitForm();
                 else
                 {
+                    // Shown first: ShowUI reloads a hidden window's list from Config.xml.
+                    ((Form_Setup)_MainForm).ShowUI();
                     if (_adddir == true)
                         ((Form_Setup)_MainForm).ValidateAndAddToList(_dir);
-                    ((Form_Setup)_MainForm).ShowUI();
                 }
             }
             catch (Exception ex)

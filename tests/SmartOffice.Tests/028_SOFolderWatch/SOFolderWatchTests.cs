@@ -167,6 +167,28 @@ namespace SmartOffice.Tests.SOFolderWatch
         }
 
         [Fact]
+        public void CommandLine_AddReachesAHiddenRunningCopyAndKeepsTheFolder()
+        {
+            WriteConfig("1");
+            string added = Directory.CreateDirectory(Path.Combine(_root, "added")).FullName;
+            Type program = typeof(Form_Setup).Assembly.GetType("Tortaza.SmartOffice.Client.SOFolderWatch.Program");
+            MethodInfo next = program.GetMethod("OnAppStartupNextInstance", BindingFlags.Static | BindingFlags.NonPublic);
+            using (var form = new Form_Setup(string.Empty))
+            {
+                form.Show();
+                form.HideUI();
+                program.GetField("_MainForm", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, form);
+                // The second launch's command line, as the single-instance base class hands it over.
+                next.Invoke(null, new[] { null, Activator.CreateInstance(next.GetParameters()[1].ParameterType,
+                    new System.Collections.ObjectModel.ReadOnlyCollection<string>(new[] { "-a", added }), true) });
+                Assert.True(form.Visible);
+                Assert.Equal(new[] { _watch, added }, Field<ListView>(form, "list_WatchList").Items.Cast<ListViewItem>().Select(i => i.Text));
+                Call(program, "ProcessArguments", new[] { "" }, false);
+                form.ExitForm();
+            }
+        }
+
+        [Fact]
         public void CommandLine_AddsAFolderOrEnds()
         {
             Type program = typeof(Form_Setup).Assembly.GetType("Tortaza.SmartOffice.Client.SOFolderWatch.Program");
