@@ -1571,7 +1571,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
 				// SOUpdater is looked for in "Common Files" under the parent of the add-in's
 				// folder, and it is started without waiting for it to finish.
 				string soupdaterPath = System.IO.Path.Combine(Directory.GetParent(Util.GetAssemblyPath()).FullName,
-					"Common Files\\SOUpdater.exe");
+					"Common Files", "SOUpdater.exe");
 				_LogWriter.LogException("SOUpdater called : " + soupdaterPath);
 				if (File.Exists(soupdaterPath))
 				{

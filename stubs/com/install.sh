@@ -12,6 +12,8 @@ if [ "${1:-}" = "/u" ]; then
   exit 0
 fi
 mkdir -p "$out"
+# The add-ins look for SOUpdater.exe in "Common Files" beside their folder, as installed on Windows.
+ln -sfn out "$root/Common Files"
 gcc -shared -fPIC -O2 -o "$out/libcomstandin.so" "$root/stubs/com/ole32.c" $(pkg-config --cflags --libs mono-2) -ldl
 dotnet build -nologo -v q "$root/stubs/com/ComStandIn/ComStandIn.csproj"
 dotnet build -nologo -v q "$root/stubs/com/RegAsm/RegAsm.csproj"

@@ -9,6 +9,7 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using SmartOffice.Tests.SOCache;
 using Tortaza.SmartOffice.Client.SmartBinder;
 using Tortaza.SmartOffice.Client.SmartBridgeDXO;
 using SmartBinderWord::Tortaza.SmartOffice.Client.SmartBinderWordPlugin;
@@ -210,6 +211,21 @@ namespace SmartOffice.Tests.SmartBinderWord
             File.Delete(printed);
             helper.Print("", dest, (int)Tortaza.SmartOffice.Client.SmartBinder.SmartBinderConstants.eLetterType.Envelope);
             Assert.Contains("Tray: wdPrinterManualEnvelopeFeed", File.ReadAllText(printed));
+        }
+
+        [Fact]
+        public void RefreshRunsSOUpdaterFromCommonFilesAndTheCacheIsRewritten()
+        {
+            // The installed layout: "Common Files" beside the add-in's folder holds SOUpdater.exe.
+            string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+            System.Diagnostics.Process.Start("ln", $"-sfn \"{bin}\" \"{Path.Combine(Path.GetDirectoryName(bin), "Common Files")}\"").WaitForExit();
+            using (var cache = new SOVersionScope("SmartBridgeDXOCache"))
+            {
+                Ribbon("BtnRefresh_Click_Event", "Refresh");
+                string catalogs = Path.Combine(cache.Folder, "catalogs.xml");
+                for (int i = 0; i < 120 && !File.Exists(catalogs); i++) System.Threading.Thread.Sleep(500);
+                Assert.Contains("PolicyNumber", File.ReadAllText(catalogs));
+            }
         }
 
         [Fact]

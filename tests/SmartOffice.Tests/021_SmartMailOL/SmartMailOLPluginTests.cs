@@ -10,6 +10,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Microsoft.Win32;
+using SmartOffice.Tests.SOCache;
 using Tortaza.SmartOffice.Client.SmartBridgeDXO;
 using SmartMailOL::Tortaza.SmartOffice.Client.SmartMailOLPlugin;
 using Xunit;
@@ -230,6 +231,22 @@ namespace SmartOffice.Tests.SmartMailOL
             Assert.Equal(true, compose.UserProperties.Find("PostedFromSmartOffice").Value);
             Assert.Equal("23,77", compose.UserProperties.Find("ContextId").Value);
             Assert.False(File.Exists(export));
+        }
+
+        [Fact]
+        public void RefreshRunsSOUpdaterFromCommonFilesAndTheCacheIsRewritten()
+        {
+            // The installed layout: "Common Files" beside the add-in's folder holds SOUpdater.exe.
+            string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+            System.Diagnostics.Process.Start("ln", $"-sfn \"{bin}\" \"{Path.Combine(Path.GetDirectoryName(bin), "Common Files")}\"").WaitForExit();
+            using (var cache = new SOVersionScope("SmartBridgeDXOCache"))
+            {
+                Start(_connect);
+                Press("SmartMailRefreshButton_Click_Event");
+                string catalogs = Path.Combine(cache.Folder, "catalogs.xml");
+                for (int i = 0; i < 120 && !File.Exists(catalogs); i++) System.Threading.Thread.Sleep(500);
+                Assert.Contains("PolicyNumber", File.ReadAllText(catalogs));
+            }
         }
 
         [Fact]

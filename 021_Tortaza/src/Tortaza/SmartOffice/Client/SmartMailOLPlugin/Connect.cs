@@ -2097,7 +2097,7 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
             try
             {
                 String strUpdaterPath = Path.Combine(Directory.GetParent(Util.GetAssemblyPath()).FullName
-                                                      , @"Common Files\SOUpdater.exe");
+                                                      , "Common Files", "SOUpdater.exe");
                 Util.LogException("SOUpdater called : " + strUpdaterPath);
                 if (File.Exists(strUpdaterPath))
                 {
