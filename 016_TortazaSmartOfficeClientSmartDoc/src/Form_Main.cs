@@ -398,9 +398,6 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
                 }
 
 				File.Copy(filepath, destfilepath, true);
-                // The path is upper-cased because GetImageId compares it ordinal-ignore-case
-                // against paths the watcher reports.
-                destfilepath = destfilepath.ToUpper();
 				string filedir = fInfo.DirectoryName;
 
 				///Added this condition to avoid exceptions When the folder is locked by any other process
@@ -848,7 +845,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
 					fInfo = null;
 
 					if(string.IsNullOrEmpty(filepath)) return FileSize;
-					SOImage.SetAttrValue(ImageObject.FILETOWATCH,filepath.ToUpper());
+					SOImage.SetAttrValue(ImageObject.FILETOWATCH,filepath);
 				}
 
                 if (iscompressed)

@@ -129,7 +129,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
                 string arguments = ((Process)sender).StartInfo.Arguments;
                 string filename=string.Empty;
                 if (string.IsNullOrEmpty(arguments))
-                    filename = ((Process)(sender)).StartInfo.FileName.ToUpper();
+                    filename = ((Process)(sender)).StartInfo.FileName;
                 else
                 {
                     //Remove /dde "
@@ -139,7 +139,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
                     // For example, /dde "C:\Docs\a.docx" becomes C:\Docs\a.docx. Without a closing
                     // quote, Remove throws, which is logged, and the file stays tracked.
                     arguments = arguments.Remove(doubleQuoteLastPos);
-                    filename = arguments.ToUpper();
+                    filename = arguments;
                 }
                 RemoveFromWatch(filename);
             }
@@ -153,7 +153,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
         {
             try
             {
-                String filename = e.FullPath.ToUpper();
+                String filename = e.FullPath;
                 if (!_FilesToWatch.Contains(filename))
                     return;
                 if (e.ChangeType == WatcherChangeTypes.Changed || e.ChangeType == WatcherChangeTypes.Renamed)
@@ -460,7 +460,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
                     ArrayList tempArray = (ArrayList)obj._FilesWithoutProcessInfo.Clone();
                     foreach (Object objFile in tempArray)
                     {
-                        String file = ((String)objFile).ToUpper();
+                        String file = (String)objFile;
                         if (!obj.IsFileInUse(file))
                         {
                             SingleParamDelegate A = obj.RemoveFromWatch;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using SmartOffice.Tests.SmartOfficeAnalyzer;
 using Tortaza.SmartOffice.Client.SmartBridgeDXO;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Xunit;
@@ -70,6 +71,40 @@ namespace SmartOffice.Tests.SmartDocumentViewer
             // An unknown document gives nothing to open.
             _viewer.ImageId = "Image.1.99";
             Assert.Null(Call("DownloadFile", true));
+        }
+
+        [Fact]
+        public void DocumentOpensInWordUnderAnOrdinaryHomeAndASaveIsUploaded()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "out", "winword.exe"))) root = Path.GetDirectoryName(root);
+            MethodInfo word = Assembly.LoadFrom(Path.Combine(root, "out", "winword.exe")).EntryPoint;
+            word.Invoke(null, new object[] { new[] { "/r" } });
+            string file = null;
+            try
+            {
+                using (new MessageBoxCloser())
+                {
+                    _viewer.ImageId = "Image.1.2";
+                    _viewer.Show(); // Load: the watcher, then Run
+                    var watched = (SmartObject)((Hashtable)typeof(Form_Main).GetField("_FilesToWatch", Any).GetValue(_viewer))["Image.1.2"];
+                    file = watched.GetAttrValue(ImageObject.FILETOWATCH);
+                    Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.Personal), file);
+                    File.AppendAllText(file, "Edited\n"); // the Word stand-in's Save
+                    for (int i = 0; i < 60 && !File.ReadAllText(_data).Contains("UmVwb3J0IGRyYWZ0CkVkaXRlZAo="); i++) System.Threading.Thread.Sleep(500);
+                    Assert.Contains("<ImageData>UmVwb3J0IGRyYWZ0CkVkaXRlZAo=</ImageData>", File.ReadAllText(_data));
+                }
+            }
+            finally
+            {
+                word.Invoke(null, new object[] { new[] { "/u" } });
+                if (file != null)
+                {
+                    foreach (string dir in Directory.GetDirectories("/proc"))
+                        try { if (File.ReadAllText(Path.Combine(dir, "cmdline")).Contains(file)) System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill(); } catch { }
+                    File.Delete(file);
+                }
+            }
         }
 
         [Fact]
