@@ -130,7 +130,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentBridge
             {
                 if (string.IsNullOrEmpty(param))
                     return;
-                string filepath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName) + "\\SmartDocumentViewer.exe";
+                string filepath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName), "SmartDocumentViewer.exe");
                 if (File.Exists(filepath))
                 {
                     Process process = new Process()
