@@ -76,22 +76,28 @@ namespace SmartOffice.Tests.SmartBinderPro
         [Fact]
         public void AProcessLetterFileWritesTheUsersTemplateLetterAndItsDataFile()
         {
+            // A batch's letter that 001's refused licence could not convert leaves a blank master file behind.
+            if (Directory.Exists(Path.Combine(_temp, "MasterFiles"))) Directory.Delete(Path.Combine(_temp, "MasterFiles"), true);
             RunSmartBinderPro("<sbpro><processletter contactid=\"Contact.1.2\" lettertype=\"1\" modulename=\"Contact\"/></sbpro>", true);
 
             string data = Directory.GetFiles(Path.Combine(_temp, "Download"), "*.xml", SearchOption.AllDirectories)
                 .OrderBy(File.GetLastWriteTimeUtc).Last();
-            Assert.True(File.Exists(Path.ChangeExtension(data, ".docx")));
+            // Opens intact: the template passes through Encoding.Default (the Latin-1 locale).
+            Assert.Contains("Dear customer, thank you for your business.", new Aspose.Words.Document(Path.ChangeExtension(data, ".docx")).GetText());
             Assert.Equal("Contact.1.2", XElement.Load(data).Element("ContactId").Value);
         }
 
         [Fact]
         public void ATransactionFileRunsTheBatchesPrintingAndUploadingTheLetters()
         {
-            using (OnDialog<Form_Main>(f => f.DialogResult = DialogResult.OK))
+            string[] printed = Directory.GetFiles(Path.GetTempPath(), "*.prn.txt");
+            // Print/Send needs a printer (the install step's CUPS printer); without one the dialog stays open.
+            using (OnDialog<Form_Main>(f => { ((Button)typeof(Form_Main).GetField("button_print", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick(); if (f.Visible) f.DialogResult = DialogResult.Cancel; }))
             using (OnDialog<MessageBoxEx1>(f => f.Close()))
                 RunSmartBinderPro("<sbpro uid=\"User.1.1\"><transaction id=\"SBPRO-T1\"/><transaction id=\"SBPRO-T2\"/></sbpro>");
 
-            // John's letter was printed, Ann's went to the server as a zip; Ann's first letter could
+            Assert.StartsWith("Printer: SmartOfficePrinter", File.ReadAllText(Directory.GetFiles(Path.GetTempPath(), "*.prn.txt").Except(printed).Single()));
+            // John's letter was printed on it, Ann's went to the server as a zip; Ann's first letter could
             // not be built (the Aspose licence refuses), so both batches end part done.
             Assert.Equal("2", Record("CorrTransaction.1.2").Element("Status").Value);
             Assert.Equal("2", Record("CorrTransaction.1.3").Element("Status").Value);
