@@ -290,7 +290,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
             finally
             {
                 m_logbuffer.Remove(0, m_logbuffer.Length);
-                if (m_filestream != System.IO.Stream.Null)
+                if (m_filestream != null)
                     m_filestream.Close();
             }
         }

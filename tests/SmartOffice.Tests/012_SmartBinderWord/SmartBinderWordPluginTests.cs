@@ -184,6 +184,21 @@ namespace SmartOffice.Tests.SmartBinderWord
         }
 
         [Fact]
+        public void HeaderFooterInsertsTheChosenLettersHeaderAndFooter()
+        {
+            var doc = _word.Documents.Add();
+            using (OnDialog<Form>(f => f.DialogResult = DialogResult.Yes, "MessageBoxForm"))
+            using (OnDialog<FormSelectFormLetter>(f =>
+            {
+                ((ListView)Field(f, "listView_formletters")).Items.Cast<ListViewItem>().Single(i => i.Text == "Letterhead").Selected = true;
+                Call(f, "button_ok_Click");
+            }))
+                Ribbon("BtnHeaderFooter_Click_Event", "InsertHeaderFooter");
+            Assert.Equal("Main office letterhead", doc.Sections[1].Headers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text);
+            Assert.Equal("Main office, 1 Main Street", doc.Sections[1].Footers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text);
+        }
+
+        [Fact]
         public void SaveUploadsTheLetterAndTracksIt()
         {
             var doc = _word.Documents.Open(Letter("save"));
