@@ -109,12 +109,14 @@ namespace SmartOffice.Tests.SmartReportPro
         {
             Set("_contactId", "Contact.1.26");
             Call("ReloadPolicies");
-            string letter = XDocument.Load(_data).Descendants("Letter").Single(l => (string)l.Attribute("id") == "Letter.1.26").Element("Data").Value;
-            string template = Path.Combine(Path.GetTempPath(), "SmartReportProTest.docx");
-            File.WriteAllBytes(template, Convert.FromBase64String(letter));
-
-            var policies = new Dictionary<string, int> { { "Policy.1.26", 1 }, { "Policy.1.27", 1 }, { "Policy.1.28", 3 } };
-            new ReportProcessor().Run(template, "Contact.1.26", policies, "MMMM dd, yyyy");
+            var letters = Field<ComboBox>("comboBox_template");
+            letters.SelectedIndex = letters.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf("Policy Review Report");
+            Field<ComboBox>("comboBox_dateformat").SelectedIndex = 1;   // MMMM dd, yyyy
+            string download = Tortaza.SmartOffice.Client.SmartReportPro.Util.GetTempDirectory("Download");
+            var before = Directory.GetFiles(download, "*.docx", SearchOption.AllDirectories);
+            // Run Report downloads the chosen template letter through Encoding.Default.
+            Call("button_run_Click", null, EventArgs.Empty);
+            string template = Directory.GetFiles(download, "*.docx", SearchOption.AllDirectories).Except(before).Single();
 
             string text = new Aspose.Words.Document(template).GetText();
             Assert.Contains("Policy review for Mary Brown", text);
