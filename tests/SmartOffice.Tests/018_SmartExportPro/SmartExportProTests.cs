@@ -76,9 +76,15 @@ namespace SmartOffice.Tests.SmartExportPro
         [Fact]
         public void DynamicReportMergesTheServersPagesIntoItsData()
         {
+            string docs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Documents for SmartOffice", "SmartExportPro");
+            var templates = Directory.Exists(docs) ? Directory.GetFiles(docs) : new string[0];
             string data;
             using (AnswerDialogs())
                 data = DownloadedData(() => new DynamicReport().Run("<dynamicreport id=\"DynReport.1.1\" format=\"1\" />"));
+
+            // Its template (an .xlsx passed through Encoding.Default: the Latin-1 locale) opens intact.
+            using (var template = new System.IO.Compression.ZipArchive(File.OpenRead(Directory.GetFiles(docs, "PolicyTemplate_*.xlsx").Except(templates).Single())))
+                Assert.NotNull(template.GetEntry("xl/workbook.xml"));
 
             // The report's own filter (face amount over 80000) on two-row pages: every such policy of the data, once.
             int policies = System.Xml.Linq.XDocument.Load(_data).Root.Element("records").Elements("Policy").Count(p => (decimal?)p.Element("FaceAmount") > 80000);
