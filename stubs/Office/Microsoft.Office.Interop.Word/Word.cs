@@ -317,7 +317,7 @@ namespace Microsoft.Office.Interop.Word
         }
         public void Close() { object m = Type.Missing; Close(ref m, ref m, ref m); }
 
-        /// <summary>No printer here: prints to a text file beside the document (named by the active printer).</summary>
+        /// <summary>Prints to a text file in the temp folder (named by the active printer) and, unless an output file is given, sends it to the CUPS printer of that name.</summary>
         public void PrintOut(ref object Background, ref object Append, ref object Range, ref object OutputFileName, ref object From, ref object To,
             ref object Item, ref object Copies, ref object Pages, ref object PageType, ref object PrintToFile, ref object Collate,
             ref object ActivePrinterMacGX, ref object ManualDuplexPrint, ref object PrintZoomColumn, ref object PrintZoomRow,
@@ -327,6 +327,8 @@ namespace Microsoft.Office.Interop.Word
             if (string.IsNullOrEmpty(file)) file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(FullName) + ".prn.txt");
             File.WriteAllText(file, "Printer: " + app.ActivePrinter + "\r\nTray: " + PageSetup.FirstPageTray + "\r\n\r\n" + main.text);
             LastPrintFile = file;
+            if (string.IsNullOrEmpty(OutputFileName as string))
+                try { System.Diagnostics.Process.Start("lp", "-d \"" + app.ActivePrinter + "\" \"" + file + "\"").WaitForExit(10000); } catch (Exception) { }
         }
         public void PrintOut(object Background, object Append, ref object Range, ref object OutputFileName, ref object From, ref object To,
             ref object Item, ref object Copies, ref object Pages, ref object PageType, ref object PrintToFile, ref object Collate,
