@@ -75,6 +75,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 				}
 				smartPBar.Stop();
 				smartPBar.Dispose();
+				// Under Mono a modal dialog of another thread (the report search) disables this
+				// form, and a disabled form ignores Close.
+				Enabled = true;
 				Close();
 			}
 			catch(Exception ex)

@@ -45,6 +45,10 @@ namespace Examples.OfficeHost
             // The browser engine of the WinForms WebBrowser controls the add-ins show (Office has
             // Internet Explorer's): under Mono, the HTML-text engine in stubs/mshtml/mono-webkit.
             if (Environment.GetEnvironmentVariable("MONO_BROWSER_ENGINE") == null) Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+            // Office's own thread has windows and the add-ins' completions come back to it; under Mono
+            // the WinForms synchronization context posts to the thread that made it first (not to a
+            // progress popup's thread, which ends).
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             DialogCloser.Start();
             host.Start(open);
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -30,12 +31,14 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         readonly Excel.Application _app = new Excel.Application();
         readonly Connect _connect = new Connect();
         readonly Timer _dialogs = new Timer { Interval = 300 };
+        readonly string _out;
 
         public SmartExcelReportPluginTests()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "stubs", "server", "data.xml"))) dir = Path.GetDirectoryName(dir);
             File.Copy(Path.Combine(dir, "stubs", "server", "data.xml"), _data, true);
+            _out = Path.Combine(dir, "out");
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -121,6 +124,22 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
             var sheet = WaitForSheet("Client phone list", 6);
             // Three pages of two rows under the header row; none overwrites another.
             Assert.Equal(new[] { "Last Name", "Doe", "Smith", "Acme Insurance", "Brown", "Brown" }, Column(sheet, 1, 2, 7));
+        }
+
+        [Fact]
+        public void ReportRunInOfficeHostClosesItsProgressPopupsAndTheHostEnds()
+        {
+            var start = new ProcessStartInfo("mono", $"\"{_out}/OfficeHost.exe\" Excel \"{_out}/SmartExcelReportPlugin.dll\" ReportButton wait:8") { UseShellExecute = false, RedirectStandardOutput = true };
+            start.EnvironmentVariables["OFFICEHOST_DIALOG_SET"] = "textBox_ReportName=phone";
+            start.EnvironmentVariables["OFFICEHOST_DIALOG_CLICK"] = "button_Search,button_RunReport";
+            using (Process host = Process.Start(start))
+            {
+                var output = host.StandardOutput.ReadToEndAsync();
+                bool ended = host.WaitForExit(60000);
+                if (!ended) host.Kill();
+                Assert.True(ended, "OfficeHost still running: a progress popup stayed up");
+                Assert.Contains("A3 = Doe", output.Result);
+            }
         }
 
         [Fact]
