@@ -6,7 +6,7 @@ using System.Drawing;
 namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 {
     /// <summary>
-    /// One progress window at a time, shown modally on its own thread so the caller's thread keeps
+    /// One progress window at a time, shown on its own thread and message loop so the caller's thread keeps
     /// working.
     /// </summary>
     class ProgressBar
@@ -40,7 +40,9 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                 m_object = new FormProgressBar();
                 ((FormProgressBar)m_object).SetText(m_text);
                 ((FormProgressBar)m_object).SetLocation(parentSize, parentLocation);
-                ((FormProgressBar)m_object).ShowDialog();
+                // A message loop of this thread alone: under Mono a modal dialog closed from another
+                // thread waits for its unmapping while that thread waits for the X lock.
+                Application.Run((FormProgressBar)m_object);
             }
             catch (Exception)
             {

@@ -6,7 +6,7 @@ using System.Drawing;
 namespace Tortaza.SmartOffice.Client.SmartBinder.Util
 {
   /// <summary>
-  /// Static helper that shows one modal progress dialog on its own thread, so the calling thread
+  /// Static helper that shows one progress dialog on its own thread and message loop, so the calling thread
   /// can keep working while the dialog stays responsive. Only one dialog exists at a time, and it
   /// is tracked by the static fields below.
   /// </summary>
@@ -71,12 +71,14 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
           parentLocation = Screen.PrimaryScreen.WorkingArea.Location;
         }
 
-        // The form is created on this thread, so this thread owns it. ShowDialog blocks here until
-        // End closes the form.
+        // The form is created on this thread, so this thread owns it. Its message loop runs here
+        // until End closes the form.
         m_object = new FormProgressBar();
         ((FormProgressBar)m_object).SetText(m_text);
         ((FormProgressBar)m_object).SetLocation(parentSize, parentLocation);
-        ((FormProgressBar)m_object).ShowDialog();
+        // A message loop of this thread alone: under Mono a modal dialog closed from another
+        // thread waits for its unmapping while that thread waits for the X lock.
+        Application.Run((FormProgressBar)m_object);
       }
       catch (Exception) { }
     }

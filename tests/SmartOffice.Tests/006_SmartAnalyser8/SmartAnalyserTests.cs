@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using SmartOffice.Tests.SmartOfficeAnalyzer;
 using Tortaza.SmartOffice.Client.SmartAnalyser8;
@@ -48,14 +50,21 @@ namespace SmartOffice.Tests.SmartAnalyser8
             File.WriteAllText(Path.Combine(cache, "page.htm"), "<html/>");
             File.WriteAllText(Path.Combine(cache, "logo.png"), "png");
             Environment.SetEnvironmentVariable("INETCACHE", cache);
+            bool modal = false;
             try
             {
                 using (var boxes = new MessageBoxCloser())
+                using (new System.Threading.Timer(_ => { try { modal |= Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "FormProgressBar" && f.Modal); } catch (InvalidOperationException) { } }, null, 0, 20))
                 {
-                    new SmartAnalyser().ClearCache();
+                    var run = new System.Threading.Thread(() => new SmartAnalyser().ClearCache()) { IsBackground = true };
+                    run.Start();
+                    Assert.True(run.Join(30000), "ClearCache hung after its progress popup");
                     Assert.Contains("SmartAnalyzer", boxes.Captions);
                 }
                 Assert.Empty(Directory.GetFiles(cache));
+                // Under Mono a modal popup closed just before the message box now and then hung both
+                // threads on the X11 lock.
+                Assert.False(modal);
             }
             finally
             {

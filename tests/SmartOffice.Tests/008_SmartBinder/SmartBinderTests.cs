@@ -248,6 +248,24 @@ namespace SmartOffice.Tests.SmartBinder
         }
 
         [Fact]
+        public void WithoutASessionSmartBinderShowsItsMessageAndEnds()
+        {
+            _dxo.Logout();
+            bool modal = false;
+            using (var boxes = new SmartOffice.Tests.SmartOfficeAnalyzer.MessageBoxCloser())
+            using (new System.Threading.Timer(_ => { try { modal |= Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "FormProgressBar" && f.Modal); } catch (InvalidOperationException) { } }, null, 0, 20))
+            {
+                var run = new System.Threading.Thread(() => RunSmartBinder(B64("<SmartObject><LetterId>1_1</LetterId></SmartObject>"))) { IsBackground = true };
+                run.Start();
+                Assert.True(run.Join(30000), "SmartBinder hung after its progress popup");
+                Assert.Contains("SmartBinder", boxes.Captions);
+            }
+            // Under Mono a modal popup closed from the program's thread, just before its message box,
+            // now and then hung both threads on the X11 lock.
+            Assert.False(modal);
+        }
+
+        [Fact]
         public void WithoutASessionTheUserIsNotLoggedIn()
         {
             _dxo.Logout();
