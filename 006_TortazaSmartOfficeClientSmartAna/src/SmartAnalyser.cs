@@ -436,7 +436,8 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                 RegistryKey rkOfficeAddin = rkBaseKey.OpenSubKey(AddinRegPath);
                 foreach (string s in rkOfficeAddin.GetSubKeyNames())
                 {
-                    if (s.Contains("SmartOffice."))
+                    // Key names compare without case (Mono's registry gives them back in lower case).
+                    if (s.IndexOf("SmartOffice.", StringComparison.OrdinalIgnoreCase) >= 0)
                     {
                         Util.SetRegistryValue(AddinResiliencyKey, "DoNotDisableAddinList", s, 1, RegistryValueKind.DWord, false);
                         Util.LogMessage(s + " added to DoNotDisableAddinList for : " + AddinResiliencyKey.Name);

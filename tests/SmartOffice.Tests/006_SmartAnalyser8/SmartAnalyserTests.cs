@@ -113,10 +113,17 @@ namespace SmartOffice.Tests.SmartAnalyser8
             const string curVer = @"Outlook.Application\CurVer";
             object oldCurVer = Value(Registry.ClassesRoot, curVer, "");
             string resiliency = @"Software\Microsoft\Office\16.0\Outlook\Resiliency";
+            // 64-bit Office, whose add-ins the regasm stand-in registers (not under Wow6432Node).
+            const string outlook16 = @"Software\Microsoft\Office\16.0\Outlook";
+            object bitness = Value(Registry.LocalMachine, outlook16, "Bitness");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(outlook16))
+                key.SetValue("Bitness", "x64");
             using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(curVer))
                 key.SetValue("", "Outlook.Application.16");
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(resiliency + @"\DisabledItems"))
                 key.SetValue("1", new byte[] { 1, 2 });
+            foreach (string app in new[] { "Word", "Excel" })
+                Registry.CurrentUser.CreateSubKey(resiliency.Replace("Outlook", app)).Close();
             try
             {
                 using (var boxes = new MessageBoxCloser())
@@ -125,12 +132,17 @@ namespace SmartOffice.Tests.SmartAnalyser8
                     Assert.Contains("SmartAnalyzer", boxes.Captions);
                 }
                 Assert.Null(Registry.CurrentUser.OpenSubKey(resiliency + @"\DisabledItems"));
-                // DoNotDisableAddinList is not checked: Mono's registry gives key names back in
-                // lower case, so the "SmartOffice." add-in names never match here.
+                // The suite's add-ins as registered (Mono gives their key names back in lower case).
+                Assert.Equal(1, Value(Registry.CurrentUser, resiliency + @"\DoNotDisableAddinList", "smartoffice.smartclientolplugin.connect"));
+                Assert.Equal(1, Value(Registry.CurrentUser, resiliency.Replace("Outlook", "Word") + @"\DoNotDisableAddinList", "smartoffice.smartbinderwordplugin.connect"));
+                Assert.Equal(1, Value(Registry.CurrentUser, resiliency.Replace("Outlook", "Excel") + @"\DoNotDisableAddinList", "smartoffice.smartexcelreportplugin.connect"));
             }
             finally
             {
-                Registry.CurrentUser.DeleteSubKeyTree(resiliency, false);
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(outlook16))
+                    if (bitness == null) key.DeleteValue("Bitness", false); else key.SetValue("Bitness", bitness);
+                foreach (string app in new[] { "Outlook", "Word", "Excel" })
+                    Registry.CurrentUser.DeleteSubKeyTree(resiliency.Replace("Outlook", app), false);
                 if (oldCurVer == null)
                 {
                     Registry.ClassesRoot.DeleteSubKeyTree(curVer, false);
