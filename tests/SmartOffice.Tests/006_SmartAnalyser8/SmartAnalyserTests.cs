@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using SmartOffice.Tests.SmartOfficeAnalyzer;
 using Tortaza.SmartOffice.Client.SmartAnalyser8;
@@ -48,14 +50,21 @@ namespace SmartOffice.Tests.SmartAnalyser8
             File.WriteAllText(Path.Combine(cache, "page.htm"), "<html/>");
             File.WriteAllText(Path.Combine(cache, "logo.png"), "png");
             Environment.SetEnvironmentVariable("INETCACHE", cache);
+            bool modal = false;
             try
             {
                 using (var boxes = new MessageBoxCloser())
+                using (new System.Threading.Timer(_ => { try { modal |= Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "FormProgressBar" && f.Modal); } catch (InvalidOperationException) { } }, null, 0, 20))
                 {
-                    new SmartAnalyser().ClearCache();
+                    var run = new System.Threading.Thread(() => new SmartAnalyser().ClearCache()) { IsBackground = true };
+                    run.Start();
+                    Assert.True(run.Join(30000), "ClearCache hung after its progress popup");
                     Assert.Contains("SmartAnalyzer", boxes.Captions);
                 }
                 Assert.Empty(Directory.GetFiles(cache));
+                // Under Mono a modal popup closed just before the message box now and then hung both
+                // threads on the X11 lock.
+                Assert.False(modal);
             }
             finally
             {
@@ -104,10 +113,17 @@ namespace SmartOffice.Tests.SmartAnalyser8
             const string curVer = @"Outlook.Application\CurVer";
             object oldCurVer = Value(Registry.ClassesRoot, curVer, "");
             string resiliency = @"Software\Microsoft\Office\16.0\Outlook\Resiliency";
+            // 64-bit Office, whose add-ins the regasm stand-in registers (not under Wow6432Node).
+            const string outlook16 = @"Software\Microsoft\Office\16.0\Outlook";
+            object bitness = Value(Registry.LocalMachine, outlook16, "Bitness");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(outlook16))
+                key.SetValue("Bitness", "x64");
             using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(curVer))
                 key.SetValue("", "Outlook.Application.16");
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(resiliency + @"\DisabledItems"))
                 key.SetValue("1", new byte[] { 1, 2 });
+            foreach (string app in new[] { "Word", "Excel" })
+                Registry.CurrentUser.CreateSubKey(resiliency.Replace("Outlook", app)).Close();
             try
             {
                 using (var boxes = new MessageBoxCloser())
@@ -116,12 +132,17 @@ namespace SmartOffice.Tests.SmartAnalyser8
                     Assert.Contains("SmartAnalyzer", boxes.Captions);
                 }
                 Assert.Null(Registry.CurrentUser.OpenSubKey(resiliency + @"\DisabledItems"));
-                // DoNotDisableAddinList is not checked: Mono's registry gives key names back in
-                // lower case, so the "SmartOffice." add-in names never match here.
+                // The suite's add-ins as registered (Mono gives their key names back in lower case).
+                Assert.Equal(1, Value(Registry.CurrentUser, resiliency + @"\DoNotDisableAddinList", "smartoffice.smartclientolplugin.connect"));
+                Assert.Equal(1, Value(Registry.CurrentUser, resiliency.Replace("Outlook", "Word") + @"\DoNotDisableAddinList", "smartoffice.smartbinderwordplugin.connect"));
+                Assert.Equal(1, Value(Registry.CurrentUser, resiliency.Replace("Outlook", "Excel") + @"\DoNotDisableAddinList", "smartoffice.smartexcelreportplugin.connect"));
             }
             finally
             {
-                Registry.CurrentUser.DeleteSubKeyTree(resiliency, false);
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(outlook16))
+                    if (bitness == null) key.DeleteValue("Bitness", false); else key.SetValue("Bitness", bitness);
+                foreach (string app in new[] { "Outlook", "Word", "Excel" })
+                    Registry.CurrentUser.DeleteSubKeyTree(resiliency.Replace("Outlook", app), false);
                 if (oldCurVer == null)
                 {
                     Registry.ClassesRoot.DeleteSubKeyTree(curVer, false);
