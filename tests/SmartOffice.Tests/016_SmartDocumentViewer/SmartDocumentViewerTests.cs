@@ -78,7 +78,10 @@ namespace SmartOffice.Tests.SmartDocumentViewer
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "out", "winword.exe"))) root = Path.GetDirectoryName(root);
-            MethodInfo word = Assembly.LoadFrom(Path.Combine(root, "out", "winword.exe")).EntryPoint;
+            // 023 lower-cases the registered program's path (Windows paths ignore case): register it from a lower-case one.
+            string lower = Directory.CreateDirectory("/tmp/so-" + Guid.NewGuid().ToString("N")).FullName;
+            File.Copy(Path.Combine(root, "out", "winword.exe"), Path.Combine(lower, "winword.exe"));
+            MethodInfo word = Assembly.LoadFrom(Path.Combine(lower, "winword.exe")).EntryPoint;
             word.Invoke(null, new object[] { new[] { "/r" } });
             string file = null;
             try
@@ -98,6 +101,7 @@ namespace SmartOffice.Tests.SmartDocumentViewer
             finally
             {
                 word.Invoke(null, new object[] { new[] { "/u" } });
+                Directory.Delete(lower, true);
                 if (file != null)
                 {
                     foreach (string dir in Directory.GetDirectories("/proc"))
