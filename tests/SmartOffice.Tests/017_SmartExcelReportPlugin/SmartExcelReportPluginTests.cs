@@ -31,14 +31,12 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         readonly Excel.Application _app = new Excel.Application();
         readonly Connect _connect = new Connect();
         readonly Timer _dialogs = new Timer { Interval = 300 };
-        readonly string _out;
 
         public SmartExcelReportPluginTests()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "stubs", "server", "data.xml"))) dir = Path.GetDirectoryName(dir);
             File.Copy(Path.Combine(dir, "stubs", "server", "data.xml"), _data, true);
-            _out = Path.Combine(dir, "out");
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -129,16 +127,13 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         [Fact]
         public void ReportRunInOfficeHostClosesItsProgressPopupsAndTheHostEnds()
         {
-            var start = new ProcessStartInfo("mono", $"\"{_out}/OfficeHost.exe\" Excel \"{_out}/SmartExcelReportPlugin.dll\" ReportButton wait:8") { UseShellExecute = false, RedirectStandardOutput = true };
-            start.EnvironmentVariables["OFFICEHOST_DIALOG_SET"] = "textBox_ReportName=phone";
-            start.EnvironmentVariables["OFFICEHOST_DIALOG_CLICK"] = "button_Search,button_RunReport";
-            using (Process host = Process.Start(start))
+            Environment.SetEnvironmentVariable("OFFICEHOST_DIALOG_SET", "textBox_ReportName=phone");
+            Environment.SetEnvironmentVariable("OFFICEHOST_DIALOG_CLICK", "button_Search,button_RunReport");
+            try { Assert.Contains("A3 = Doe", OfficeHost("16.0", "ReportButton", "wait:8")); }
+            finally
             {
-                var output = host.StandardOutput.ReadToEndAsync();
-                bool ended = host.WaitForExit(60000);
-                if (!ended) host.Kill();
-                Assert.True(ended, "OfficeHost still running: a progress popup stayed up");
-                Assert.Contains("A3 = Doe", output.Result);
+                Environment.SetEnvironmentVariable("OFFICEHOST_DIALOG_SET", null);
+                Environment.SetEnvironmentVariable("OFFICEHOST_DIALOG_CLICK", null);
             }
         }
 
@@ -249,15 +244,17 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "out", "OfficeHost.exe"))) root = Path.GetDirectoryName(root);
-            var start = new System.Diagnostics.ProcessStartInfo("mono", "OfficeHost.exe Excel SmartExcelReportPlugin.dll \"" + string.Join("\" \"", steps) + "\"")
+            var start = new ProcessStartInfo("mono", "OfficeHost.exe Excel SmartExcelReportPlugin.dll \"" + string.Join("\" \"", steps) + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Path.Combine(root, "out") };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             start.EnvironmentVariables["OFFICEHOST_EXCEL_VERSION"] = version;
-            using (var process = System.Diagnostics.Process.Start(start))
+            using (var process = Process.Start(start))
             {
-                string output = process.StandardOutput.ReadToEnd();
-                Assert.True(process.WaitForExit(60000));
-                return output;
+                var output = process.StandardOutput.ReadToEndAsync();
+                bool ended = process.WaitForExit(60000);
+                if (!ended) process.Kill();
+                Assert.True(ended, "OfficeHost still running: a progress popup stayed up");
+                return output.Result;
             }
         }
 
