@@ -350,7 +350,8 @@ namespace SmartOffice.Tests.SmartClientOL
         {
             SignIn(d => d.Root.Element("records").Add(
                 XElement.Parse("<Contact id='Contact.1.31'><ContactType>1</ContactType><FullName>Lena Park</FullName><ClientTypeText>Client</ClientTypeText><EMail>lena.park@example.com</EMail><PrimaryAgent>Contact.1.1</PrimaryAgent>"
-                    + "<Phones><Phone><AreaCode>555</AreaCode><Number>0310</Number><Preferred>1</Preferred></Phone></Phones><Addresses><Address><Line1>12 Harbor Rd</Line1><City>Portland</City><Country>US</Country><Preferred>1</Preferred></Address></Addresses>"
+                    + "<Phones><Phone><AreaCode>555</AreaCode><Number>0399</Number><Preferred>0</Preferred></Phone><Phone><AreaCode>555</AreaCode><Number>0310</Number><Preferred>1</Preferred></Phone></Phones>"
+                    + "<Addresses><Address><Line1>9 Mill Ln</Line1><City>Salem</City><State>OR</State><Country>US</Country><Preferred>0</Preferred></Address><Address><Line1>12 Harbor Rd</Line1><City>Portland</City><Country>US</Country><Preferred>1</Preferred></Address></Addresses>"
                     + "<WebAddresses><WebAddress><Address>lena.park@example.com</Address><Preferred>1</Preferred></WebAddress></WebAddresses></Contact>"),
                 XElement.Parse("<SmartPad id='SmartPad.1.31'><ContactID>Contact.1.31</ContactID><Note>Asked about a savings plan</Note><SmartPadType>1</SmartPadType><CreatedByID>User.1.1</CreatedByID><Date>" + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + "</Date></SmartPad>")));
             MailFrom("Lena Park", "lena.park@example.com");

@@ -131,7 +131,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                     }
 
                     elementValue = String.Empty;
-                    elementValue = GetElementValue(ref xDoc, "Addresses", "Line2", "Preferred", "1");
+                    elementValue = GetElementValue(ref xDoc, "Address", "Line2", "Preferred", "1");
                     data.Append(elementValue);
                     if (!String.IsNullOrEmpty(elementValue))
                     {
@@ -139,7 +139,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                     }
 
                     elementValue = String.Empty;
-                    elementValue = GetElementValue(ref xDoc, "Addresses", "Line3", "Preferred", "1");
+                    elementValue = GetElementValue(ref xDoc, "Address", "Line3", "Preferred", "1");
                     data.Append(elementValue);
                     if (!String.IsNullOrEmpty(elementValue))
                     {
@@ -147,21 +147,21 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                     }
 
                     elementValue = String.Empty;
-                    elementValue = GetElementValue(ref xDoc, "Addresses", "City", "Preferred", "1");
+                    elementValue = GetElementValue(ref xDoc, "Address", "City", "Preferred", "1");
                     data.Append(elementValue);
                     if (!String.IsNullOrEmpty(elementValue))
                     {
                         data.Append(", ");
                     }
 
-                    elementValue = GetElementValue(ref xDoc, "Addresses", "State", "Preferred", "1");
+                    elementValue = GetElementValue(ref xDoc, "Address", "State", "Preferred", "1");
                     data.Append(elementValue);
                     if (!String.IsNullOrEmpty(elementValue))
                     {
                         data.Append(", ");
                     }
 
-                    elementValue = GetElementValue(ref xDoc, "Addresses", "Country", "Preferred", "1");
+                    elementValue = GetElementValue(ref xDoc, "Address", "Country", "Preferred", "1");
                     data.Append(elementValue);
 
                     FindandSetLabel(lbl_Address_Value.Name, data.ToString(), true);
@@ -171,14 +171,14 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                     elementValue = String.Empty;
                     // With both parts present, AreaCode "555" and Number "0100" give "(555) -
                     // 0100".
-                    elementValue = GetElementValue(ref xDoc, "Phones", "AreaCode", "Preferred", "1");
+                    elementValue = GetElementValue(ref xDoc, "Phone", "AreaCode", "Preferred", "1");
                     if (!String.IsNullOrEmpty(elementValue))
                     {
                         data.Append("(" + elementValue + ")");
                     }
 
                     elementValue = String.Empty;
-                    elementValue = GetElementValue(ref xDoc, "Phones", "Number", "Preferred", "1");
+                    elementValue = GetElementValue(ref xDoc, "Phone", "Number", "Preferred", "1");
                     if (!String.IsNullOrEmpty(elementValue))
                     {
                         data.Append(" - ");
