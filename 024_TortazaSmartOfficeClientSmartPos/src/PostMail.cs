@@ -2524,18 +2524,16 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 SmartObjectArray oAttachments = VerifyAttachemetsSize(oMailContent);
                 SmartObjectArray oWholeContactArray = oFormContacts.TotalRecord;
 
-                if (m_ShowUI)
-                {
-                    oFormContacts.AddSOMailInfo(oMailContent);
-                    oFormContacts.AddAttachments(oAttachments);
-                    oFormContacts.AddRecords(AddContactRecord(oWholeContactArray, oContactArray));
-                    oFlags.HideContactUI = false;
-                    oFlags.EnableCheckBox = m_EnableCheckBox;
-                    // Batch posts never offer the "previously posted to" option.
-                    m_PreviouslyPostedTo = false;
-                    oFlags.EnablePreviouslyPostedTo = m_PreviouslyPostedTo;
-                    oFormContacts.SetFlags = oFlags;
-                }
+                // The batch always shows its contact dialog, so it is filled whatever the posting option.
+                oFormContacts.AddSOMailInfo(oMailContent);
+                oFormContacts.AddAttachments(oAttachments);
+                oFormContacts.AddRecords(AddContactRecord(oWholeContactArray, oContactArray));
+                oFlags.HideContactUI = false;
+                oFlags.EnableCheckBox = m_EnableCheckBox;
+                // Batch posts never offer the "previously posted to" option.
+                m_PreviouslyPostedTo = false;
+                oFlags.EnablePreviouslyPostedTo = m_PreviouslyPostedTo;
+                oFormContacts.SetFlags = oFlags;
             }
             catch (System.Exception exc)
             {

@@ -176,6 +176,25 @@ namespace SmartOffice.Tests.SmartPost
         }
 
         [Fact]
+        public void PostsABatchWithThePostingDialogOff()
+        {
+            using (var form = SignIn())
+            {
+                // As 020 starts it with the Automatic option: show_ui 0; the batch still shows its contact dialog.
+                var answers = new Dictionary<string, Action<Form>>
+                {
+                    ["FormContacts"] = f => { Click(f, "btnPost"); if (f.DialogResult != DialogResult.OK) Click(f, "btnCancel"); },
+                };
+                using (Answer(answers))
+                    Assert.Equal(0, PostMail("<SmartObjectArray name=\"\">" + Mail("T-0013", "ann.smith@example.com", "2026-01-09 10:00:00")
+                        + Mail("T-0014", "john.doe@example.com", "2026-01-09 11:00:00") + "</SmartObjectArray>", false, multiple: true));
+                Assert.Single(Stored("EZMail", m => (string)m.Element("UniqueID") == "T-0013"));
+                Assert.Single(Stored("EZMail", m => (string)m.Element("UniqueID") == "T-0014"));
+                form.Logout();
+            }
+        }
+
+        [Fact]
         public void PostsAMailToThePolicyFoundByNumber()
         {
             using (var form = SignIn())
