@@ -84,7 +84,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                     m_PBThread = new Thread(new ThreadStart(ShowProgressbar));
                     m_PBThread.Start();
                     // The short wait gives the thread time to create the form, so an immediate
-                    // SetText or End usually finds it. That is not guaranteed.
+                    // SetText usually finds it. That is not guaranteed (End waits for it).
                     Thread.Sleep(200);
                 }
                 else
@@ -103,6 +103,10 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
         {
             try
             {
+                // On a busy machine the thread can still be making the form after Start's wait: the
+                // window is waited for (at most 5 s), so that it is closed, not shown later.
+                for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).IsHandleCreated); i++)
+                    Thread.Sleep(100);
                 if(m_object != null)
                 {
                     ((FormProgressBar)m_object).CloseForm();

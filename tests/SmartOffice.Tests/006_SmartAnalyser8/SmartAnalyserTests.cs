@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using SmartOffice.Tests.SmartOfficeAnalyzer;
@@ -71,6 +72,31 @@ namespace SmartOffice.Tests.SmartAnalyser8
                 Environment.SetEnvironmentVariable("INETCACHE", null);
                 Directory.Delete(cache, true);
             }
+        }
+
+        /// <summary>ClearCache without a cache folder (End right after Start) in a freshly started host.</summary>
+        static void ClearCacheWithoutCacheFolder()
+        {
+            Environment.SetEnvironmentVariable("INETCACHE", Path.Combine(Path.GetTempPath(), "no-inetcache-" + Guid.NewGuid().ToString("N")));
+            FieldInfo field = typeof(Tortaza.SmartOffice.Client.SmartAnalyser8.ProgressBar).GetField("m_PBThread", BindingFlags.NonPublic | BindingFlags.Static);
+            System.Threading.Thread popup = null;
+            using (new MessageBoxCloser())
+            using (new System.Threading.Timer(_ => popup = popup ?? (System.Threading.Thread)field.GetValue(null), null, 0, 10))
+                new SmartAnalyser().ClearCache();
+            Environment.SetEnvironmentVariable("INETCACHE", null);
+            bool ended = popup.Join(10000);
+            if (!ended) Tortaza.SmartOffice.Client.SmartAnalyser8.ProgressBar.End(); // closes the popup made after End, so that the test process can end
+            AppDomain.CurrentDomain.SetData("ended", ended);
+        }
+
+        [Fact]
+        public void ClearCacheInAFreshHostClosesItsPopupAndItsThreadEnds()
+        {
+            // A new domain is a host just started (ComClient, the browser): WinForms is not warm yet, so the popup's
+            // form is made well after Start's 200 ms wait, and without a cache folder End comes at once.
+            AppDomain host = AppDomain.CreateDomain("006", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+            host.DoCallBack(ClearCacheWithoutCacheFolder);
+            Assert.True((bool)host.GetData("ended"), "the progress popup stayed up after ClearCache: its thread did not end");
         }
 
         [Fact]
