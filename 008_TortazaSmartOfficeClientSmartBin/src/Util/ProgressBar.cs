@@ -154,8 +154,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
 
       try
       {
-        // If End runs before the thread has created the form, m_object is still null and nothing
-        // is closed.
+        // On a busy machine the thread can still be making the form after Start's wait: its window
+        // is waited for (at most 5 s), so that the form made a moment later is closed too, through
+        // its own thread (under Mono the handle shows before InvokeRequired does).
+        for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).InvokeRequired); i++)
+          Thread.Sleep(100);
         if (m_object != null)
         {
           ((FormProgressBar)m_object).CloseForm();

@@ -266,10 +266,31 @@ namespace SmartOffice.Tests.SmartBinder
         }
 
         [Fact]
-        public void WithoutASessionTheUserIsNotLoggedIn()
+        public void WithoutASessionTheUserIsNotLoggedInAndTheProcessEnds()
         {
             _dxo.Logout();
-            Assert.False(new SmartBinderConnect("test").UserLoggedIn(false));
+            // Called as a script does, each time in a new process: there the progress popup's form is made
+            // only after Start's wait, just when UserLoggedIn ends it. (Mono may print an X11 error first.)
+            for (int run = 0; run < 3; run++)
+                Assert.EndsWith("False", ComClient("SmartOffice.SmartBinder.SmartBinderConnect", "UserLoggedIn", "false"));
+        }
+
+        /// <summary>examples/ComClient creating the class by its ProgId and calling it; what it printed.</summary>
+        static string ComClient(params string[] args)
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "out", "ComClient.exe"))) root = Path.GetDirectoryName(root);
+            var start = new System.Diagnostics.ProcessStartInfo("mono", "ComClient.exe " + string.Join(" ", args))
+                { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Path.Combine(root, "out") };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (var process = System.Diagnostics.Process.Start(start))
+            {
+                var output = process.StandardOutput.ReadToEndAsync();
+                bool ended = process.WaitForExit(60000);
+                if (!ended) process.Kill();
+                Assert.True(ended, "ComClient still running: the progress popup stayed up");
+                return output.Result.Trim();
+            }
         }
     }
 }
