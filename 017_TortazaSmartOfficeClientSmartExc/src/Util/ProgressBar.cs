@@ -25,7 +25,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
         internal static event ForceClose ForceCloseEvent;
 
         /// <summary>
-        /// Runs on the worker thread. ShowDialog blocks until the form closes, so the thread lives
+        /// Runs on the worker thread. Its message loop runs until the form closes, so the thread lives
         /// exactly as long as the dialog.
         /// </summary>
         private static void ShowProgressbar()
@@ -52,7 +52,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
                 ((FormProgressBar)m_object).SetLocation(size, point);
                 ((FormProgressBar)m_object).ShowCloseButton = _closeButton;
                 ((FormProgressBar)m_object).ForceCloseProgressBar += new FormProgressBar.ForceClose(ProgressBar_ForceCloseProgressBar);
-                ((FormProgressBar)m_object).ShowDialog();
+                // A message loop of this thread alone: under Mono a modal dialog closed from another
+                // thread waits for its unmapping while that thread waits for the X lock.
+                Application.Run((FormProgressBar)m_object);
             }
             catch (Exception ex)
             {
@@ -159,7 +161,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
                 {
                     ((FormProgressBar)m_object).CloseForm();
                     ((FormProgressBar)m_object).Dispose();
-                    // Gives the dialog thread a short time to leave ShowDialog before the state is
+                    // Gives the dialog thread a short time to leave its message loop before the state is
                     // cleared.
                     Thread.Sleep(200);
                     m_text = string.Empty;

@@ -138,6 +138,34 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         }
 
         [Fact]
+        public void ReportButtonWithoutASessionOpensTheSignInAndTheHostEndsEachTime()
+        {
+            _session.Logout();
+            string display = "DISPLAY=" + Environment.GetEnvironmentVariable("DISPLAY");
+            var signIns = new HashSet<int>();
+            // The sign-in of SmartBridgeDXO that a run opens (on this display) keeps the host's output
+            // open: each is closed as it comes.
+            using (new System.Threading.Timer(_ =>
+            {
+                lock (signIns)
+                    foreach (var p in Process.GetProcesses())
+                        try
+                        {
+                            if (File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("SmartBridgeDXO.exe")
+                                && File.ReadAllText("/proc/" + p.Id + "/environ").Split('\0').Contains(display)) { p.Kill(); signIns.Add(p.Id); }
+                        }
+                        catch { }
+            }, null, 0, 200))
+            {
+                // Under Mono a modal popup closed about 200 ms after it was shown now and then hung the
+                // host on the X11 lock.
+                for (int i = 0; i < 10; i++)
+                    Assert.Contains("== host holds", OfficeHost("16.0", "ReportButton"));
+            }
+            lock (signIns) Assert.Equal(10, signIns.Count);
+        }
+
+        [Fact]
         public void ReportStartedBySmartOfficeRunsAndItsRequestIsRemoved()
         {
             using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(SOXLS))
