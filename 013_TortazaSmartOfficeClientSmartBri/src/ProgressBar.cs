@@ -85,8 +85,8 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                     m_text = text;
                     m_PBThread = new Thread(new ThreadStart(ShowProgressbar));
                     m_PBThread.Start();
-                    // Gives the thread time to create m_object; calling SetText or End earlier
-                    // finds it still null and does nothing.
+                    // Gives the thread time to create m_object; calling SetText earlier finds it
+                    // still null and does nothing (End waits for it).
                     Thread.Sleep(200);
                 }
                 else
@@ -105,6 +105,10 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
         {
             try
             {
+                // Under Mono the thread can still be making its form after Start's wait: its window
+                // is waited for, so that the dialog is closed through its thread, not shown later.
+                for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).IsHandleCreated); i++)
+                    Thread.Sleep(100);
                 if (m_object != null)
                 {
                     ((FormProgressBar)m_object).CloseForm();

@@ -133,6 +133,23 @@ namespace SmartOffice.Tests.SmartBridgeDXO
         }
 
         [Fact]
+        public void AFailedSignInClosesItsProgressPopupOnABusyDisplay()
+        {
+            Tortaza.SmartOffice.Client.SmartBridgeDXO.Properties.Settings.Default["XmlEngineUrl"] = _url + "xmlengine";
+            using (var form = new FormMain())
+            using (var login = new FormLogin(form))
+            {
+                login.textOffice.Text = "Main";
+                login.textUser.Text = "jdoe";
+                login.textPassword.Text = "nope";
+                using (new BusyDisplay())
+                    login.DoLogin();
+                Assert.Equal(ResourceHelper.MSG_LOGIN_FAILED, login.labelMessage.Text);
+            }
+            Assert.False(BusyDisplay.PopupLeftOpen(), "the progress popup made after End stayed up");
+        }
+
+        [Fact]
         public void ProfileIsCreatedAndCleaned()
         {
             string path = BridgeUtil.GetProfilePath();
