@@ -687,7 +687,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
                     m_PBThread = new System.Threading.Thread(new ThreadStart(ShowProgressbar));
                     m_PBThread.Start();
                     // Gives the thread time to create the form. Until then m_object is null, so
-                    // SetText and End called too early do nothing.
+                    // SetText called too early does nothing (End waits for the form).
                     System.Threading.Thread.Sleep(200);
                 }
                 else
@@ -704,6 +704,11 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
             {
                 try
                 {
+                    // Under Mono the thread can still be making its form after Start's wait: its
+                    // window is waited for, so that the dialog is closed through its thread, not
+                    // shown later.
+                    for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).IsHandleCreated); i++)
+                        System.Threading.Thread.Sleep(100);
                     if (m_object != null)
                     {
                         ((FormProgressBar)m_object).CloseForm();

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using SmartOffice.Tests.SmartBridgeDXO;
 using SmartOffice.Tests.SmartOfficeAnalyzer;
 using Tortaza.SmartOffice.Client.SmartBridgeDXO;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
@@ -71,6 +72,16 @@ namespace SmartOffice.Tests.SmartDocumentViewer
             // An unknown document gives nothing to open.
             _viewer.ImageId = "Image.1.99";
             Assert.Null(Call("DownloadFile", true));
+        }
+
+        [Fact]
+        public void AnUnknownDocumentEndsTheViewerAndClosesItsProgressPopup()
+        {
+            _viewer.ImageId = "Image.1.99";
+            using (new MessageBoxCloser())
+            using (new BusyDisplay())
+                _viewer.Run();
+            Assert.False(BusyDisplay.PopupLeftOpen(), "the progress popup made after End stayed up");
         }
 
         [Fact]
