@@ -483,6 +483,7 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
             private static bool _PBVisible = false;
             private static Form_ProgressBar _progressForm;
             private static Form _parentForm;
+            private static Task _PBTask;
             private ProgressBar() { }
             /// <summary>
             /// ShowProgressbar
@@ -554,8 +555,8 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                     }
                     else
                     {
-                        Task task = new Task(progressbartask, text);
-                        task.Start();
+                        _PBTask = new Task(progressbartask, text);
+                        _PBTask.Start();
                         // The pause gives the task time to set _PBVisible and create the form
                         // before the caller continues. A following SetText then updates that form
                         // instead of opening another dialog.
@@ -574,11 +575,15 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
             {
                 try
                 {
+                    // Under Mono the task can still be making its form after Start's wait: its
+                    // window is waited for, so that the dialog is closed, not shown later.
+                    for (int i = 0; i < 50 && _PBTask != null && !_PBTask.IsCompleted && (_progressForm == null || !_progressForm.IsHandleCreated); i++)
+                        Thread.Sleep(100);
                     if (_progressForm != null)
                     {
                         _progressForm.CloseForm();
                         // Gives the dialog thread time to leave ShowDialog before the fields are
-                        // cleared. Nothing happens when the form has not been created yet.
+                        // cleared.
                         Thread.Sleep(200);
                         _progressForm = null;
                         _parentForm = null;

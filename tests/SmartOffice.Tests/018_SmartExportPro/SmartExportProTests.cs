@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using SmartOffice.Tests.SmartBridgeDXO;
 using Tortaza.SmartOffice.Client.SmartBridgeDXO;
 using Tortaza.SmartOffice.Client.SmartExportPro;
 using Xunit;
@@ -91,6 +92,19 @@ namespace SmartOffice.Tests.SmartExportPro
             Assert.Equal(policies, data.Split(new[] { "<row>" }, StringSplitOptions.None).Length - 1);
             Assert.Contains("L-2606", data);
             Assert.DoesNotContain("L-2604", data);
+        }
+
+        [Fact]
+        public void WithoutASessionADynamicReportShowsItsMessageAndClosesItsPopup()
+        {
+            _session.Logout();
+            using (var boxes = new SmartOffice.Tests.SmartOfficeAnalyzer.MessageBoxCloser())
+            {
+                using (new BusyDisplay())
+                    new DynamicReport().Run("<dynamicreport id=\"DynReport.1.1\" format=\"1\" />");
+                Assert.Contains(Tortaza.SmartOffice.Client.SmartExportPro.ResourceHelper.APPNAME + Tortaza.SmartOffice.Client.SmartExportPro.ResourceHelper.APPNAME_DYNAMIC_REPORT, boxes.Captions);
+            }
+            Assert.False(BusyDisplay.PopupLeftOpen(), "the progress popup made after End stayed up");
         }
 
         [Fact]
