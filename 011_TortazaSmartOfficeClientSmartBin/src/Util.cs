@@ -433,6 +433,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
             private static bool _PBVisible = false;
             private static Form_ProgressBar _progressForm;
             private static Form _parentForm = null;
+            private static System.Threading.Tasks.Task _PBTask;
 
             private ProgressBar() { }
 
@@ -502,8 +503,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                     }
                     else
                     {
-                        var task = new System.Threading.Tasks.Task(actAdd, text);
-                        task.Start();
+                        _PBTask = new System.Threading.Tasks.Task(actAdd, text);
+                        _PBTask.Start();
                         // Gives the task time to create _progressForm, so an immediate SetText or
                         // End finds the form set.
                         System.Threading.Thread.Sleep(200);
@@ -523,6 +524,10 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
             {
                 try
                 {
+                    // Under Mono the task can still be making its form after Start's wait: its
+                    // window is waited for, so that the form is closed, not shown later.
+                    for (int i = 0; i < 50 && _PBTask != null && !_PBTask.IsCompleted && (_progressForm == null || !_progressForm.IsHandleCreated); i++)
+                        System.Threading.Thread.Sleep(100);
                     if (_progressForm != null)
                     {
                         _progressForm.CloseForm();
@@ -569,6 +574,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
         {
             private static bool _TrayVisible;
             private static Form_TaskbarPopup _taskbarForm;
+            private static System.Threading.Tasks.Task _TrayTask;
 
             private TrayPopUp() { }
 
@@ -607,8 +613,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         }
                         else
                         {
-                            var task = new System.Threading.Tasks.Task(actAdd, text);
-                            task.Start();
+                            _TrayTask = new System.Threading.Tasks.Task(actAdd, text);
+                            _TrayTask.Start();
                             System.Threading.Thread.Sleep(200);
                         }
                     }
@@ -627,6 +633,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
             {
                 try
                 {
+                    // As in ProgressBar.End: a pop-up still being made is waited for and closed.
+                    for (int i = 0; i < 50 && _TrayTask != null && !_TrayTask.IsCompleted && (_taskbarForm == null || !_taskbarForm.IsHandleCreated); i++)
+                        System.Threading.Thread.Sleep(100);
                     if (_taskbarForm != null)
                     {
                         _taskbarForm.ShowLastMessage();

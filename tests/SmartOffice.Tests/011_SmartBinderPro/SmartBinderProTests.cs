@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using SmartOffice.Tests.SmartBridgeDXO;
 using Tortaza.SmartOffice.Client.SmartBinderPro;
 using Tortaza.SmartOffice.Client.SmartBridgeDXO;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Cryptography;
@@ -85,6 +86,18 @@ namespace SmartOffice.Tests.SmartBinderPro
             // Opens intact: the template passes through Encoding.Default (the Latin-1 locale).
             Assert.Contains("Dear customer, thank you for your business.", new Aspose.Words.Document(Path.ChangeExtension(data, ".docx")).GetText());
             Assert.Equal("Contact.1.2", XElement.Load(data).Element("ContactId").Value);
+        }
+
+        [Fact]
+        public void WithoutASessionALetterFileShowsItsMessageAndClosesItsPopup()
+        {
+            _dxo.Logout();
+            int boxes = 0;
+            using (OnDialog<MessageBoxEx>(f => { boxes++; f.Close(); }))
+            using (new BusyDisplay())
+                RunSmartBinderPro("<sbpro><processletter contactid=\"Contact.1.2\" lettertype=\"1\" modulename=\"Contact\"/></sbpro>");
+            Assert.Equal(1, boxes); // the letter was not found
+            Assert.False(BusyDisplay.PopupLeftOpen(), "the progress popup made after End stayed up");
         }
 
         [Fact]
