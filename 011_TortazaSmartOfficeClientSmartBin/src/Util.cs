@@ -524,9 +524,10 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
             {
                 try
                 {
-                    // Under Mono the task can still be making its form after Start's wait: its
-                    // window is waited for, so that the form is closed, not shown later.
-                    for (int i = 0; i < 50 && _PBTask != null && !_PBTask.IsCompleted && (_progressForm == null || !_progressForm.IsHandleCreated); i++)
+                    // Under Mono the task can still be making its form after Start's wait: the form
+                    // is waited for until it belongs to the task's thread (Mono records that only once
+                    // its window is made), so that the form is closed through it, not shown later.
+                    for (int i = 0; i < 50 && _PBTask != null && !_PBTask.IsCompleted && (_progressForm == null || !_progressForm.InvokeRequired); i++)
                         System.Threading.Thread.Sleep(100);
                     if (_progressForm != null)
                     {
@@ -634,7 +635,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 try
                 {
                     // As in ProgressBar.End: a pop-up still being made is waited for and closed.
-                    for (int i = 0; i < 50 && _TrayTask != null && !_TrayTask.IsCompleted && (_taskbarForm == null || !_taskbarForm.IsHandleCreated); i++)
+                    for (int i = 0; i < 50 && _TrayTask != null && !_TrayTask.IsCompleted && (_taskbarForm == null || !_taskbarForm.InvokeRequired); i++)
                         System.Threading.Thread.Sleep(100);
                     if (_taskbarForm != null)
                     {

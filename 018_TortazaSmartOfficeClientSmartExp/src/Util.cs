@@ -575,9 +575,10 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
             {
                 try
                 {
-                    // Under Mono the task can still be making its form after Start's wait: its
-                    // window is waited for, so that the dialog is closed, not shown later.
-                    for (int i = 0; i < 50 && _PBTask != null && !_PBTask.IsCompleted && (_progressForm == null || !_progressForm.IsHandleCreated); i++)
+                    // Under Mono the task can still be making its form after Start's wait: the form
+                    // is waited for until it belongs to the task's thread (Mono records that only once
+                    // its window is made), so that the dialog is closed through it, not shown later.
+                    for (int i = 0; i < 50 && _PBTask != null && !_PBTask.IsCompleted && (_progressForm == null || !_progressForm.InvokeRequired); i++)
                         Thread.Sleep(100);
                     if (_progressForm != null)
                     {
