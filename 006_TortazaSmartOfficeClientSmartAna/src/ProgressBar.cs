@@ -103,9 +103,10 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
         {
             try
             {
-                // On a busy machine the thread can still be making the form after Start's wait: the
-                // window is waited for (at most 5 s), so that it is closed, not shown later.
-                for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).IsHandleCreated); i++)
+                // On a busy machine the thread can still be making the form after Start's wait: it is
+                // waited for (at most 5 s) until it belongs to its thread (under Mono the handle shows
+                // before InvokeRequired does), so that it is closed through that thread, not shown later.
+                for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).InvokeRequired); i++)
                     Thread.Sleep(100);
                 if(m_object != null)
                 {

@@ -153,9 +153,10 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
         {
             try
             {
-                // Under Mono the dialog thread can still be making its form after Start's wait: its
-                // window is waited for, so that the dialog is closed through its thread, not shown later.
-                for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).IsHandleCreated); i++)
+                // Under Mono the dialog thread can still be making its form after Start's wait: it is
+                // waited for until it belongs to its thread (Mono shows the handle before InvokeRequired),
+                // so that the dialog is closed through its thread, not shown later.
+                for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).InvokeRequired); i++)
                     Thread.Sleep(100);
                 if (m_object != null && !((FormProgressBar)m_object).IsDisposed)
                 {
