@@ -101,8 +101,8 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                     m_text = text;
                     m_PBThread = new System.Threading.Thread(ShowProgressbar);
                     m_PBThread.Start();
-                    // Gives the worker thread time to create the form so that SetText and End
-                    // called right after usually find it.
+                    // Gives the worker thread time to create the form so that SetText called
+                    // right after usually finds it.
                     Thread.Sleep(200);
                 }
                 else
@@ -120,6 +120,11 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
         {
             try
             {
+                // Under Mono the dialog thread can still be making its form after Start's wait: the
+                // form is waited for until its thread owns its window (IsHandleCreated is true already
+                // while the window is being made), so that it is closed through its thread, not shown later.
+                for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).InvokeRequired); i++)
+                    Thread.Sleep(100);
                 if (m_object != null)
                 {
                     ((FormProgressBar)m_object).CloseForm();

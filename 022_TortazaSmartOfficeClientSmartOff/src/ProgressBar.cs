@@ -103,6 +103,11 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 		{
 			try
 			{
+				// Under Mono the dialog thread can still be making its form after Start's wait: the
+				// form is waited for until its thread owns its window (IsHandleCreated is true already
+				// while the window is being made), so that it is closed through its thread, not shown later.
+				for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !(m_object as FormProgressBar).InvokeRequired); i++)
+					Thread.Sleep(100);
 				if (m_object != null)
 				{
 					(m_object as FormProgressBar).CloseForm();

@@ -103,7 +103,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                     m_PBThread = new Thread(ShowProgressbar);
                     m_PBThread.Start();
                     // The pause gives the new thread time to create the form. Until then, SetText
-                    // and End find no form and do nothing to it.
+                    // finds no form and does nothing to it.
                     Thread.Sleep(200);         //wait for sometime to form to display
                 }
                 else
@@ -124,6 +124,11 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
         {
             try
             {
+                // Under Mono the dialog thread can still be making its form after Start's wait: the
+                // form is waited for until its thread owns its window (IsHandleCreated is true already
+                // while the window is being made), so that it is closed through its thread, not shown later.
+                for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((Form_ProgressBar)m_object).InvokeRequired); i++)
+                    Thread.Sleep(100);
                 if (m_object != null && !((Form_ProgressBar)m_object).IsDisposed)
                 {
                     //call the progress method on the drawing thread cross-thread safe

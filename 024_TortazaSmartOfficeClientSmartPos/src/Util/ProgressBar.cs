@@ -116,7 +116,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Util
 
                     m_text = text;
                     // m_object is assigned on the new thread, so it can still be null right after
-                    // Start returns; SetText and End then do nothing with the form.
+                    // Start returns; SetText then does nothing with the form.
                     m_PBThread = new Thread(ShowProgressbar);
                     m_PBThread.IsBackground = true;
                     m_PBThread.Start();
@@ -143,13 +143,15 @@ namespace Tortaza.SmartOffice.Client.SmartPost.Util
 
             try
             {
+                // The form can only be closed through its own thread once that thread owns its
+                // window (under Mono IsHandleCreated is true already while the window is being
+                // made); the thread can still be making the form after Start's wait.
+                for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).InvokeRequired); i++)
+                    System.Threading.Thread.Sleep(100);
                 // The form is closed and disposed from the calling thread, not from the thread
                 // that created it.
                 if (m_object != null && !((FormProgressBar)m_object).IsDisposed)
                 {
-                    // The form can only be closed through its own thread once its window exists.
-                    for (int i = 0; i < 50 && !((FormProgressBar)m_object).IsHandleCreated; i++)
-                        System.Threading.Thread.Sleep(100);
                     ((FormProgressBar)m_object).CloseForm();
                     ((FormProgressBar)m_object).Dispose();
 
