@@ -8,10 +8,11 @@ using Xunit;
 namespace SmartOffice.Tests.SmartOfficeAnalyzer
 {
     /// <summary>
-    /// 022's progress popup ended right after Start, as /u does when its zip fails, while
-    /// the popup's thread cannot make its form within Start's wait, as on a busy machine: another thread holds
-    /// Mono's X11 lock for 1 s.
+    /// 022's progress popup ended right after Start, as /u does when its zip fails, while the popup's thread
+    /// cannot make its form within Start's wait, as on a busy machine (here another thread holds Mono's X11
+    /// lock for 1 s): the popup's thread must end.
     /// </summary>
+    [Collection("ROT")]
     public class ProgressPopupTests
     {
         [Fact]
