@@ -19,6 +19,7 @@ namespace SmartOffice.Tests.SmartBridgeDXO
 
         public BusyDisplay()
         {
+            Assert.False(Screen.PrimaryScreen.WorkingArea.IsEmpty); // the X11 driver is up
             object xlib = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("XlibLock", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             Assert.NotNull(xlib);
             var held = new ManualResetEvent(false);
@@ -34,6 +35,26 @@ namespace SmartOffice.Tests.SmartBridgeDXO
         {
             Thread.Sleep(3000);
             return Application.OpenForms.Cast<Form>().ToList().Any(f => f.GetType().Name == "FormProgressBar");
+        }
+
+        /// <summary>
+        /// A part's progress popup (its static m_PBThread) started and ended at once on this busy display, as a
+        /// job that ends early does: whether the popup's thread ends. A popup left open is closed, so the test host ends.
+        /// </summary>
+        public static bool PopupThreadEnds(Type progressBar, Action start, Action end, string form = "FormProgressBar")
+        {
+            Thread popup;
+            using (new BusyDisplay())
+            {
+                start();
+                popup = (Thread)progressBar.GetField("m_PBThread", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                end();
+            }
+            if (popup.Join(10000))
+                return true;
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == form).ToList())
+                f.Invoke((MethodInvoker)f.Close);
+            return false;
         }
     }
 }
