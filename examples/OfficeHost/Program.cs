@@ -72,6 +72,10 @@ namespace Examples.OfficeHost
                 Console.WriteLine("== host holds");
                 host.Print();
                 vsto.Stop();
+                // Outlook's process ends when it quits, even while an add-in's background thread still
+                // works (014's first load after sign-in); under Mono the end of Main waits for that thread, and one
+                // held in Mono's HttpWebRequest scheduling never ends.
+                Environment.Exit(0);
                 return 0;
             }
 
