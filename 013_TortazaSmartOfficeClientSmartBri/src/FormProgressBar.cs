@@ -52,6 +52,9 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 					// closed.
 					smartPBar.Stop();
 					smartPBar.Dispose();
+					// Under Mono, Close is ignored while a modal dialog of another thread is active
+					// (013's sign-in dialog); a hidden form still ends the popup's modal loop.
+					Hide();
 					Close();	
 				}
 			}

@@ -132,21 +132,39 @@ namespace SmartOffice.Tests.SmartBridgeDXO
             }
         }
 
+        // The input focus, which makes a form the active one when no window manager runs (xvfb-run).
+        [System.Runtime.InteropServices.DllImport("libX11")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [System.Runtime.InteropServices.DllImport("libX11")] static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+        [System.Runtime.InteropServices.DllImport("libX11")] static extern int XCloseDisplay(IntPtr display);
+
         [Fact]
         public void AFailedSignInClosesItsProgressPopupOnABusyDisplay()
         {
             Tortaza.SmartOffice.Client.SmartBridgeDXO.Properties.Settings.Default["XmlEngineUrl"] = _url + "xmlengine";
+            Thread popup = null;
             using (var form = new FormMain())
             using (var login = new FormLogin(form))
             {
                 login.textOffice.Text = "Main";
                 login.textUser.Text = "jdoe";
                 login.textPassword.Text = "nope";
-                using (new BusyDisplay())
-                    login.DoLogin();
+                // Signed in while the dialog is modal and active, as in the program: Mono ignores a Close then.
+                login.Shown += (s, e) => login.BeginInvoke(new Action(() =>
+                {
+                    new Thread(() => { while ((popup = (Thread)typeof(ProgressBar).GetField("m_PBThread", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)) == null) Thread.Sleep(10); }) { IsBackground = true }.Start();
+                    IntPtr display = XOpenDisplay(IntPtr.Zero);
+                    XSetInputFocus(display, login.Handle, 2, IntPtr.Zero);
+                    XCloseDisplay(display);
+                    using (new BusyDisplay())
+                        login.DoLogin();
+                    login.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                }));
+                login.ShowDialog();
                 Assert.Equal(ResourceHelper.MSG_LOGIN_FAILED, login.labelMessage.Text);
             }
-            Assert.False(BusyDisplay.PopupLeftOpen(), "the progress popup made after End stayed up");
+            bool ended = popup.Join(10000);
+            if (!ended) popup.Abort();
+            Assert.True(ended, "the progress popup stayed up after the failed sign-in");
         }
 
         [Fact]
