@@ -113,7 +113,6 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                 if (m_object != null)
                 {
                     ((FormProgressBar)m_object).CloseForm();
-                    ((FormProgressBar)m_object).Dispose();
                     Thread.Sleep(200);
                     m_text = string.Empty;
                     m_object = null;
