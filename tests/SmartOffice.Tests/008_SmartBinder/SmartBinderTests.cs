@@ -276,21 +276,7 @@ namespace SmartOffice.Tests.SmartBinder
         }
 
         /// <summary>examples/ComClient creating the class by its ProgId and calling it; what it printed.</summary>
-        static string ComClient(params string[] args)
-        {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "out", "ComClient.exe"))) root = Path.GetDirectoryName(root);
-            var start = new System.Diagnostics.ProcessStartInfo("mono", "ComClient.exe " + string.Join(" ", args))
-                { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Path.Combine(root, "out") };
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (var process = System.Diagnostics.Process.Start(start))
-            {
-                var output = process.StandardOutput.ReadToEndAsync();
-                bool ended = process.WaitForExit(60000);
-                if (!ended) process.Kill();
-                Assert.True(ended, "ComClient still running: the progress popup stayed up");
-                return output.Result.Trim();
-            }
-        }
+        static string ComClient(params string[] args) =>
+            MonoProgram.Run("ComClient.exe", string.Join(" ", args), "ComClient still running: the progress popup stayed up");
     }
 }

@@ -219,23 +219,10 @@ namespace SmartOffice.Tests.SmartClientOL
         public void MarkDoneInOfficeHostWithNothingSelectedEndsTheHostWhileTheFirstLoadRuns()
         {
             SignIn();
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "out", "OfficeHost.exe"))) root = Path.GetDirectoryName(root);
             // The first session check starts the add-in's background load; Outlook quits while it runs.
             for (int i = 0; i < 10; i++)
-            {
-                var start = new System.Diagnostics.ProcessStartInfo("mono", "OfficeHost.exe Outlook SmartClientOLPlugin.dll btn_MarkDone")
-                    { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = Path.Combine(root, "out") };
-                start.EnvironmentVariables["MONO_IOMAP"] = "all";
-                using (var process = System.Diagnostics.Process.Start(start))
-                {
-                    var output = process.StandardOutput.ReadToEndAsync();
-                    bool ended = process.WaitForExit(60000);
-                    if (!ended) process.Kill();
-                    Assert.True(ended, "OfficeHost still running in run " + (i + 1) + ": the add-in's background load holds it");
-                    Assert.Contains("== host holds", output.Result);
-                }
-            }
+                Assert.Contains("== host holds", MonoProgram.Run("OfficeHost.exe", "Outlook SmartClientOLPlugin.dll btn_MarkDone",
+                    "OfficeHost still running in run " + (i + 1) + ": the add-in's background load holds it"));
         }
 
         /// <summary>Pumps the message loop until the add-in's background work has shown its result.</summary>
