@@ -21,7 +21,7 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
         private string _subject = string.Empty;
         private string _textBody = string.Empty;
         private string _htmlBody = string.Empty;
-        private bool _IsHtmlBody;
+        private bool? _IsHtmlBody;
         private System.Collections.ArrayList _Attachments;
         private List<string> _LinkedResource = new List<string>();
         #endregion Private Declarations
@@ -282,8 +282,9 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
                 if(!string.IsNullOrEmpty(_htmlBody))
                     _MailMessage.HtmlBody = _htmlBody;
 
-                // Always overwritten, so it is false unless IsHtmlBody was set.
-                _MailMessage.IsBodyHtml = _IsHtmlBody;
+                // Only overwritten when IsHtmlBody was set.
+                if(_IsHtmlBody.HasValue)
+                    _MailMessage.IsBodyHtml = _IsHtmlBody.Value;
 
                 foreach(string fileName in _Attachments)
                 {
