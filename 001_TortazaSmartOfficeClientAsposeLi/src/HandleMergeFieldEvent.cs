@@ -27,8 +27,8 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
                     e.Text = string.Empty;
                 if (e.FieldValue != null)
                 {
-                    // Every non-null field value must be a string; any other type fails this cast.
-                    string fieldValue = (string)e.FieldValue;
+                    // Non-string field values are read through their text form.
+                    string fieldValue = e.FieldValue.ToString();
 
                     if (fieldValue.Contains("{{[[EZ-TABLE("))
                     {
