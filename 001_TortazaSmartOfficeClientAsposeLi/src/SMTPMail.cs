@@ -207,6 +207,7 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
                 {
                     SmtpClient client = new SmtpClient(this._host, this._port, this._username, this._password);
                     client.AuthenticationMethod = SmtpAuthentication.Auto;
+                    client.EnableSsl = this._enableSSL;
                     client.Send(mail);
                 }
             }
@@ -225,6 +226,7 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
                 {
                     SmtpClient client = new SmtpClient(this._host, this._port, this._username, this._password);
                     client.AuthenticationMethod = SmtpAuthentication.Auto;
+                    client.EnableSsl = this._enableSSL;
                     string userstate = string.Empty;
                     client.SendAsync(mail, userstate);
                 }

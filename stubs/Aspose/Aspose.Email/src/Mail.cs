@@ -222,6 +222,8 @@ namespace Aspose.Email.Mail
 
         public SmtpAuthentication AuthenticationMethod { get; set; }
 
+        public bool EnableSsl { get; set; }
+
         public SmtpClient(string host, int port, string username, string password)
         {
             _host = host; _port = port; _username = username; _password = password;
@@ -245,6 +247,7 @@ namespace Aspose.Email.Mail
         private System.Net.Mail.SmtpClient CreateClient()
         {
             System.Net.Mail.SmtpClient client = new System.Net.Mail.SmtpClient(_host, _port);
+            client.EnableSsl = EnableSsl;
             if (!string.IsNullOrEmpty(_username))
                 client.Credentials = new System.Net.NetworkCredential(_username, _password);
             return client;
