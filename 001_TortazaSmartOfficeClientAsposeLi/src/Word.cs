@@ -986,7 +986,7 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
 
 				Aspose.Words.Section DesSection = docdes.FirstSection;
 				Aspose.Words.NodeType Type;
-				foreach (Aspose.Words.Node nodef in DesSection)
+				foreach (Aspose.Words.Node nodef in DesSection.Cast<Aspose.Words.Node>().ToList())
 				{
 					Type = nodef.NodeType;
 					if(Type == Aspose.Words.NodeType.HeaderFooter)
@@ -994,8 +994,8 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
 						Aspose.Words.HeaderFooter hf = (Aspose.Words.HeaderFooter) nodef;
 						if (hf.IsHeader)
 						{
-							// Removing items while iterating the section can skip the neighbour of
-							// a removed node.
+							// The loop walks a snapshot of the section's children, so removing
+							// items here does not skip the neighbour of a removed node.
 							if (hf.HeaderFooterType == Aspose.Words.HeaderFooterType.HeaderFirst)	{ DesSection.HeadersFooters.Remove(nodef); }
 							else if (hf.HeaderFooterType == Aspose.Words.HeaderFooterType.HeaderEven) { DesSection.HeadersFooters.Remove(nodef); }
 							else if (hf.HeaderFooterType == Aspose.Words.HeaderFooterType.HeaderPrimary) { DesSection.HeadersFooters.Remove(nodef); }
@@ -1125,7 +1125,7 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
 
 				Aspose.Words.Section DesSection = docdes.FirstSection;
 				Aspose.Words.NodeType Type;
-				foreach (Aspose.Words.Node nodef in DesSection)
+				foreach (Aspose.Words.Node nodef in DesSection.Cast<Aspose.Words.Node>().ToList())
 				{
 					Type = nodef.NodeType;
 					if(Type == Aspose.Words.NodeType.HeaderFooter)
