@@ -513,7 +513,7 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
                 if (numCell2Ignore != 0)
                 {
                     // Clears the values of every used row in the first numCell2Ignore columns.
-                    ws.Cells.ClearContents(0, 0, rowCount, numCell2Ignore);
+                    ws.Cells.ClearContents(0, 0, rowCount, numCell2Ignore - 1);
                 }
 
                 // Convert.ToByte throws OverflowException when numCell2Delete is above 255 or
@@ -986,10 +986,10 @@ namespace Tortaza.SmartOffice.Client.AsposeLibEx
                                     numStyle.Number = 4;
                                 }
                                 xlCell.SetStyle(numStyle);
-                                // Convert.ToDecimal uses the current culture, so a "." decimal may
-                                // fail to parse in some locales. In that case the catch sends the
-                                // value on to the date or string handling.
-                                xlCell.PutValue(Convert.ToDecimal(cellString));
+                                // Convert.ToDecimal uses the invariant culture, so "." is always
+                                // read as the decimal point. Text that fails to parse goes through
+                                // the catch on to the date or string handling.
+                                xlCell.PutValue(Convert.ToDecimal(cellString, System.Globalization.CultureInfo.InvariantCulture));
                             }
                             else if ((cellString.StartsWith("0") == false))
                             {
