@@ -261,7 +261,7 @@ namespace Tortaza.SmartOffice.Client.LanguageApi
                 if ((8 == IntPtr.Size) || (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432"))))
                 {
                     //I am 64 bit app if Os Is 64 bit if Microsoft change this behaviour. will not work
-                    commonProgramFilesPath = HasOffice64() ? Environment.GetEnvironmentVariable("CommonProgramFiles")
+                    commonProgramFilesPath = HasOffice64() ? (Environment.GetEnvironmentVariable("CommonProgramW6432") ?? Environment.GetEnvironmentVariable("CommonProgramFiles"))
                         : Environment.GetEnvironmentVariable("CommonProgramFiles(x86)");
                 }
                 else
