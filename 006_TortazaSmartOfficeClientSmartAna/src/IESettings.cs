@@ -203,11 +203,12 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                 int iValueRequired = 0;
                 int iCurrentValue = 0;
                 Boolean bMatchesRequirement;
+                Boolean bValueMissing = false;
 
                 #region GetValues
                 // Integer values are read from the current user hive first and from the local
-                // machine hive only when that is empty. A missing value leaves 0, which is then
-                // compared against the condition.
+                // machine hive only when that is empty. A value missing from both hives is always
+                // rewritten.
                 if (regKey != "Isolation")
                 {
                     string sCurrValue = Convert.ToString(Tortaza.SmartOffice.Client.SmartOfficeClientLib.Registry.GetRegValue(Microsoft.Win32.Registry.CurrentUser, regPath, regKey));
@@ -219,6 +220,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                         {
                             iCurrentValue = Convert.ToInt32(sCurrValue);
                         }
+                        bValueMissing = string.IsNullOrEmpty(sCurrValue);
                     }
                     iValueRequired = Convert.ToInt32(sValue);
 
@@ -250,8 +252,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                 else if (sCondition.ToLower() == "eq")
                 {
                     // With "eq", Isolation is compared as text and only its current user value is
-                    // read. An absent value leaves bMatchesRequirement false, so nothing is
-                    // written.
+                    // read. An absent value differs from the recommended text, so it is written.
                     if (regKey != "Isolation")
                     {
                         bMatchesRequirement = (iCurrentValue != iValueRequired);
@@ -260,22 +261,20 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                     {
                         
                             string currVal = Convert.ToString(Tortaza.SmartOffice.Client.SmartOfficeClientLib.Registry.GetRegValue(Microsoft.Win32.Registry.CurrentUser, regPath, regKey));
-                            if (!string.IsNullOrEmpty(currVal))
-                            {
-                                bMatchesRequirement = (currVal != sValue);
-                            }
+                            bMatchesRequirement = (currVal != sValue);
                         
                     }
                 }
+                if (bValueMissing) { bMatchesRequirement = true; }
                 #endregion Check if Registry Key is Correct
 
                 #region if registry key matches.. reset at right location
                 if (bMatchesRequirement)
                 {
                     #region IE10 change
-                    // From IE10 on, Isolation is written as a string and a restart is requested.
-                    // Any other key, or Isolation before IE10, goes through the DWord path.
-                    if (regKey == "Isolation" && (int)_IEVersion >= (int)eIEVersion.IE10)
+                    // From IE9 on, Isolation is written as a string and a restart is requested.
+                    // Any other key, or Isolation before IE9, goes through the DWord path.
+                    if (regKey == "Isolation" && (int)_IEVersion >= (int)eIEVersion.IE9)
                     {
                         //isolation setting is moved in IE10 .. as under different keys for upgraded user
                         Tortaza.SmartOffice.Client.SmartOfficeClientLib.Registry.SetRegValue(Microsoft.Win32.Registry.CurrentUser, regPath, regKey, sValue, RegistryValueKind.String);
