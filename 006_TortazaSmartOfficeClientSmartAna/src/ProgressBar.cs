@@ -15,6 +15,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
         private static object m_object = null;
         private static Form m_parentForm = null;
         private static String m_text = String.Empty;
+        private static readonly object m_lock = new object();
 
         private ProgressBar()
         { }
@@ -37,7 +38,17 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                 }
                 // The form is created on the background thread. CloseForm and SetText are called
                 // from other threads, so FormProgressBar must marshal to its own thread.
-                m_object = new FormProgressBar();
+                FormProgressBar form = new FormProgressBar();
+                lock (m_lock)
+                {
+                    // End may already have run for this window; it must not open afterwards.
+                    if (m_PBThread != Thread.CurrentThread)
+                    {
+                        form.Dispose();
+                        return;
+                    }
+                    m_object = form;
+                }
                 ((FormProgressBar)m_object).SetText(m_text);
                 ((FormProgressBar)m_object).SetLocation(parentSize, parentLocation);
                 // A message loop of this thread alone: under Mono a modal dialog closed from another
@@ -108,6 +119,8 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                 // before InvokeRequired does), so that it is closed through that thread, not shown later.
                 for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).InvokeRequired); i++)
                     Thread.Sleep(100);
+                lock (m_lock)
+                {
                 if(m_object != null)
                 {
                     ((FormProgressBar)m_object).CloseForm();
@@ -124,6 +137,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                     // Clears the thread even when the form was never created, so a later Start can
                     // begin a new window.
                     m_PBThread = null;
+                }
                 }
             }
             catch
