@@ -461,7 +461,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 
         internal enum eOSProductType
         {
-            WorkStation = 0, Domain_Controller = 1, Server = 2
+            WorkStation = 1, Domain_Controller = 2, Server = 3
         }
 
         internal enum eSKU
