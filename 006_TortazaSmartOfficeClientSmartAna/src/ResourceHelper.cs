@@ -73,6 +73,14 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
                 // The failure is only logged and not rethrown, so interface code that reads these
                 // properties never sees an exception from a missing or broken resource source.
                 Util.LogException(Exep);
+                try
+                {
+                    retStr = DefaultResourceManager.GetString(resourceid);
+                }
+                catch (Exception fallbackExep)
+                {
+                    Util.LogException(fallbackExep);
+                }
             }
             
             // The value can be a service text, a built-in text, "", or null, as described above.
