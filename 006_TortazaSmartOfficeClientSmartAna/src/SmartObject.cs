@@ -578,8 +578,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 			}		}
 
 		/// <summary>
-		/// Writes child objects recursively. Arrays held by those children are not written, so they
-		/// are lost in a ToXml round trip below the top level.
+		/// Writes child objects recursively, together with the arrays held by those children.
 		/// </summary>
 		private void GetAllObjects(ref XmlNode oNode, SmartObject oSmartObject)
 		{
@@ -602,6 +601,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 
 						GetAllAttributes(ref oObjectNode, oObject);
 						GetAllObjects(ref oObjectNode, oObject);
+						GetAllObjectArrays(ref oObjectNode, oObject);
 						oNode.AppendChild(oObjectNode);
 					}
 				}//Sub Object Loop
@@ -644,6 +644,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 								oObjectsNode.Attributes.Append(objectNameAttr);
 								GetAllAttributes(ref oObjectsNode, oObject);
 								GetAllObjects(ref oObjectsNode, oObject);
+								GetAllObjectArrays(ref oObjectsNode, oObject);
 								oObjectNode.AppendChild(oObjectsNode);
 							}
 						}
@@ -726,6 +727,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 					oNewObject.Id = GetAttribute(oChildNode, "id");
 					GetAllAttributes(ref oNewObject, oChildNode);
 					GetAllObjects(ref oNewObject, oChildNode);
+					GetAllObjectArrays(ref oNewObject, oChildNode);
 					oSmartObjectArray.Add(oNewObject);
 				}
 			}
@@ -747,6 +749,7 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 					oNewObject.Id = GetAttribute(oChildNode, "id");
 					GetAllAttributes(ref oNewObject, oChildNode);
 					GetAllObjects(ref oNewObject, oChildNode);
+					GetAllObjectArrays(ref oNewObject, oChildNode);
 					oSmartObject.AppendSmartObject(oNewObject);
 				}
 			}
