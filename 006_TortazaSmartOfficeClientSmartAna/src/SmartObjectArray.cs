@@ -361,11 +361,9 @@ namespace Tortaza.SmartOffice.Client.SmartAnalyser8
 					if(oNode != null)
 					{
 						oResultArray.Name  = GetAttribute(oNode, "name");
-						// GetElementsByTagName finds SmartObject elements at every depth, not only
-						// direct children. Nested objects therefore appear again as top-level
-						// items besides being built inside their parents. Example: an array with
-						// one item holding one child gives Count 2.
-						XmlNodeList oObjectList = oXmlDoc.GetElementsByTagName("SmartObject");
+						// Only direct SmartObject children become items; nested objects are
+						// built inside their parents.
+						XmlNodeList oObjectList = oNode.SelectNodes("SmartObject");
 						if(oObjectList !=null)
 						{
 							for(int i=0; i<oObjectList.Count; i++)
