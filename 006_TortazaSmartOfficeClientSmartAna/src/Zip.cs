@@ -254,8 +254,7 @@ namespace Tortaza.SmartOffice.Client.XceedLibEx
             try
             {
                 // The folder is recreated in the archive under its own name, and its subfolders
-                // are added recursively; any failure silently stops adding the rest of that
-                // folder.
+                // are added recursively; any failure is passed on to the caller.
                 AbstractFolder subFolder = archiveFolder.CreateFolder(((FileSystemItem)diskFolder).Name);
                 FileSystemItem[] items = diskFolder.GetItems(false);
 
@@ -274,6 +273,7 @@ namespace Tortaza.SmartOffice.Client.XceedLibEx
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
