@@ -688,9 +688,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 
                 string unique = SmartUtil.GetUniqueString(8);
 
-                // Convert.ToInt32 of a null string is 0, so an unset type gives the "Letter_"
+                // An empty or unset type is read as 0, so it gives the "Letter_"
                 // name; a non-numeric type throws and is logged.
-                int type = Convert.ToInt32(_Type);
+                int type = string.IsNullOrEmpty(_Type) ? 0 : Convert.ToInt32(_Type);
                 ret = temppath + "\\Letter_" + unique + ".docx";
                 if (type == (int)Constants.eLetterType.Envelope)
                     ret = temppath + "\\Envelope_" + unique + ".docx";
