@@ -104,10 +104,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 
                 _caption = ResourceHelper.GetString(GetAttributeValue(ref oXmlNode, ATTR_CaptionId));
                 _sicol = GetAttributeValue(ref oXmlNode, ATTR_SIcol);
-                // Convert.ToInt32 of a missing Width attribute gets an empty string and throws, so
-                // the outer catch logs it and skips every attribute read after Width; caption and
-                // SIcol are already set by then.
-                _width = Convert.ToInt32(GetAttributeValue(ref oXmlNode, ATTR_Width));
+                // A missing or non-numeric Width attribute leaves the width at its earlier value,
+                // and the attributes after Width are still read.
+                int width;
+                if (int.TryParse(GetAttributeValue(ref oXmlNode, ATTR_Width), out width))
+                    _width = width;
 
                 val = GetAttributeValue(ref oXmlNode, ATTR_Visible);
                 // A missing or empty Visible attribute shows the column; a missing or empty
