@@ -762,6 +762,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
             catch (Exception ex)
             {
                 SIHelper.Instance.LogException(ex);
+                throw;
             }
         }
 
