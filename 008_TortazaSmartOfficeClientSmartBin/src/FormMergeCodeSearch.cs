@@ -41,6 +41,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
         {
             // The item's Tag holds the exact key into _HTMCList. Selection is required here, and
             // OK is disabled whenever the list is empty.
+            if (listView_MCList.SelectedItems.Count == 0)
+                return;
             _SelectedMergeCode = (SmartObject)_HTMCList[listView_MCList.SelectedItems[0].Tag];
             // Setting DialogResult closes a form shown with ShowDialog and returns OK to the
             // caller.
