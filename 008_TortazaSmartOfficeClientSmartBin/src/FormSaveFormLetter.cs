@@ -542,10 +542,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                     string makePrivate = SOConfig.Instance.GetConfigTagValue(SOConfigTags.MAKEPRIVATE);
                     bool makePrivateConf = false;
 
-                    // The value must be an integer string. "0" gives false and any other number
-                    // gives true.
+                    // The value is read with the same helper the Load path uses.
                     if (!string.IsNullOrEmpty(makePrivate))
-                        makePrivateConf = Convert.ToBoolean(Convert.ToInt32(makePrivate));
+                        makePrivateConf = SmartUtil.ToBool(makePrivate);
 
                     checkBox_private.Checked = (makePrivateConf || _private);
                 }
