@@ -155,10 +155,13 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                 else
                 {
                     // DateTime.Parse uses the current culture and throws on text it cannot read,
-                    // and a Value below MinDate (today, set in PopulateLabelText) throws too.
-                    // Either way the catch logs it and the rest of Load is skipped, including the
-                    // report type and the privacy defaults.
-                    dateTimePicker_ExpiresOn.Value = System.DateTime.Parse(_expiresOn);
+                    // and then the catch logs it and the rest of Load is skipped, including the
+                    // report type and the privacy defaults. A stored date before MinDate (today,
+                    // set in PopulateLabelText) lowers MinDate so the picker can show it.
+                    DateTime expires = System.DateTime.Parse(_expiresOn);
+                    if (expires < dateTimePicker_ExpiresOn.MinDate)
+                        dateTimePicker_ExpiresOn.MinDate = expires;
+                    dateTimePicker_ExpiresOn.Value = expires;
                     dateTimePicker_ExpiresOn.CustomFormat = "MM-dd-yyyy";
                     dateTimePicker_ExpiresOn.Format = DateTimePickerFormat.Custom;
                 }
@@ -410,11 +413,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                 _templateName = textBox_TemplateName.Text;
                 _emailSubject = textBox_EmailSubject.Text;
                 _keyword = comboBox_Keyword.Text;
-                // The indexer throws KeyNotFoundException when the combo text is not a lookup
-                // entry, for example typed text in the editable category box or an empty list. The
-                // catch then logs it and the dialog stays open without a message.
-                _category = _categoryMap[comboBox_ListCategory.Text];
-                _purpose = _purposeMap[comboBox_Purpose.Text];
+                // When the combo text is not a lookup entry, for example typed text in the
+                // editable category box or an empty list, the value is saved as an empty string.
+                string categoryId, purposeId;
+                _category = _categoryMap.TryGetValue(comboBox_ListCategory.Text, out categoryId) ? categoryId : string.Empty;
+                _purpose = _purposeMap.TryGetValue(comboBox_Purpose.Text, out purposeId) ? purposeId : string.Empty;
                 _private = checkBox_ViewByMe.Checked;
                 string hipaaId;
                 // TryGetValue covers the hidden HIPAA box, whose map stays empty, so HIPAA is
