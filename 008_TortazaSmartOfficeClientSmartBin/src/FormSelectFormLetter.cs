@@ -86,6 +86,10 @@ namespace Tortaza.SmartOffice.Client.SmartBinder {
         /// <param name="e"></param>
         private void button_ok_Click(object sender, EventArgs e) {
             ProcessSelectedRecord();
+            // Keep the dialog open when no letter is selected.
+            if (SmartObjectArray.IsNullOrEmpty(UIHelper.Instance.GetSelectedRecords(listView_formletters))) {
+                return;
+            }
             // Captured when OK is clicked; DefaultTemplate reports this value after the dialog
             // closes.
             _SetAsDefault = checkBox_MarkDefault.Checked;
@@ -128,6 +132,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder {
         private void listView_formletters_MouseDoubleClick(object sender, MouseEventArgs e) {
 
             ProcessSelectedRecord();
+            _SetAsDefault = checkBox_MarkDefault.Checked;
             DialogResult = DialogResult.OK;
             Close();
         }
@@ -289,7 +294,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder {
         }
 
         /// <summary>
-        /// True only when the checkbox was ticked at the moment OK was clicked.
+        /// True only when the checkbox was ticked at the moment the letter was accepted.
         /// </summary>
         public bool DefaultTemplate
         {
