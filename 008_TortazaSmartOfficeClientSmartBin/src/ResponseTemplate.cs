@@ -84,12 +84,13 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                     m_containerpath = (attr != null) ? attr.Value : string.Empty;
                 }
 
-                // Every child node becomes a column, including comment and text nodes, since
-                // ChildNodes is not filtered.
+                // Every child element becomes a column; comment and text nodes are skipped.
                 int nCount = nodemain.ChildNodes.Count;
                 for (int i = 0; i < nCount; i++)
                 {
                     XmlNode node = nodemain.ChildNodes[i];
+                    if (node.NodeType != XmlNodeType.Element)
+                        continue;
                     ResponseColumn resColumn = new ResponseColumn(node);
 
                     // Hashtable.Add throws on a duplicate sicolumn, and the catch then skips every
