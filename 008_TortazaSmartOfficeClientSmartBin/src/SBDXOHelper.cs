@@ -543,7 +543,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                 {
                     originalFile.CopyTo(masterSignatureFile, true);
                 }
-                if (originalFile.Extension.Equals(".rtf", StringComparison.OrdinalIgnoreCase))
+                if (originalFile.Extension.Equals(".rtf", StringComparison.OrdinalIgnoreCase) || originalFile.Extension.Equals(".txt", StringComparison.OrdinalIgnoreCase))
                 {
                     originalFile.CopyTo(masterSignatureFile, true);
                 }
