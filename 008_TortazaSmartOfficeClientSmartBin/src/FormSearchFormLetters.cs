@@ -107,8 +107,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
             SIHelper                                si         = SIHelper.Instance;
 			try
 			{
-				string                                title                         = textBox_title.Text;
-				string                                keyword                     = comboBox_keyword.Text;
+				string                                title                         = SmartUtil.ReplaceSpeclCharsByEntityRef(textBox_title.Text);
+				string                                keyword                     = SmartUtil.ReplaceSpeclCharsByEntityRef(comboBox_keyword.Text);
 				string                                purpose                     = comboBox_purpose.Text;
 									
 				//Letters that would be searched are not private ones (private could be 0 or 1) whose originalId is null

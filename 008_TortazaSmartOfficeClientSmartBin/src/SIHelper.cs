@@ -478,7 +478,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 		{
 			string expr = string.Empty;
 			// For "isnull" the value is ignored and no <v> child is written. The value is inserted
-			// without XML escaping, so characters such as < or & make the request invalid.
+			// as given: callers escape user text (SmartUtil.ReplaceSpeclCharsByEntityRef).
 			if(Op.Equals("isnull"))
 				expr = String.Format("<expr prop=\"{0}\" op=\"{1}\"></expr>", Prop, Op);
 			else
@@ -804,10 +804,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                 // InvalidCastException. That is logged and leaves the table unchanged.
                 Object objValue = Registry.GetRegValue(Microsoft.Win32.Registry.CurrentUser, Constants.RegPath_SODI, Constants.RegKey_Enable_SmartReportPro);
                 // When enabled, four codes are appended under the "Report" category. Calling this
-                // again while enabled appends them again, so repeated calls duplicate TOTAL and
-                // the SUBTOTAL codes in that category.
+                // again while enabled leaves them as they are once they are present.
                 if (objValue != null && Converter.ToBool((string)objValue) == true)
                 {
+                    if (HasReportMergeCodes(HTable))
+                        return;
                     SmartObject currMergeCode = new SmartObject();
                     // Report Merge Codes
 
@@ -864,6 +865,19 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
             }
 		}
 		#endregion Smart Office Utiltity Methods GetSetRportMergeCodes(ref Hashtable HTable)
+
+		private bool HasReportMergeCodes(Hashtable HTable)
+		{
+			SmartObjectArray arrReport = HTable["Report"] as SmartObjectArray;
+			if (arrReport == null)
+				return false;
+			for (int i = 0; i < arrReport.Count; i++)
+			{
+				if ("TOTAL".Equals(arrReport.GetAt(i).GetAttrValue(SmartBinderConstants.MCSearchAll.COL_CODE)))
+					return true;
+			}
+			return false;
+		}
 
 		#region Smart Office Utiltity Methods OldGetUserProfile()
 		/// <summary>
