@@ -13,8 +13,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
         private Hashtable m_ConfigSettings = null;
         /// <summary>
         /// Static, so settings load once per process, on the first GetConfigTagValue call. It is
-        /// cleared before loading, so a failed load is never retried and the table stays partly or
-        /// fully empty.
+        /// set again when the main settings fail to load, so the load is retried on the next call.
         /// </summary>
         static bool m_GetConfigXml = true;
         /// <summary>
@@ -158,8 +157,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
             {
                 if (m_GetConfigXml)
                 {
-                    m_GetConfigXml = false;
-                    ParseConfigXml();
+                    m_ConfigSettings.Clear();
+                    m_GetConfigXml = !ParseConfigXml();
                     // Runs after the main settings, so a SMARTBINDER entry with the same key makes
                     // this Add throw, and the caller logs the exception.
                     GetHipaaConfigValue();
