@@ -214,10 +214,10 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
             {
                 _id = GetAttributeValue(ref oXmlNode, ATTR_Id);
                 _desc = ResourceHelper.GetString(GetAttributeValue(ref oXmlNode, ATTR_DescId));
-                // Convert.ToInt32 throws on an empty string, so a missing SortColIndex jumps to
-                // the catch. The flags read after it then keep their previous values, which makes
-                // the order of these reads matter.
-                _sortColIndex = Convert.ToInt32(GetAttributeValue(ref oXmlNode, ATTR_SortColIndex));
+                // A missing SortColIndex gives an empty string, which leaves the current value in
+                // place so that the flags read after it are still read.
+                string sortColIndex = GetAttributeValue(ref oXmlNode, ATTR_SortColIndex);
+                if (sortColIndex.Length > 0) _sortColIndex = Convert.ToInt32(sortColIndex);
                 _singleCheck = SmartUtil.ToBool(GetAttributeValue(ref oXmlNode, ATTR_SingleCheck));
                 _hasCheckListView = SmartUtil.ToBool(GetAttributeValue(ref oXmlNode, ATTR_HasCheckListView));
                 _selectLast = SmartUtil.ToBool(GetAttributeValue(ref oXmlNode, ATTR_SelectLastRecord));
