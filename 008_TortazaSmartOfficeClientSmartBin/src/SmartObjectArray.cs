@@ -122,6 +122,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
         {
             for (int i = 0; i < m_SmartObjectArray.Count; i++)
             {
+                if (m_SmartObjectArray[i] == null)
+                    continue;
                 string strId = ((SmartObject)m_SmartObjectArray[i]).Id;
                 // The static String.Equals is ordinal and accepts nulls, so a null smartobjectId
                 // matches an entry whose Id is null. The first match wins.
@@ -137,6 +139,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
         {
             for(int i = 0; i< m_SmartObjectArray.Count; i++)
             {
+                if (m_SmartObjectArray[i] == null)
+                    continue;
                 string strName = ((SmartObject)m_SmartObjectArray[i]).GetAttrValue(Attr);
                 // A missing attribute reads as String.Empty, so searching for an empty Value also
                 // returns the first object that lacks the attribute.
