@@ -473,11 +473,16 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
                     if (SmartUtil.IsFormatRTF(CompleteFilePath))
                     {
                         fileinfo = new FileInfo(CompleteFilePath);
-                        // filename here has no directory, so the copy goes relative to the process
-                        // current directory, not into tempDirPath.
-                        filename = title + ".rtf";
-                        fileinfo.CopyTo(filename, true);
-                        fileinfo.Delete();
+                        // The RTF copy is placed in tempDirPath beside the downloaded file; the
+                        // step is skipped when the name already matches.
+                        string rtfname = title + ".rtf";
+                        SmartUtil.MakeValidFileName(ref rtfname);
+                        filename = Path.Combine(tempDirPath, rtfname);
+                        if (!string.Equals(filename, fileinfo.FullName))
+                        {
+                            fileinfo.CopyTo(filename, true);
+                            fileinfo.Delete();
+                        }
                     }
                     else
                         filename = CompleteFilePath;
@@ -1363,9 +1368,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
                 char[] chars = { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', 'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'I', 'J', 'K', 'L', 'M', 'N', 'O', 'P', 'Q', 'R', 'S', 'T', 'U', 'V', 'W', 'X', 'Y', 'Z' };
 
                 byte[] b = Guid.NewGuid().ToByteArray();
-                // Half of the possible values are negative; the loop then never runs and the id is
-                // all '0' characters, which TrimStart turns into an empty string.
-                long value = BitConverter.ToInt64(b, 0);
+                // The sign bit is masked off so the value is never negative and the loop runs.
+                long value = BitConverter.ToInt64(b, 0) & long.MaxValue;
                 long targetBase = chars.Length;
 
                 int[] result = new int[nBit];
@@ -1384,8 +1388,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
                 for (int i = 0; i < result.Length; i++)
                     strId += chars[(int)result.GetValue(i)].ToString();
 
-                // Leading zeros are stripped, so the result can be shorter than nBit, or empty as
-                // noted above. Callers use it only as a name suffix.
+                // Leading zeros are stripped, so the result can be shorter than nBit, or empty for
+                // a zero value. Callers use it only as a name suffix.
                 strId = strId.TrimStart('0');
             }
             catch(Exception ex)
