@@ -26,6 +26,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
     /// Store the message to be displayed in the popup.
     /// </summary>
     static string m_text = String.Empty;
+
+    /// <summary>
+    /// Signalled once the popup form has been created, or its creation has failed.
+    /// </summary>
+    static ManualResetEvent m_created = new ManualResetEvent(false);
     #endregion
 
     #region Constructor
@@ -50,10 +55,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
         // The form is created on this thread, and ShowDialog blocks it until End closes the popup.
         m_object = new FormTaskbarPopup();
         ((FormTaskbarPopup)m_object).AddMessage(m_text);
+        m_created.Set();
         ((FormTaskbarPopup)m_object).ShowDialog();
 
       }
-      catch (Exception) { }
+      catch (Exception) { m_created.Set(); }
     }
 
     #endregion
@@ -75,11 +81,12 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
           m_text = text;
 
           // Starts the new thread.
+          m_created.Reset();
           m_PBThread = new Thread(new ThreadStart(ShowTrayPopup));
           m_PBThread.Start();
-          // Short timed wait so that m_object is likely to be set before the caller's next SetText
-          // or End.
-          Thread.Sleep(200);
+          // Wait until the popup form is created so that m_object is set before the caller's next
+          // SetText or End.
+          m_created.WaitOne();
         }
         else
           SetText(text);
