@@ -244,6 +244,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderNotesLib
 		private bool ValidateAndSendMail(string filepath)
 		{
 			bool bRetVal = false;
+			object[] ProfileSig = null;
+			NotesDocument oProfileDocument = null;
 
 			try
 			{
@@ -273,9 +275,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderNotesLib
 				attachments	= Util.Base64ToString(GetXElementValue(oXmail, Constants.NODE_ATTACH)).Split(new string[]{";"}, StringSplitOptions.RemoveEmptyEntries);
 				#endregion
 				
-				object[] ProfileSig = null;
-
-				NotesDocument oProfileDocument = _oNotesDatabase.GetProfileDocument("CalendarProfile", "");
+				oProfileDocument = _oNotesDatabase.GetProfileDocument("CalendarProfile", "");
 
 				if (oProfileDocument != null)
 				{
@@ -375,6 +375,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderNotesLib
 				try
 				{
 					oNotesDocument.Send(false, ref vSendTo);
+					bRetVal = true;
 				}
 				catch (Exception ex1)
 				{
@@ -385,14 +386,6 @@ namespace Tortaza.SmartOffice.Client.SmartBinderNotesLib
 				}
 
 				_oNotesSession.ConvertMime = true;
-
-				if(ProfileSig != null)
-				{
-					oProfileDocument.ReplaceItemValue("Owner", (object[])ProfileSig); // Reset the Owner Field to active Notes ID
-					oProfileDocument.Save(true,false,false);
-				}
-
-				bRetVal = true;
 			}
 			catch (Exception ex)
 			{
@@ -400,6 +393,21 @@ namespace Tortaza.SmartOffice.Client.SmartBinderNotesLib
 
 				_sLastError = ex.Message + "\r\n" + ex.StackTrace;
 				_sStackTrace.Insert(0, _sLastError + "\r\n");
+			}
+			finally
+			{
+				if(ProfileSig != null)
+				{
+					try
+					{
+						oProfileDocument.ReplaceItemValue("Owner", (object[])ProfileSig); // Reset the Owner Field to active Notes ID
+						oProfileDocument.Save(true,false,false);
+					}
+					catch (Exception ex2)
+					{
+						Util.LogException(ex2);
+					}
+				}
 			}
 
 			return bRetVal;
