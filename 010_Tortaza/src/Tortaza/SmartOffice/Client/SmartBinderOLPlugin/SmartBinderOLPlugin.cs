@@ -208,7 +208,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderOLPlugin
                 }
 
                 // The body is held here rather than assigned now. It is applied in the open
-                // handler, where it replaces HTMLBody.
+                // handler, where it replaces HTMLBody, or Body when the format is not HTML.
                 m_Body = string.Empty;
                 if (_MailItemObject.BodyFormat == OlBodyFormat.olFormatHTML)
                 {
@@ -239,8 +239,13 @@ namespace Tortaza.SmartOffice.Client.SmartBinderOLPlugin
                 {
                     // HTMLBody is cleared before it is set. m_Body is reset afterwards, so the
                     // stored body is applied on the first open only.
-                    _MailItemObject.HTMLBody = string.Empty;
-                    _MailItemObject.HTMLBody = m_Body;
+                    if (_MailItemObject.BodyFormat == OlBodyFormat.olFormatHTML)
+                    {
+                        _MailItemObject.HTMLBody = string.Empty;
+                        _MailItemObject.HTMLBody = m_Body;
+                    }
+                    else
+                        _MailItemObject.Body = m_Body;
                     m_Body = string.Empty;
                 }
             }
