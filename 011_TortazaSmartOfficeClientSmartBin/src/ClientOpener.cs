@@ -389,10 +389,13 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         // file still point to the same path.
                         File.Move(newletterpath, renameFile);
                         // If the copy fails with anything but a corrupted-file error, it is only
-                        // logged, and the next line still deletes the renamed file, so no document
-                        // is left at the original path.
+                        // logged; when no document then exists at the original path, the renamed
+                        // file is moved back there.
                         TryCopy(renameFile, tempfilepath);
-                        File.Delete(renameFile);
+                        if (File.Exists(tempfilepath))
+                            File.Delete(renameFile);
+                        else
+                            File.Move(renameFile, tempfilepath);
                     }
                 }
 
@@ -875,10 +878,12 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 Util.LogMessage("Exception Using Aspose. Started trying by Word API");
 
                 // This starts a hidden Word instance that opens the source and saves it as .docx
-                // at the target path; Quit is reached only if the open and save succeed, so a
-                // failure in between leaves that instance running.
+                // at the target path; Quit is called even if the open or save fails, so the
+                // instance does not keep running.
                 Microsoft.Office.Interop.Word.Application objWD = new Microsoft.Office.Interop.Word.Application();
                 object missing = null;
+                try
+                {
 
                 object ConfirmConversion = false;
                 object ReadOnly = false;
@@ -893,7 +898,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                     ref missing, ref ReadOnly, ref ReadOnly, ref missing, ref missing, ref missing).SaveAs(
                     ref f2, ref oformat, ref missing, ref missing, ref AddToRecentFile, ref missing, ref missing,
                     ref missing, ref missing, ref ReadOnly, ref ReadOnly, ref missing, ref missing, ref missing, ref missing, ref missing);
-                objWD.Quit(ref missing, ref missing, ref missing);
+                }
+                finally
+                {
+                    objWD.Quit(ref missing, ref missing, ref missing);
+                }
 
                 Util.LogMessage("Finished trying by Word API");
             }
