@@ -170,13 +170,14 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                             _ConfirmedRecipients.Add(corrTransId, new CORRTRANSACTION_PRIMARY(objTemp));
                         }
                     }
+                    retVal = true;
                 }
             }
             catch (Exception e)
             {
                 Util.LogException(e);
             }
-            // Always returns false, even when recipients were added.
+            // Returns false when the array is null or empty, or when reading a record fails.
             return retVal;
         }
 
