@@ -358,6 +358,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         Util.TrayPopUp.SetText($"Printing Labels for {TotalRecip} Contact(s)...");
                         queue.Print(allLabelPath, eLetterType.LABEL);
                     }
+                    else
+                    {
+                        status = eTransactionStatus.PARTIALDONE;
+                        return status;
+                    }
 
                     Dictionary<long, CORRTRANSACTION_PRIMARY> SortedTransactions = CTHelper.SortRecipientsBySequence(CTHelper.ConfirmedRecipients);
                     for (int i = 0; i < SortedTransactions.Keys.Count; i++)
@@ -376,6 +381,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         {
                             Util.TrayPopUp.End();
                             status = eTransactionStatus.PARTIALDONE;
+                            if (isemailbatch)
+                                docHelper.StartBatchEmailing();
                             return status;
                         }
 
@@ -454,6 +461,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         if (fatalerr)
                         {
                             status = eTransactionStatus.PARTIALDONE;
+                            if (isemailbatch)
+                                docHelper.StartBatchEmailing();
                             return status;
                         }
 
