@@ -553,16 +553,14 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
 
                 if (System.IO.File.Exists(updateDocFilePath))
                 {
-                    // The file is read as text in the system default code page and encoded back
-                    // with that same code page before Base64. The bytes sent are that re-encoded
-                    // text, not a raw read of the file.
-                    string data = System.Convert.ToBase64String(Encoding.Default.GetBytes(System.IO.File.ReadAllText(updateDocFilePath, Encoding.Default)));
+                    // The file's raw bytes are read and sent as Base64.
+                    string data = System.Convert.ToBase64String(System.IO.File.ReadAllBytes(updateDocFilePath));
                     Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.SetNodeValue(nodeRequest, Constants.CorrTransaction.xpathUpdateCondTransCntLetterDocUpdated, data);
                 }
 
                 if (System.IO.File.Exists(updateEmailFilePath))
                 {
-                    string data1 = System.Convert.ToBase64String(Encoding.Default.GetBytes(System.IO.File.ReadAllText(updateEmailFilePath, Encoding.Default)));
+                    string data1 = System.Convert.ToBase64String(System.IO.File.ReadAllBytes(updateEmailFilePath));
                     Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.SetNodeValue(nodeRequest, Constants.CorrTransaction.xpathUpdateCondTransCntLetterEmailUpdated, data1);
                 }
 
@@ -595,7 +593,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
             {
                 if (System.IO.File.Exists(filePath))
                 {
-                    string data = System.Convert.ToBase64String(Encoding.Default.GetBytes(System.IO.File.ReadAllText(filePath, Encoding.Default)));
+                    string data = System.Convert.ToBase64String(System.IO.File.ReadAllBytes(filePath));
 
                     XmlNode nodeRequest = siHelper.GetRequestXML(SIRequestResponseIds.LETTER_UPDATE);
                        
