@@ -281,8 +281,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 _Timer1.Interval = INTERVAL_MESSAGECHECK;
                 if (_MessageQueue.Count <= 0)
                 {
-                    // With an empty queue the window is made fully visible whatever _Show holds.
-                    Opacity = 1;
+                    // With an empty queue the window is made fully visible unless _Show is false.
+                    if (_Show)
+                        Opacity = 1;
                     return;
                 }
                 else
