@@ -341,7 +341,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         // The value 2 is passed through to the printer setting. ResetDuplexSetting
                         // later writes back _InitialPrinterSetting, which the constructor
                         // captured.
-                        ds.SetPrinterDuplex(App.ActivePrinter.ToString(), 2, out errmsg);
+                        ds.SetPrinterDuplex(string.IsNullOrEmpty(_PrinterName) ? App.ActivePrinter.ToString() : _PrinterName, 2, out errmsg);
                         if (!string.IsNullOrEmpty(errmsg))
                         {
                             Util.LogMessage("err in setting duplex " + _PrinterName + Environment.NewLine + errmsg);
@@ -608,9 +608,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
 
                 if (!string.IsNullOrEmpty(sheader))
                 {
-                    // The first-page layout is switched on only inside the header branch. With FFP
-                    // set and no header, the footer goes into the first-page footer while that
-                    // layout may stay off.
+                    // The first-page layout is switched on here for a header, and again in the
+                    // footer branch when FFP is set.
                     if (HFP | FFP)
                         Doc.PageSetup.DifferentFirstPageHeaderFooter = (int)Word.WdTriState.wdTrue;
 
@@ -623,7 +622,10 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 if (!string.IsNullOrEmpty(sfooter))
                 {
                     if (FFP)
+                    {
+                        Doc.PageSetup.DifferentFirstPageHeaderFooter = (int)Word.WdTriState.wdTrue;
                         thisSection.Footers[Word.WdHeaderFooterIndex.wdHeaderFooterFirstPage].Range.InsertXML(sfooter, ref missing);
+                    }
                     else
                         thisSection.Footers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.InsertXML(sfooter, ref missing);
                 }
@@ -940,9 +942,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                     MCV_Map.Add(MergeCodes[i], thisval);
                 }
                
-                foreach (Word.MailMergeField field in Doc.MailMerge.Fields)
+                for (int f = Doc.MailMerge.Fields.Count; f >= 1; f--)
                 {
-                    ExpandField(MCV_Map, field, RemoveEmptyFields);
+                    ExpandField(MCV_Map, Doc.MailMerge.Fields[f], RemoveEmptyFields);
                 }
 
                 // The main MailMerge.Fields pass covers only the main text. Walking every story
@@ -952,8 +954,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 foreach (Word.Range storyrange in Doc.StoryRanges)
                 {
                     rng_story = storyrange;
-                    foreach (Word.Field thisField in rng_story.Fields)
+                    for (int f = rng_story.Fields.Count; f >= 1; f--)
                     {
+                        Word.Field thisField = rng_story.Fields[f];
                         if (thisField.Type == Word.WdFieldType.wdFieldMergeField)
                         {
                             ExpandField(MCV_Map, thisField, RemoveEmptyFields);
@@ -963,8 +966,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                     while (rng_story.NextStoryRange != null)
                     {
                         rng_story = rng_story.NextStoryRange;
-                        foreach (Word.Field thisField in rng_story.Fields)
+                        for (int f = rng_story.Fields.Count; f >= 1; f--)
                         {
+                            Word.Field thisField = rng_story.Fields[f];
                             if (thisField.Type == Word.WdFieldType.wdFieldMergeField)
                             {
                                 ExpandField(MCV_Map, thisField, RemoveEmptyFields);
