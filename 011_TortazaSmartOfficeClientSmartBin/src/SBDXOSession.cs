@@ -92,7 +92,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
             {
                 secElapsed = (int)(DateTime.Now - dtStart).TotalSeconds;
                 Util.TrayPopUp.SetText(string.Format("Please log into 'SmartOffice Desktop Integration'... {0}", _seconds2Wait - secElapsed));
-                await Task.Delay(1000);
+                await Task.Delay(1000).ConfigureAwait(false);
             }
             while (!SIHelper.Instance.CheckSession() && !SIHelper.Instance.StopCorrespondence && secElapsed < _seconds2Wait);
             Util.TrayPopUp.End();
