@@ -203,6 +203,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                         // Each page goes through the template named by RequestId, so every page
                         // must share that response shape.
                         SmartObjectArray currObjectArray = ParseResponse(SIResponseXml, RequestId);
+                        hasMoreRecords = false;
 
                         if (!SmartObjectArray.IsNullOrEmpty(currObjectArray))
                         {
@@ -213,7 +214,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                             ResObjectArray.Add(currObjectArray);
 
                             // The paging state comes only from pages that returned records. An
-                            // empty page leaves hasMoreRecords as it was.
+                            // empty page stops paging.
                             XElement searchnode = XDocument.Parse(SIResponseXml).Descendants("search").FirstOrDefault();
                             if (searchnode != null)
                             {
