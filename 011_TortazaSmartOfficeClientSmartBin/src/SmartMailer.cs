@@ -519,9 +519,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro {
                     }
                 }
 
-                // Recipients are the display names from GetMailAddress, joined with ';'. Subject
-                // and body are inserted into the URI exactly as held.
-                mailtoURI = String.Format("mailto:{0} ?Subject={1} &Body={2}", String.Join(";", mails), this._Subject, this._Body);
+                // Recipients are the addresses from GetMailAddress, joined with ';'. Subject
+                // and body are percent-encoded before being inserted into the URI.
+                mailtoURI = String.Format("mailto:{0} ?Subject={1} &Body={2}", String.Join(";", mails), Uri.EscapeDataString(this._Subject ?? string.Empty), Uri.EscapeDataString(this._Body ?? string.Empty));
                 Process myProcess = new Process();
                 myProcess.EnableRaisingEvents = false;
                 myProcess.StartInfo.FileName = mailtoURI;
@@ -1065,7 +1065,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro {
                             default:
                                 break;
                         }
-                        mapi.AddRecipient(strName, strAddress, recType);
+                        mapi.AddRecipient(strAddress, strName, recType);
                     }
                 }
             }
