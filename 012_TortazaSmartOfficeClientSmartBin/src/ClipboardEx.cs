@@ -109,21 +109,26 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
         {
             try
             {
+                DataObject data = new DataObject();
+
                 // if there was text stored, then put it back in the clipboard
                 if (!string.IsNullOrEmpty(this._ClipText))
-                    Clipboard.SetText(this._ClipText);
+                    data.SetText(this._ClipText);
 
                 // if there was an image, then put it back in the clipboard
                 if (this._ClipImage != null)
-                    Clipboard.SetImage(this._ClipImage);
+                    data.SetImage(this._ClipImage);
 
                 // if there were files in the clipboard.
                 if (this._ClipFileDropList != null)
-                    Clipboard.SetFileDropList((System.Collections.Specialized.StringCollection)this._ClipFileDropList);
+                    data.SetFileDropList((System.Collections.Specialized.StringCollection)this._ClipFileDropList);
 
                 // if there was some audio, then put it back in the clipboard
                 if (this._ClipAudio != null)
-                    Clipboard.SetAudio(this._ClipAudio);
+                    data.SetAudio(this._ClipAudio);
+
+                if (data.GetFormats().Length > 0)
+                    Clipboard.SetDataObject(data, true);
 
                 // clear the current variable settings
                 this._ClipText = string.Empty;
