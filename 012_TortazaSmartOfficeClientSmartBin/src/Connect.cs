@@ -439,6 +439,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
 
 					default:
 						_EnableExpandMergeCodesBtn = true;
+						_EnableInsertHFBtn = true;
 						_EnablePrintBtn = true;
 						_EnableEmailBtn = true;
 						_EnableInsertLetterBtn = true;
