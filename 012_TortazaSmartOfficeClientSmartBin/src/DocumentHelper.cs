@@ -439,18 +439,25 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
                 {
                     Object objSaveOption = Missing.Value;
                     Object objfalse = false;
-                    if (Doc != null)
+                    try
                     {
-                        // Suppresses the Normal template save prompt before the document is closed
-                        // without saving.
-                        App.NormalTemplate.Saved = true;
-                        Doc.Close(ref objfalse, ref objSaveOption, ref objSaveOption);
-                        Doc = null;
-                    }
+                        if (Doc != null && !_PreviewClosed)
+                        {
+                            // Suppresses the Normal template save prompt before the document is closed
+                            // without saving.
+                            App.NormalTemplate.Saved = true;
+                            Doc.Close(ref objfalse, ref objSaveOption, ref objSaveOption);
+                            Doc = null;
+                        }
 
-                    // Restored to maximised before quitting, so the next Word session opens full
-                    // size.
-                    App.WindowState = Microsoft.Office.Interop.Word.WdWindowState.wdWindowStateMaximize;
+                        // Restored to maximised before quitting, so the next Word session opens full
+                        // size.
+                        App.WindowState = Microsoft.Office.Interop.Word.WdWindowState.wdWindowStateMaximize;
+                    }
+                    catch (Exception ex)
+                    {
+                        LogWriter.Instance.LogException(ex);
+                    }
 
                     App.NormalTemplate.Saved = true;
                     App.Quit(ref objfalse, ref objSaveOption, ref objSaveOption);
