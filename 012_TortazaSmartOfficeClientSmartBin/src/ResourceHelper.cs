@@ -42,9 +42,16 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
                     return preference;
 
                 // The SorcHelper is built on the first real lookup and kept for all later ones.
-                if (_instance == null)
-                    _instance = new SorcHelper(Constants.SORC_APPID);
-                preference = _instance.GetStrByResourceId(resourceid);
+                try
+                {
+                    if (_instance == null)
+                        _instance = new SorcHelper(Constants.SORC_APPID);
+                    preference = _instance.GetStrByResourceId(resourceid);
+                }
+                catch (Exception ex)
+                {
+                    LogWriter.Instance.LogException(ex);
+                }
                 // An empty result from SORC counts as missing, so a deliberately blank override
                 // still falls through to the embedded resource.
                 if (string.IsNullOrEmpty(preference))
