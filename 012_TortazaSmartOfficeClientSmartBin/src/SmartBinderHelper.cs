@@ -358,15 +358,18 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
                         attrObject.SetAttrValue(Constants.ATTR_METHOD, "14");
                     else if (!SaveAsNew && string.IsNullOrEmpty(letterInfo.Method))
                     {
-                        // This throws if no calling button is stored for the document. The outer
-                        // catch then returns Fail.
-                        int callingBtn = Convert.ToInt32(_docSession.GetValue(thisdoc, Constants.ATTR_CALLING_BUTTON).ToString());
-                        if (callingBtn == (int)CALL_TYPE.CALLTYPE_EMAIL)
-                            attrObject.SetAttrValue(Constants.ATTR_METHOD, Constants.METHOD_EMAIL);
-                        else if (callingBtn == (int)CALL_TYPE.CALLTYPE_PRINT)
-                            attrObject.SetAttrValue(Constants.ATTR_METHOD, Constants.METHOD_PRINT);
-                        else if (callingBtn == (int)CALL_TYPE.CALLTYPE_DOWNLOAD || callingBtn == (int)CALL_TYPE.CALLTYPE_STANDALONE)
-                            attrObject.SetAttrValue(Constants.ATTR_METHOD, Constants.METHOD_DRAFT);
+                        // No method is set if no calling button is stored for the document.
+                        object callingBtnVal = _docSession.GetValue(thisdoc, Constants.ATTR_CALLING_BUTTON);
+                        if (callingBtnVal != null)
+                        {
+                            int callingBtn = Convert.ToInt32(callingBtnVal.ToString());
+                            if (callingBtn == (int)CALL_TYPE.CALLTYPE_EMAIL)
+                                attrObject.SetAttrValue(Constants.ATTR_METHOD, Constants.METHOD_EMAIL);
+                            else if (callingBtn == (int)CALL_TYPE.CALLTYPE_PRINT)
+                                attrObject.SetAttrValue(Constants.ATTR_METHOD, Constants.METHOD_PRINT);
+                            else if (callingBtn == (int)CALL_TYPE.CALLTYPE_DOWNLOAD || callingBtn == (int)CALL_TYPE.CALLTYPE_STANDALONE)
+                                attrObject.SetAttrValue(Constants.ATTR_METHOD, Constants.METHOD_DRAFT);
+                        }
                     }
                     else attrObject.SetAttrValue(Constants.ATTR_METHOD, letterInfo.Method);
 
@@ -409,7 +412,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
                 // A copy in its own temp folder is uploaded, not the open file. The copy is
                 // deleted after the upload.
                 string archiveFileName = GetTempFileName(true, string.Empty);
-                CopyTo(ref thisdoc, archiveFileName);
+                if (!CopyTo(ref thisdoc, archiveFileName))
+                    return bRet;
                 attrObject.SetAttrValue(Constants.ATTR_FILEPATH, archiveFileName);
 
                 // A document counts as a label when its type is a label or when Word reports a
@@ -606,7 +610,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
 
                 bool docHasPath = string.IsNullOrEmpty(thisdoc.Path) ? false : true;
                 string archiveFileName = GetTempFileName(true, string.Empty);
-                CopyTo(ref thisdoc, archiveFileName);
+                if (!CopyTo(ref thisdoc, archiveFileName))
+                    return bRet;
                 attrObject.SetAttrValue(Constants.ATTR_FILEPATH, archiveFileName);
 
                 if (letterType == (int)LetterType.LABEL ||
@@ -725,8 +730,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
                 
                 int selEnd = selection.End;
                 selection.SetRange(selStart, selEnd);
-                selection.ConvertToTableOld(ref separator, ref missing, ref missing, ref missing, ref rows,
-                    ref missing, ref missing, ref missing, ref missing, ref border, ref head, ref bods, ref foot, ref cols);
+                selection.ConvertToTableOld(ref separator, ref rows, ref cols, ref missing, ref missing,
+                    ref missing, ref missing, ref missing, ref missing, ref border, ref head, ref bods, ref foot, ref missing);
             }
             catch (Exception ex)
             {
