@@ -101,7 +101,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
                     for (int jRow = 0; jRow < size.Height; jRow++)
                     {
                         Color pix = bmp.GetPixel(iCol, jRow);
-                        if (pix == oldcolor)
+                        if (pix.ToArgb() == oldcolor.ToArgb())
                             bmp.SetPixel(iCol, jRow, newcolor);
                     }
                 }
@@ -229,7 +229,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
                                    'U', 'V', 'W', 'X', 'Y', 'Z' };
 
                 byte[] _byte = Guid.NewGuid().ToByteArray();
-                long i = BitConverter.ToInt64(_byte, 0);
+                long i = BitConverter.ToInt64(_byte, 0) & long.MaxValue;
 
                 long arrayCount = array.Length;
                 int[] result = new int[nBit];
