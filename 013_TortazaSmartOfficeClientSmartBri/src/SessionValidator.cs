@@ -323,10 +323,10 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                         stb_SessionDetail.AppendLine(string.Format("<sitename>{0}</sitename>", _sitename));
                         stb_SessionDetail.AppendLine(string.Format("<officeid>{0}</officeid>", _so_officeid));
                         stb_SessionDetail.AppendLine(string.Format("<officeidstr>{0}</officeidstr>", un_officeidString));
-                        stb_SessionDetail.AppendLine(string.Format("<officename>{0}</officename>", un_officename));
+                        stb_SessionDetail.AppendLine(string.Format("<officename>{0}</officename>", un_officename.ToValidXmlString()));
                         stb_SessionDetail.AppendLine(string.Format("<userid>{0}</userid>", _so_userid));
                         stb_SessionDetail.AppendLine(string.Format("<useridstr>{0}</useridstr>", un_useridstr));
-                        stb_SessionDetail.AppendLine(string.Format("<username>{0}</username>", un_username));
+                        stb_SessionDetail.AppendLine(string.Format("<username>{0}</username>", un_username.ToValidXmlString()));
                         stb_SessionDetail.AppendLine(string.Format("<contactid>{0}</contactid>", un_contactid));
 
                         // The licence list must be complete before it goes into the session XML,
@@ -340,8 +340,8 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                         stb_SessionDetail.AppendLine("</root>");
 
                         // Round-tripping through XDocument.Parse checks that the assembled text is
-                        // well-formed and reindents it; values are inserted unescaped, so a name
-                        // holding markup characters makes this throw and _ses_detail stays empty.
+                        // well-formed and reindents it; office and user names are escaped before
+                        // insertion, and if parsing throws _ses_detail stays empty.
                         xdoc_response = XDocument.Parse(stb_SessionDetail.ToString());
 
                         _ses_detail = xdoc_response.ToString();
@@ -488,11 +488,10 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
             try
             {
                 // Cuts the first <response ...>...response> span out of the raw reply. A reply
-                // that starts with <response (index 0), or has none, yields an empty string, which
-                // CheckResponse then rejects.
+                // that has no <response yields an empty string, which CheckResponse then rejects.
                 int s_index = value.IndexOf("<response");
 
-                if (s_index > 0)
+                if (s_index >= 0)
                 {
                     // If no closing tag follows, IndexOf returns -1 and e_index equals
                     // "response>".Length (9), which is not past s_index for any s_index of 9 or
