@@ -208,6 +208,8 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 		protected override void OnBackColorChanged(System.EventArgs e)
 		{
 			base.OnBackColorChanged (e);
+			if (_BackgroundBrush != null)
+				_BackgroundBrush.Color = this.BackColor;
 			CreateImage();
 			this.Invalidate();		
 		}
@@ -264,6 +266,7 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 
 				// dispara la el hilo encargado de deslizar el fuego
 				_Thread=new Thread( new ThreadStart(WorkerThread) );
+				_Thread.IsBackground = true;
 				_Thread.Start();
 			}
 			catch (Exception ex)
@@ -326,13 +329,16 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 						W = _FadeLength;
 					}
 					
+					Image oldImage = _imgForward;
 					_imgForward = new Bitmap(W,H, PixelFormat.Format24bppRgb);
+					if (oldImage != null)
+						oldImage.Dispose();
 
-					Graphics gr = Graphics.FromImage(_imgForward);
-
-					LinearGradientBrush gradientBrush = new LinearGradientBrush(new Rectangle(0, 0, _imgForward.Width, _imgForward.Height), _color, ForeColor, 0.9F, true);
-
-					gr.FillRectangle(gradientBrush, this.ClientRectangle);
+					using (Graphics gr = Graphics.FromImage(_imgForward))
+					using (LinearGradientBrush gradientBrush = new LinearGradientBrush(new Rectangle(0, 0, _imgForward.Width, _imgForward.Height), _color, ForeColor, 0.9F, true))
+					{
+						gr.FillRectangle(gradientBrush, this.ClientRectangle);
+					}
 				}
 				catch (Exception ex)
 				{
@@ -369,7 +375,7 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 		{
 			try
 			{
-				// Invalidate is called from this thread rather than the UI thread. The loop exits
+				// Invalidate is posted to the UI thread from this thread. The loop exits
 				// only when Dispose(true) sets _Disposing.
 				while(!_Disposing)
 				{
@@ -377,7 +383,8 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 					if (_Running)
 					{
 						IncreaseBarPosition();
-						this.Invalidate();
+						if (this.IsHandleCreated)
+							this.BeginInvoke(new MethodInvoker(this.Invalidate));
 					}
 				}
 			}
