@@ -255,7 +255,7 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
 
         /// <summary>
         /// Builds the log file path in the temp folder. This runs from the m_logwriter initializer,
-        /// so its catch calls LogException before the writer is assigned.
+        /// so its catch logs only once the writer has been assigned.
         /// </summary>
         public static string GetLogFilePath()
         {
@@ -275,7 +275,8 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
             }
             catch (Exception ex)
             {
-                Util.LogException(ex);
+                if (m_logwriter != null)
+                    Util.LogException(ex);
             }
 
             return logpath;
