@@ -109,9 +109,10 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
         {
             if (string.IsNullOrEmpty(ActivityID))
                 return;
-            // Unlike GetActivityNotes, the previous history table and flag are not reset here;
-            // they change only once a result arrives.
+            // As in GetActivityNotes, the previous history table and flag are reset first.
             str_Response = string.Empty;
+            _DtActivityHistory = null;
+            _HasActivityhistory = false;
           
             try
             {
@@ -200,11 +201,11 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 //IsAllDay events will be in locally saved as well as Standard Time same goes for IsMeeting event they are also in Standard Time 
                 if (OInfo.IsAppointmentItem && !this.IsAllDayEvent && !OInfo.IsAllDayEvent)//SI-6697 Added 2nd condition to ensure that all day events will stay as it is
                 {
-                    param = new object[] { OInfo.Guid, OInfo.Subject, OInfo.StartTime.ToUniversalTime().ToString(Constants.UTCDBDateFormat), OInfo.EndTime.ToUniversalTime().ToString(Constants.UTCDBDateFormat), _SIManager.SOUserIdStr };
+                    param = new object[] { OInfo.Guid, System.Security.SecurityElement.Escape(OInfo.Subject), OInfo.StartTime.ToUniversalTime().ToString(Constants.UTCDBDateFormat), OInfo.EndTime.ToUniversalTime().ToString(Constants.UTCDBDateFormat), _SIManager.SOUserIdStr };
                 }
                 else
                 {
-                    param = new object[] { OInfo.Guid, OInfo.Subject, string.Format(Constants.ShortDBDateformat + " 12:00:00", OInfo.StartTime), string.Format(Constants.ShortDBDateformat + " 12:00:00", OInfo.EndTime), _SIManager.SOUserIdStr };
+                    param = new object[] { OInfo.Guid, System.Security.SecurityElement.Escape(OInfo.Subject), string.Format(Constants.ShortDBDateformat + " 12:00:00", OInfo.StartTime), string.Format(Constants.ShortDBDateformat + " 12:00:00", OInfo.EndTime), _SIManager.SOUserIdStr };
                 }
 
                 string posval = SIManager.Instance.SendFile(string.Format(retrieveActivity.InnerXml, param));
