@@ -106,8 +106,14 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.Controls
                 _oRequestInfo.DeleteID = true;
                 _oRequestInfo.IsDatasetNeeded = false;
                 ProgressBar.Start(ResourceHelper.MSG_PROCESSING);
-                Util.GetDataFromResponse(_oRequestInfo);
-                ProgressBar.End();
+                try
+                {
+                    Util.GetDataFromResponse(_oRequestInfo);
+                }
+                finally
+                {
+                    ProgressBar.End();
+                }
                 // A null table and an empty table both end in the no-requirement message.
                 if (_oRequestInfo.dt != null && _oRequestInfo.dt.Rows.Count > 0)
                 {
