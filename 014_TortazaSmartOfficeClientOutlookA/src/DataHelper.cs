@@ -652,9 +652,9 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                                     if (string.Equals(oContactInfo.FirstName, foundFirstName, StringComparison.OrdinalIgnoreCase) || string.Equals(oContactInfo.FirstName, GreetingName, StringComparison.OrdinalIgnoreCase))
                                     {
                                         Contactid = ID.Value;
-                                        // The advisor test reads the first ClientType in the whole
-                                        // response, not the one in the matched contact.
-                                        if (xResDoc.Descendants("ClientType").First().Value == "7")
+                                        // The advisor test reads the ClientType of the matched
+                                        // contact.
+                                        if (ContactInfo.Descendants("ClientType").Any() && ContactInfo.Descendants("ClientType").First().Value == "7")
                                         {
                                             IsAdvisor = true;
                                             _SIManager.AdvisorList.Add(Contactid);
@@ -1993,7 +1993,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                         }
                         Util.GetDataFromResponse(_oRequestInfo);
                         //this is done because of the column mappings in key, there's no other way around. 
-                        if(_oRequestInfo.dt.Columns.Contains(ResourceHelper.COL_CALENDAR_CONTACTNAME))
+                        if(_oRequestInfo.dt != null && _oRequestInfo.dt.Columns.Contains(ResourceHelper.COL_CALENDAR_CONTACTNAME))
                         _oRequestInfo.dt.Columns[ResourceHelper.COL_CALENDAR_CONTACTNAME].ColumnName = ResourceHelper.LBL_BUSINESSNAME;
                         _DtGrpPolicies = _oRequestInfo.dt;
                     }
