@@ -303,10 +303,16 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                     ProgressBar.End();
                     Close();
                 }
+                else
+                {
+                    ProgressBar.End();
+                }
             }
             catch (Exception ex)
             {
+                ProgressBar.End();
                 SIManager.Instance.LogException(ex);
+                MessageBox.Show(ex.Message, ResourceHelper.TXT_FORMREGION_HEADING, MessageBoxButtons.OK);
             }
         }
 
