@@ -327,7 +327,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
 
                     // The array order fills placeholders {0} to {5} of the SendAlertMessage
                     // template. Here the contact id is empty and the mode is 1.
-                    Object[] objArray = { users, Subject, Converter.String2Base64(_Note), _siManager.SOOfficeId, string.Empty, 1 };
+                    Object[] objArray = { users, System.Security.SecurityElement.Escape(Subject), Converter.String2Base64(_Note), _siManager.SOOfficeId, string.Empty, 1 };
                     // Only prepared here, not sent. The caller reads AlertRequest after
                     // DialogResult OK.
                     _alertRequest = string.Format(SIManager.Instance.GetRequestxml(Constants.SendAlertMessage).InnerXml, objArray);
@@ -348,7 +348,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                         if (_contactId.IndexOf("Activity", StringComparison.OrdinalIgnoreCase) > -1)
                             activityModeType = 1;
 
-                        Object[] objArray = { users, Subject, Converter.String2Base64(_Note), _siManager.SOOfficeId, Util.GetId(_contactId), activityModeType };
+                        Object[] objArray = { users, System.Security.SecurityElement.Escape(Subject), Converter.String2Base64(_Note), _siManager.SOOfficeId, Util.GetId(_contactId), activityModeType };
                         SIManager.Instance.SendFile(string.Format(SIManager.Instance.GetRequestxml(Constants.SendAlertMessage).InnerXml, objArray));
                     }
                     else
