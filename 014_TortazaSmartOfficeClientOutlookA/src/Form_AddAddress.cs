@@ -90,10 +90,13 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 _oAddress.State = txt_State.Text.Trim();
                 _oAddress.Country = txt_Country.Text.Trim();
                 _oAddress.Zip = txt_Zip.Text.Trim();
-                // With no type selected, SelectedItem is null and this throws. The fields after it
-                // are then left unchanged.
-                _oAddress.AddressType = (cmb_AdressType.SelectedItem as ComboboxItem).Value.ToString();
-                _oAddress.AddressTypeText = (cmb_AdressType.SelectedItem as ComboboxItem).Text;
+                // With no type to select (an empty type lookup) the type is left empty and the
+                // preferred flag is still taken.
+                if (cmb_AdressType.SelectedItem is ComboboxItem)
+                {
+                    _oAddress.AddressType = (cmb_AdressType.SelectedItem as ComboboxItem).Value.ToString();
+                    _oAddress.AddressTypeText = (cmb_AdressType.SelectedItem as ComboboxItem).Text;
+                }
                 _oAddress.Preferred = Chk_Preffered.Checked;
             }
             catch (System.Exception exception)
