@@ -60,7 +60,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                         doc = XDocument.Parse(setMemberResponse);
                     }
 
-                    if (doc.Descendants("SetMember").Descendants("Contact").Any())
+                    if (doc != null && doc.Descendants("SetMember").Descendants("Contact").Any())
                     {
                         // A contact needs a FullName and at least one WebAddress. It also needs
                         // EMailPrivacy not set to "1" and some address of WebAddressType "1". The
@@ -365,6 +365,8 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             // If the header was ticked, this runs its handler. That unticks every row and empties
             // the selection, because ticks are not kept through a sort.
             ckBox.Checked = false;
+            _SelectedContacts.Clear();
+            btnSelect.Enabled = false;
         }
     }
 }
