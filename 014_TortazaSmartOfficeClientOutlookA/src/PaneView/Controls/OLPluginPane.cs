@@ -203,7 +203,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                    }));
                 }
                 // Clears the loading indicator set before the load, on both branches.
-                pictureBox1.Image = null;
+                OnUIThread(pictureBox1, () => pictureBox1.Image = null);
             }
             catch (Exception ex)
             {
@@ -429,7 +429,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                 if (_task.Status != TaskStatus.Running && _task.Status != TaskStatus.Canceled)
                 {
                     FindandSetLabel(label1.Name, _IsMailPostedtoSO ? "Posted to SmartOffice" : "Not Posted to SmartOffice", true);
-                    label1.BackColor = _IsMailPostedtoSO ? Color.LightGreen : SystemColors.Control;
+                    OnUIThread(label1, () => label1.BackColor = _IsMailPostedtoSO ? Color.LightGreen : SystemColors.Control);
                 }
             }
             catch (Exception ex)
@@ -493,6 +493,18 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
         }
 
         /// <summary>
+        /// Runs the change on the control's UI thread when called from another thread, as
+        /// FindandSetLabel does; directly when no thread owns a window of the control yet.
+        /// </summary>
+        private static void OnUIThread(Control control, Action change)
+        {
+            if (control.InvokeRequired)
+                control.Invoke(change);
+            else
+                change();
+        }
+
+        /// <summary>
         /// Funtion to find the labels and set the value
         /// </summary>
         /// <param name="LabelName"></param>
@@ -547,7 +559,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                 }
                 _siManager.LogMessage("Getting detail for mailitem with subj:>>" + oMailItem.Subject);
                 FindandSetLabel(label1.Name, ResourceHelper.MSG_LOADING, true);
-                label1.BackColor = SystemColors.Control;
+                OnUIThread(label1, () => label1.BackColor = SystemColors.Control);
                 // The value labels are emptied only while the personal panel is shown.
                 if (pnl_PersonalInfo.Visible)
                 {
@@ -557,9 +569,12 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                 // the previous contact.
                 if (pnl_Smartpad.Visible)
                 {
-                    pnl_Smartpad.Visible = false;
-                    picBox_SmartPad.Image = SmartClientResources.expand;
-                    pnl_Smartpad.Enabled = false;
+                    OnUIThread(pnl_Smartpad, () =>
+                    {
+                        pnl_Smartpad.Visible = false;
+                        picBox_SmartPad.Image = SmartClientResources.expand;
+                        pnl_Smartpad.Enabled = false;
+                    });
                 }
 
                 // Without a session no request is sent and the result is false. DisplayMailStatus
@@ -591,7 +606,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.PaneView.C
                 // so the open panel follows the newly selected mail.
                 if (pnl_PersonalInfo.Visible)
                 {
-                    pictureBox1.Image = SmartClientResources.Loading;
+                    OnUIThread(pictureBox1, () => pictureBox1.Image = SmartClientResources.Loading);
                     GetPersonalInfo(ct);
                     PopulatePersonalInfo();
                 }
