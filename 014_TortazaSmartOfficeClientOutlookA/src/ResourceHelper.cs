@@ -64,7 +64,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
         /// <summary>
         /// Returns the text for a resource id. The shared resource service is asked first, and the
         /// add-in's own resource file is used only when the service gives null or an empty string.
-        /// The result can be empty or null: empty when the service lookup fails with an exception,
+        /// The result can be empty or null: empty when both lookups fail with an exception,
         /// and null when neither source has the id. Errors are logged rather than thrown, so
         /// callers always get a value back and must handle empty or null themselves.
         /// </summary>
@@ -102,9 +102,19 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             catch (Exception ex)
             {
                 // If the service helper cannot be created or the service lookup throws, the
-                // resource file is not consulted for this call, and the caller receives an empty
-                // string.
+                // resource file is consulted for this call instead.
                 SIManager.Instance.LogException(ex);
+                try
+                {
+                    if (string.IsNullOrEmpty(strResource))
+                    {
+                        strResource = DefaultResourceManager.GetString(resourceid);
+                    }
+                }
+                catch (Exception fallbackEx)
+                {
+                    SIManager.Instance.LogException(fallbackEx);
+                }
             }
             // There is no caching of the result, so every call repeats both lookups.
             return strResource;
