@@ -110,6 +110,9 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 try
                 {
 
+                    oActivityInfo = null;
+                    Appntitem = null;
+                    taskitem = null;
                     _SIManager.LogMessage("Trying to get CurrentItem....");
 
                     // In an explorer context CurrentItem does not exist on the dynamic context, so
@@ -244,7 +247,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 // The request template takes three placeholders: activity id, an advice flag, and
                 // the note. For example, two selected ids give "1" and the note, while none give
                 // "0" and an empty note.
-                _SIManager.SendFile(string.Format(_requestNode.InnerXml, oActivityInfo.ActivityID, SelectedAdviceIds.Count > 0 ? "1" : "0", (SelectedAdviceIds.Count > 0 ? RecordTagNote : string.Empty)));
+                _SIManager.SendFile(string.Format(_requestNode.InnerXml, oActivityInfo.ActivityID, SelectedAdviceIds.Count > 0 ? "1" : "0", (SelectedAdviceIds.Count > 0 ? System.Security.SecurityElement.Escape(RecordTagNote) : string.Empty)));
                 
                 // Existing advices not in the selection are deleted before the remaining ones are
                 // processed against the activity table.
@@ -259,6 +262,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             catch (Exception ex)
             {
                 _SIManager.LogException(ex);
+                throw;
             }
         }
 
