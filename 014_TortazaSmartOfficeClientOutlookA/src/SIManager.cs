@@ -372,6 +372,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             }
             catch (Exception ex)
             {
+                bRetval = false;
                 this.LogException(ex);
             }
             return bRetval;
@@ -514,7 +515,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
         {
             get { return _AdvisorList; }
             // Appends to the list instead of replacing it.
-            set { _AdvisorList.Add(value.ToString()); }
+            set { _AdvisorList.AddRange(value); }
         }
 
         /// <summary>
