@@ -622,10 +622,10 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                             if (_siManager.IsResponseStatusOK)
                             {
                                 // The advice links that were loaded when the dialog opened are
-                                // deleted only when the edited note still has advice selected.
+                                // always deleted, whatever advice is now selected.
                                 // ProcessDolAdvice then runs with the current selection either
                                 // way.
-                                if (oSmartPad.SelectedAdviceIds.Count > 0)
+                                if (DolAdviceLinkIds.Count > 0)
                                 {
                                     foreach (string DolAdviceLinkId in DolAdviceLinkIds)
                                     {
