@@ -15,6 +15,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
         /// </summary>
         private void RunSync()
         {
+            bool blnProgressStarted = false;
             try
             {
                 String strMessageBoxstr = MessageBox.Show(ResourceHelper.MSG_SYNC, ResourceHelper.TXT_FORMREGION_HEADING, MessageBoxButtons.YesNo, MessageBoxIcon.Question).ToString();
@@ -23,6 +24,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 if (strMessageBoxstr == "Yes")
                 {
                     ProgressBar.Start(ResourceHelper.MSG_PROCESSING);
+                    blnProgressStarted = true;
 
                     DateTime dtCurrent = DateTime.Now;
 
@@ -127,13 +129,19 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                     QuickSyncProc.WaitForExit(20000);
 
                     ProgressBar.End();
+                    blnProgressStarted = false;
                 }
             }
             catch (Exception ex)
             {
-                // Any failure is only logged, and if it happens after ProgressBar.Start, End is
-                // not called.
+                // Any failure is logged, the progress bar is closed if it was started, and the
+                // user is told.
                 _siManager.LogException(ex);
+                if (blnProgressStarted)
+                {
+                    ProgressBar.End();
+                }
+                MessageBox.Show(ex.Message, ResourceHelper.TXT_FORMREGION_HEADING, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion
