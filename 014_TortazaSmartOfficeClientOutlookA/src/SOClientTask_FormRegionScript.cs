@@ -37,6 +37,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
             // twice while this one runs.
             lbl_Heading.LinkArea = new LinkArea(0,0);
             Outlook.UserProperty userProp = null;
+            bool deleteLinkedContact = false, deleteParticipants = false;
             try
             {
                 // An expired session stops the work before anything is saved or any markers are
@@ -100,10 +101,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                     {
                         _siManager.LogMessage(Constants.USERPROP_LINKEDCONTACT + " value is :: " + userProp.Value);
                         oActivityInfo.ActivityContactID = userProp.Value;
-                        _siManager.LogMessage("Deleting " + Constants.USERPROP_LINKEDCONTACT + " for appnt item");
-                        currentAppointment.UserProperties[Constants.USERPROP_LINKEDCONTACT].Delete();
-                        _siManager.LogMessage("Completed deleting " + Constants.USERPROP_LINKEDCONTACT + " for appnt item");
-                        currentAppointment.Save();
+                        deleteLinkedContact = true;
                     }
                     else if (Converter.ToDouble(SmartOfficeClientLib.Util.GetOutlookVersion()) == 14.0 && currentAppointment.Links.Count >= 1)
                     {
@@ -148,10 +146,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                         }
                         oActivityInfo.Participants = participants;
 
-                        _siManager.LogMessage("Deleting " + Constants.USERPROP_PARTICIPANTLIST + " for appnt item");
-                        currentAppointment.UserProperties[Constants.USERPROP_PARTICIPANTLIST].Delete();
-                        _siManager.LogMessage("Completed deleting " + Constants.USERPROP_PARTICIPANTLIST + " for appnt item");
-                        currentAppointment.Save();
+                        deleteParticipants = true;
                     }
 
                     #endregion
@@ -187,10 +182,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                     {
                         _siManager.LogMessage(Constants.USERPROP_LINKEDCONTACT + " value is :: " + userProp.Value);
                         oActivityInfo.ActivityContactID = userProp.Value;
-                        _siManager.LogMessage("Deleting " + Constants.USERPROP_LINKEDCONTACT + " for task item");
-                        taskitem.UserProperties[Constants.USERPROP_LINKEDCONTACT].Delete();
-                        _siManager.LogMessage("Completed deleting " + Constants.USERPROP_LINKEDCONTACT + " for task item");
-                        taskitem.Save();
+                        deleteLinkedContact = true;
                     }
                     else if (Converter.ToDouble(SmartOfficeClientLib.Util.GetOutlookVersion()) == 14.0 && taskitem.Links.Count >= 1)
                     {
@@ -228,18 +220,28 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                         }
                         oActivityInfo.Participants = participants;
 
-                        _siManager.LogMessage("Deleting " + Constants.USERPROP_PARTICIPANTLIST + " for task item");
-                        taskitem.UserProperties[Constants.USERPROP_PARTICIPANTLIST].Delete();
-                        _siManager.LogMessage("Completed deleting " + Constants.USERPROP_PARTICIPANTLIST + " for task item");
-                        taskitem.Save();
+                        deleteParticipants = true;
                     }
 
                     #endregion
                 }
 
-                // The activity is inserted only after the markers are removed and saved. If an
-                // exception is thrown during the insert, the markers are already gone.
+                // The markers are removed and saved only after the activity is inserted, so a
+                // failed insert leaves them on the item.
                 Util.InsertActivities(oActivityInfo);
+                if (_siManager.IsResponseStatusOK && this.OutlookItem is Outlook.AppointmentItem)
+                {
+                    Outlook.AppointmentItem insertedAppointment = (Outlook.AppointmentItem)OutlookItem;
+                    if (deleteLinkedContact) DeleteMarker(insertedAppointment.UserProperties, Constants.USERPROP_LINKEDCONTACT, "appnt item");
+                    if (deleteParticipants) DeleteMarker(insertedAppointment.UserProperties, Constants.USERPROP_PARTICIPANTLIST, "appnt item");
+                    if (deleteLinkedContact || deleteParticipants) insertedAppointment.Save();
+                }
+                else if (_siManager.IsResponseStatusOK && this.OutlookItem is Outlook.TaskItem)
+                {
+                    if (deleteLinkedContact) DeleteMarker(taskitem.UserProperties, Constants.USERPROP_LINKEDCONTACT, "task item");
+                    if (deleteParticipants) DeleteMarker(taskitem.UserProperties, Constants.USERPROP_PARTICIPANTLIST, "task item");
+                    if (deleteLinkedContact || deleteParticipants) taskitem.Save();
+                }
                 ProgressBar.End();
 
                 // Refreshes the panel after the insert.
@@ -252,6 +254,13 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 ProgressBar.End();
                 _siManager.LogException(ex);
             }
+        }
+
+        private void DeleteMarker(Outlook.UserProperties props, string name, string itemKind)
+        {
+            _siManager.LogMessage("Deleting " + name + " for " + itemKind);
+            props[name].Delete();
+            _siManager.LogMessage("Completed deleting " + name + " for " + itemKind);
         }
     }
 }
