@@ -98,7 +98,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
 
                 foreach (PropertyInfo prop in props)
                 {
-                    dt.Columns.Add(prop.Name, prop.PropertyType);
+                    dt.Columns.Add(prop.Name, Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType);
                 }
             }
             foreach (T item in list)
