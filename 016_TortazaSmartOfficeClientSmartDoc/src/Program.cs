@@ -122,8 +122,8 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
                 // array that ProcessArguments expects.
                 ArrayList args = new ArrayList(e.CommandLine);
                 string[] arr = (string[])args.ToArray(typeof(string));
-                // The static fields are not cleared first, so values a request does not set carry
-                // over from earlier ones.
+                // An image request clears the ezmail id and an ezmail request the image fields; a
+                // request that ProcessArguments refuses leaves the values of the earlier one.
                 ProcessArguments(arr);
 
                 // Service mode is only switched on here, never back off, so a plain later request
@@ -213,6 +213,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
                             _LinkTable = linkTable;
                             _LinkType = linkType;
                             _Readonly = SmartUtil.ToBool(readOnly);
+                            _EzmailId = null;
 
                          }
                         else
@@ -233,6 +234,12 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
 
                                  // For example, officeid "12" and ezmailid "9" give "EZMail.12.9".
                                  _EzmailId = String.Format("EZMail.{0}.{1}", officeId, ezmailId);
+                                 _ImageId = null;
+                                 _EzmailAttachId = null;
+                                 _LinkId = null;
+                                 _LinkTable = null;
+                                 _LinkType = null;
+                                 _Readonly = false;
 
                             }
                         }
