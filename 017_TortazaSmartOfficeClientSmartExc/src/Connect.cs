@@ -349,6 +349,10 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 
                     StartProcess(oReports);
                 }
+                else
+                {
+                    ProgressBar.End();
+                }
             }
             catch (Exception ex)
             {
@@ -642,10 +646,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                     {
                         if (newDNCVal.Equals("0") || newDNCVal.Equals("1"))
                         {
-                            // Dictionary.Add throws on a repeated phone id. The catch then ends
-                            // the scan, and only the rows collected before the duplicate are
-                            // returned.
-                            data.Add(phoneId, newDNCVal);
+                            // A repeated phone id keeps the value from its last row, and the
+                            // scan goes on.
+                            data[phoneId] = newDNCVal;
                         }
                     }
                 }
@@ -1371,15 +1374,22 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
             {
                 // The server-launched run is started on a Task so that OnStartupComplete returns
                 // while it waits for Excel to finish loading.
+                SynchronizationContext uiContext = SynchronizationContext.Current as WindowsFormsSynchronizationContext ?? new WindowsFormsSynchronizationContext();
                 Action<object> SearchAndRun = (inputdata) =>
                 {
+                    SynchronizationContext previousContext = SynchronizationContext.Current;
                     try
                     {
+                        SynchronizationContext.SetSynchronizationContext(uiContext);
                         RunReportFromSO((string)inputdata);
                     }
                     catch (Exception ex)
                     {
                         SmartUtil.LogException(ex);
+                    }
+                    finally
+                    {
+                        SynchronizationContext.SetSynchronizationContext(previousContext);
                     }
                 };
                 // The request value is cleared and deleted before it is used, so a later Excel
@@ -1838,8 +1848,8 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                     strTitle = strTitle.Substring(0, 28) + seqNo;
                 }
                 //Excluding invalid characters for worksheet name
-                char[] InvalidChars = Path.GetInvalidFileNameChars();
-                // Uses the file-name invalid set, which includes \ / ? * : but not [ or ].
+                char[] InvalidChars = Path.GetInvalidFileNameChars().Concat(new char[] { '[', ']' }).ToArray();
+                // Uses the file-name invalid set, which includes \ / ? * :, plus [ and ].
                 int index = strTitle.IndexOfAny(InvalidChars);
                 while (index > -1)
                 {
