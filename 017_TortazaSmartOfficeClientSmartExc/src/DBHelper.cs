@@ -873,9 +873,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                         }
                         else
                         {
-                            // Assigning an empty string to an Int32 column such as RTOPTION is
-                            // converted by the DataColumn, and that conversion can throw.
-                            val = string.Empty;
+                            // Int32 columns such as RTOPTION get 0, as InsertRecord does for an
+                            // empty value; text columns stay empty.
+                            val = (dr.Table.Columns[column.DBcol].DataType == typeof(string)) ? string.Empty : "0";
                         }
 
                         columns += column.DBcol;
