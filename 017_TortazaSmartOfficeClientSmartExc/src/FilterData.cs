@@ -245,7 +245,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 
                 string strVal = string.Empty;
                 // The amount is stored as a positive number, and the direction is held only in
-                // SQLOP. GenerateFilterValue then adds it to the offset unsigned.
+                // SQLOP. GenerateFilterValue then adds it to the offset with the sign from SQLOP.
                 if (_specificValue < 0)
                 {
                     _sqlop = "lt";
@@ -435,15 +435,15 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                             switch (_offsetUnit)
                             {
                                 case "d":
-                                    _offSetDay += _specificValue; 
+                                    _offSetDay += (eSQLOP.LT.CompareTo(_eSqlop) == 0 && _specificValue > 0) ? -_specificValue : _specificValue; 
                                     break;
                                 
                                 case "m":
-                                    _offSetMonth += _specificValue; 
+                                    _offSetMonth += (eSQLOP.LT.CompareTo(_eSqlop) == 0 && _specificValue > 0) ? -_specificValue : _specificValue; 
                                     break;
                                 
                                 case "y":
-                                    _offSetYear += _specificValue; 
+                                    _offSetYear += (eSQLOP.LT.CompareTo(_eSqlop) == 0 && _specificValue > 0) ? -_specificValue : _specificValue; 
                                     break;
                             }
 
@@ -791,9 +791,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 
                 if (_value.StartsWith("bs"))
                 {
-                    // Each "key:value" pair is added only if the key is new, so keys already in
-                    // the map keep their first value and a later call with a changed value does
-                    // not overwrite them. The inner loop advances i twice per pair; a segment
+                    // Each "key:value" pair is added when the key is new, and replaces the earlier
+                    // value when the key is already in the map, so a later call with a changed
+                    // value overwrites it. The inner loop advances i twice per pair; a segment
                     // without ':' makes split[++i] throw, which the catch below logs, leaving the
                     // rest of the fields unparsed.
                     string[] strSplitArr = _value.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
@@ -804,6 +804,8 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                         {
                             if (!_advFilterValueMap.ContainsKey(split[i]))
                                 _advFilterValueMap.Add(split[i], split[++i]);
+                            else
+                                _advFilterValueMap[split[i]] = split[++i];
                         }
                     }
                 }
