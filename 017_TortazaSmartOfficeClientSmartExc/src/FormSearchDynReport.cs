@@ -178,7 +178,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
          {
             // A refresh sends no filter so the service returns every live report and the whole
             // cache is rebuilt.
-            if (_bRefreshCache == true)//dont create filter in case of refresh as we need to get all the live reports
+            if ((_bRefreshCache == true) || (_recordCount == 0))//dont create filter in case of refresh as we need to get all the live reports
                return szConditionExpr;
             
             bool bFilterEnd = false;
@@ -313,8 +313,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
             SmartObjectArray soSearchedResult = null;
 
             // An empty cache (_recordCount of 0) makes even a plain search fetch from the service
-            // first. In that case GetConditionExpr still applies the current filter, because
-            // _bRefreshCache is false.
+            // first. In that case GetConditionExpr sends no filter, so the whole cache is filled.
             if ((_bRefreshCache) || (_recordCount == 0))//refresh cache button clicked
             {
                ProgressBar.Start(SmartReportResource.MSG_UPDATE_CACHE);
@@ -718,9 +717,12 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
             toolStripButton_TagAll.Enabled = nItemCount > 0 ? true : false;
             toolStripButton_TagAll.Text = bCheck ? ResourceHelper.BTN_TEXT_UNTAGALL : ResourceHelper.BTN_TEXT_TAGALL;
             toolStripButton_TagAll.ToolTipText = bCheck ? ResourceHelper.BTN_TOOLTIP_UNTAGALL : ResourceHelper.BTN_TOOLTIP_TAGALL;
-            // A new Image is created from a GDI bitmap handle on each call.
-            Image img = System.Drawing.Image.FromHbitmap(bCheck ? SmartReportResource.untagall.GetHbitmap() : SmartReportResource.tagall.GetHbitmap());
+            // A new Image is created on each call and the previous one is disposed.
+            Image img = new Bitmap(bCheck ? SmartReportResource.untagall : SmartReportResource.tagall);
+            Image oldImg = toolStripButton_TagAll.Image;
             toolStripButton_TagAll.Image = img;
+            if (oldImg != null)
+               oldImg.Dispose();
          }
          catch (Exception ex)
          {
