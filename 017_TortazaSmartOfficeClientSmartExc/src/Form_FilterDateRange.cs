@@ -74,9 +74,13 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 				{
 					this._filterData.DateFrom = dFrom;
 					this._filterData.DateTo = dTo;
-					// Only the span uses To moved into From's year. For example, 10 Mar 2020 to 25
-					// Mar 2022 gives SpanDay 15.
+					// Only the span uses To moved into From's year, or the next year when it would
+					// fall before From. For example, 10 Mar 2020 to 25 Mar 2022 gives SpanDay 15.
 					dTo = dTo.AddYears(dFrom.Year - dTo.Year);
+					if (dTo < dFrom)
+					{
+						dTo = dTo.AddYears(1);
+					}
 					TimeSpan span = dTo.Subtract(dFrom);
 					this._filterData.SpanDay = span.Days;
 				}
