@@ -1007,9 +1007,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                 }
                 // Each case formats its dates as "M/d/yyyy". Here they are parsed back and
                 // rendered in the user's short date pattern. Empty strings are skipped because
-                // GetDateInLocalzone would turn them into today.
-                if (!string.IsNullOrEmpty(endDate)) endDate = GetDateInLocalzone(endDate).ToString(_shortDateformat);
-                if (!string.IsNullOrEmpty(startDate)) startDate = GetDateInLocalzone(startDate).ToString(_shortDateformat);
+                // they hold no date.
+                if (!string.IsNullOrEmpty(endDate)) endDate = DateTime.ParseExact(endDate, "M/d/yyyy", CultureInfo.CurrentCulture).ToString(_shortDateformat);
+                if (!string.IsNullOrEmpty(startDate)) startDate = DateTime.ParseExact(startDate, "M/d/yyyy", CultureInfo.CurrentCulture).ToString(_shortDateformat);
                 // is_To_Today is tested first; no case sets both flags.
                 if (is_To_Today)
                     result.Display = value + string.Format(fromDateTextAfter, endDate);
@@ -1556,6 +1556,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                 // The checkbox shows only for the ten keys that the Ignore Year toggle pairs. Keys
                 // 83–87 set it checked and 0, 23, 24, 27, 28 set it unchecked, so its state tells
                 // which half of a pair is selected. Any other key clears and hides it.
+                checkBox_IgnoreYear.CheckStateChanged -= new EventHandler(checkBox_IgnoreYear_CheckStateChanged);
                 switch (Convert.ToInt32(comboBoxEx_Value.SelectedValue))
                 {
                     case 0:
@@ -1603,6 +1604,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                         checkBox_IgnoreYear.Visible = false;
                         break;
                 }
+                checkBox_IgnoreYear.CheckStateChanged += new EventHandler(checkBox_IgnoreYear_CheckStateChanged);
             }
             catch (Exception exc)
             {
@@ -1688,13 +1690,15 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
         #region date helpers
 
         /// <summary>
-        /// Reads "M/d/yyyy" text, with dashes also accepted, as a local DateTime. Null or empty
-        /// input gives the current moment.
+        /// Reads text in the user's short date pattern, else "M/d/yyyy" text with dashes also
+        /// accepted, as a local DateTime. Null or empty input gives the current moment.
         /// </summary>
         private DateTime GetDateInLocalzone(string datestr)
         {
             if (string.IsNullOrEmpty(datestr)) return DateTime.Now;
             DateTime dt = DateTime.Now;
+            if (DateTime.TryParseExact(datestr, _shortDateformat, CultureInfo.CurrentCulture, DateTimeStyles.None, out dt)) return dt;
+            dt = DateTime.Now;
             try
             {
                 // Dashes become slashes so dash-separated text fits the same pattern.
