@@ -766,9 +766,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                     if (oNode.Attributes["uiValue"] != null)
                         oNode.Attributes["uiValue"].Value = oData.UIValue;
 
-                    // Only template 1 lets the user change the operator, so only then are sqlop
-                    // and sqldesc written back.
-                    if (oData.TemplateID.CompareTo("1") == 0)
+                    // Only templates 1 and 2 let the user change the operator, so only then are
+                    // sqlop and sqldesc written back.
+                    if (oData.TemplateID.CompareTo("1") == 0 || oData.TemplateID.CompareTo("2") == 0)
                     {
                         if (oNode.Attributes["sqlop"] != null)
                             oNode.Attributes["sqlop"].Value = oData.SQLOP;
