@@ -60,7 +60,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                     this._filterData.OffSetYear = 0;
                     this._filterData.IgnoreYear = false;
                 }
-                else if (this.comboBox_Year.SelectedIndex < 4)
+                else if (this.comboBox_Year.SelectedIndex >= 0 && this.comboBox_Year.SelectedIndex < 4)
                 {
                     int nDate = this.GetOffSetIndex(this.comboBox_Year.SelectedIndex);
                     if (nDate == 3)
@@ -85,7 +85,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                     this._filterData.IgnoreMonth = false;
                     this._filterData.OffSetMonth = 0;
                 }
-                else if (this.comboBox_Month.SelectedIndex < 4)
+                else if (this.comboBox_Month.SelectedIndex >= 0 && this.comboBox_Month.SelectedIndex < 4)
                 {
                     int nDate = this.GetOffSetIndex(this.comboBox_Month.SelectedIndex);
                     if (nDate == 3)
@@ -110,7 +110,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                     this._filterData.IgnoreDay = false;
                     this._filterData.OffSetDay = 0;
                 }
-                else if (this.comboBox_Day.SelectedIndex < 4)
+                else if (this.comboBox_Day.SelectedIndex >= 0 && this.comboBox_Day.SelectedIndex < 4)
                 {
                     int nDate = this.GetOffSetIndex(this.comboBox_Day.SelectedIndex);
                     if (nDate == 3)
@@ -218,7 +218,8 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                         this.comboBox_Year.Items.Add("This Year");
                         foreach (string str in arrStr)
                             this.comboBox_Year.Items.Add(str);
-                        for (int i = 1900; i <= 2020; i++)
+                        int lastYear = Math.Max(Math.Max(2020, DateTime.Now.Year), this._filterData.Year);
+                        for (int i = 1900; i <= lastYear; i++)
                             this.comboBox_Year.Items.Add(i.ToString());
                         break;
                     case Form_FilterSpecificDate.eDate.MONTH:
@@ -236,7 +237,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                         this.comboBox_Day.Items.Add("This Day");
                         foreach (string str in arrStr)
                             this.comboBox_Day.Items.Add(str);
-                        int daysInMonth = System.DateTime.DaysInMonth(System.DateTime.Now.Year, System.DateTime.Now.Month);
+                        int daysInMonth = 31;
                         for (int i = 1; i <= daysInMonth; i++)
                         {
                             string day = string.Empty;
