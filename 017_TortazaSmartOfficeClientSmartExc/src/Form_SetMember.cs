@@ -326,9 +326,16 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
         private void grv_Sets_Sorted(object sender, EventArgs e)
         {
             // Clearing the header checkbox runs its handler, which clears every tick and empties
-            // the selection, so OK is disabled. If the checkbox is already clear, no event fires
-            // and the handler does not run.
-            ckBox.Checked = false; 
+            // the selection, so OK is disabled. If the checkbox is already clear, no event fires,
+            // and the handler is called directly instead.
+            if (ckBox.Checked)
+            {
+                ckBox.Checked = false;
+            }
+            else
+            {
+                ckBox_CheckedChanged(ckBox, EventArgs.Empty);
+            }
         }
 
         private void Form_SetMember_Shown(object sender, EventArgs e)
