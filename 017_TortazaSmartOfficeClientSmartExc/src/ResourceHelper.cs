@@ -44,8 +44,8 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 
         /// <summary>
         /// Returns the text for a key. The order is service first, built-in resource second, and an
-        /// exception at any step is logged and swallowed. On failure the result is whatever was
-        /// assigned before the throw, often an empty string. If the service returns nothing and the
+        /// exception at any step is logged and swallowed. On a service failure the built-in resource
+        /// text is tried; if that also fails, the result is an empty string. If the service returns nothing and the
         /// key is absent from the resources, null can come back, so callers should not assume a
         /// non-null value.
         /// </summary>
@@ -83,8 +83,16 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
             catch (System.Exception exp)
             {
                 // Logging replaces rethrowing, so a failing lookup never interrupts the interface.
-                // It only leaves a blank or null text behind.
+                // The built-in resource text is used instead where it can be found.
                 Util.SmartUtil.LogException(exp);
+                try
+                {
+                    _ResourceString = DefaultResourceManager.GetString(resourceid);
+                }
+                catch (System.Exception resExp)
+                {
+                    Util.SmartUtil.LogException(resExp);
+                }
 
             }
 
