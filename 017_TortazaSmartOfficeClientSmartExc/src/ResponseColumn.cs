@@ -78,6 +78,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 
                     oAttr = nodecolumn.Attributes[RES_COLUMN_ATTR_XPATH];
                     m_xpath = (oAttr != null) ? oAttr.Value : string.Empty;
+
+                    oAttr = nodecolumn.Attributes[RES_COLUMN_ATTR_XATTR];
+                    m_xattr = (oAttr != null) ? oAttr.Value : string.Empty;
                     // Primary key
                     oAttr = nodecolumn.Attributes[RES_COLUMN_ATTR_PKEY];
                     // A missing pkey defaults to "0", while every other missing value becomes an
