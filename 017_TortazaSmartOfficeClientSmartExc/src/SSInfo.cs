@@ -244,8 +244,8 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
             try
             {
                 ReadeFormAttr(oXmlReader);
-                // Moves past the SS element itself before scanning its children.
-                oXmlReader.Read();
+                // Keeps the reader on the SS element so the loop's first Read lands on its first child.
+                oXmlReader.MoveToElement();
                 int nColCount = -1;
                 int nOrder = -1;
                 
