@@ -598,6 +598,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 
                         GetAllAttributes(ref newNode, oChildObj);
                         GetAllObjects(ref newNode, oChildObj);
+                        GetAllObjectArrays(ref newNode, oChildObj);
                         oNode.AppendChild(newNode);
                     }
                 }
@@ -648,6 +649,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
 
                                 GetAllAttributes(ref childNode, oChildObj);
                                 GetAllObjects(ref childNode, oChildObj);
+                                GetAllObjectArrays(ref childNode, oChildObj);
 
                                 newNode.AppendChild(childNode);
                             }
@@ -743,8 +745,8 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                     newObect.Name = GetAttribute(node, "name");
                     newObect.Id = GetAttribute(node, "id");
                     GetAllAttributes(ref newObect, node);
-                    // Arrays inside objects that are themselves inside an array are not read here.
                     GetAllObjects(ref newObect, node);
+                    GetAllObjectArrays(ref newObect, node);
                     oSmartObjectArray.Add(newObect);
                 }
             }
@@ -771,6 +773,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                     newObect.Id = GetAttribute(node, "id");
                     GetAllAttributes(ref newObect, node);
                     GetAllObjects(ref newObect, node);
+                    GetAllObjectArrays(ref newObect, node);
 
                     oSmartObject.AppendSmartObject(newObect);
                 }
