@@ -116,7 +116,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
         {
             if (false==IsNullOrEmpty(oSmartObjectArray))
             {
-                for (int i = 0; i < oSmartObjectArray.Count; i++)
+                for (int i = 0, nCount = oSmartObjectArray.Count; i < nCount; i++)
                 {
                     m_SmartObjectArray.Add(oSmartObjectArray.GetAt(i));
                 }
