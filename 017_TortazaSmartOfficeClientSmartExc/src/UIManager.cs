@@ -462,6 +462,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                 olvItem = oListView.Items[Index];
 
                 int nMaxIndex = oSSInfo.LastColumnIndex;
+                int nPos = 0;
                 for (int nIndex = 0; nIndex <= nMaxIndex; nIndex++)
                 {
                     Column oColumn = oSSInfo[nIndex];
@@ -469,10 +470,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                     {
                         string ColumnColName = oColumn.SIcol;
                         string Value = oSmartObject.GetAttrValue(ColumnColName);
-                        // The subitem is addressed by column id, which matches the subitem
-                        // position only when no earlier column is hidden. Otherwise the call
-                        // throws or writes into the wrong cell.
-                        olvItem.SubItems[nIndex].Text = Value;
+                        // The subitem is addressed by its position among the visible columns.
+                        olvItem.SubItems[nPos].Text = Value;
+                        nPos++;
                     }
                 }
             }
@@ -717,7 +717,8 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
             {
                 int nMaxIndex = oSSInfo.LastColumnIndex;
                 // Starts at 1 because column 0 is the item's own text, which is left unchanged.
-                // Like UpdateList, it uses the column id as the subitem position.
+                // Like UpdateList, it uses the position among visible columns as the subitem position.
+                int nPos = 1;
                 for (int nIndex = 1; nIndex <= nMaxIndex; nIndex++)
                 {
                     Column oColumn = oSSInfo[nIndex];
@@ -727,10 +728,11 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                         string Value = oSmartObject.GetAttrValue(ColumnColName);
                         // Removes and reinserts at the same position so the other subitems keep
                         // their places.
-                        olvItem.SubItems.RemoveAt(nIndex);
+                        olvItem.SubItems.RemoveAt(nPos);
                         ListViewItem.ListViewSubItem item = new ListViewItem.ListViewSubItem();
                         item.Text = Value;
-                        olvItem.SubItems.Insert(nIndex, item);
+                        olvItem.SubItems.Insert(nPos, item);
+                        nPos++;
                     }
                 }
             }
