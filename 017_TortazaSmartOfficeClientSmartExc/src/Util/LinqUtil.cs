@@ -33,10 +33,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
                 var properties = list.FirstOrDefault().GetType().GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
                 foreach (System.Reflection.PropertyInfo info in properties)
                 {
-                    // A property of Nullable type is passed straight to Columns.Add, which
-                    // DataTable rejects. A list with such a property ends in the catch below and
-                    // gives back an empty table.
-                    table.Columns.Add(info.Name, info.PropertyType);
+                    // A property of Nullable type is added with its underlying type, since
+                    // DataTable rejects Nullable column types.
+                    table.Columns.Add(info.Name, Nullable.GetUnderlyingType(info.PropertyType) ?? info.PropertyType);
                 }
                 // Adding data rows in the table
                 foreach (T item in list)
@@ -46,7 +45,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
                     {
                         // Once one row fails, the exception is logged and the partly filled table
                         // is returned. Rows added before the failure stay in it.
-                        row[info.Name] = info.GetValue(item, null);
+                        row[info.Name] = info.GetValue(item, null) ?? DBNull.Value;
                     }
                     table.Rows.Add(row);
                 }
