@@ -172,7 +172,20 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
                 }
                 else 
                 {
+                    // The dialog thread may still be creating the form; wait for it so it can be closed.
+                    while (m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).InvokeRequired))
+                    {
+                        Thread.Sleep(20);
+                    }
+                    if (m_object != null && !((FormProgressBar)m_object).IsDisposed)
+                    {
+                        ((FormProgressBar)m_object).CloseForm();
+                        ((FormProgressBar)m_object).Dispose();
+                    }
+                    m_text = string.Empty;
                     m_object = null;
+                    _closeButton = false;
+                    m_parentForm = null;
                 }
 
                 if (m_PBThread != null)
