@@ -149,17 +149,32 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                     object ob = true;
 
                     Microsoft.Office.Interop.Excel.Application appExl = new Microsoft.Office.Interop.Excel.Application();
-
-                    // With alerts off, SaveAs can overwrite the file it was opened from without a
-                    // prompt.
-                    appExl.DisplayAlerts = false;
-                    // ob fills the last positional parameter of Workbooks.Open, CorruptLoad; the
-                    // thirteen Type.Missing values keep Excel's defaults for the parameters before
-                    // it.
-                    _Workbook wb = (_Workbook)appExl.Workbooks.Open(_strExcelFileName, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, ob);
-                    wb.EnableAutoRecover = true;
-                    wb.SaveAs(_strExcelFileName, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-                    wb.Close(Type.Missing, Type.Missing, Type.Missing);
+                    _Workbook wb = null;
+                    try
+                    {
+                        // With alerts off, SaveAs can overwrite the file it was opened from without a
+                        // prompt.
+                        appExl.DisplayAlerts = false;
+                        // ob fills the last positional parameter of Workbooks.Open, CorruptLoad; the
+                        // thirteen Type.Missing values keep Excel's defaults for the parameters before
+                        // it.
+                        wb = (_Workbook)appExl.Workbooks.Open(filename, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, ob);
+                        wb.EnableAutoRecover = true;
+                        wb.SaveAs(filename, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                        wb.Close(Type.Missing, Type.Missing, Type.Missing);
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(wb);
+                        wb = null;
+                    }
+                    finally
+                    {
+                        if (wb != null)
+                        {
+                            wb.Close(false, Type.Missing, Type.Missing);
+                            System.Runtime.InteropServices.Marshal.ReleaseComObject(wb);
+                        }
+                        appExl.Quit();
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(appExl);
+                    }
                 }
             }
             catch (Exception ex)
@@ -189,6 +204,9 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                 {
                     foreach (XmlNode section in sections)
                     {
+                        if (section.ParentNode != null && section.ParentNode.Name == "sheet")
+                            continue;
+
                         XmlNode rowsNode;
                         bool hasMoreSections;
 
