@@ -35,8 +35,8 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
         private int _specificValue;
 
         /// <summary>
-        /// Filled by SplitDateValues from the packed value. Entries are only added, never replaced,
-        /// so a later call with a changed value keeps the first keys seen.
+        /// Filled by SplitDateValues from the packed value. Each key read is overwritten, so a
+        /// later call with a changed value takes the new entries.
         /// </summary>
         private Dictionary<string, string> _advFilterValueMap = new Dictionary<string, string>();
         /// <summary>
@@ -1026,10 +1026,7 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                         // no colon reads past the array, which throws and stops the parse.
                         for (int indx = 0; indx < tempVal.Length; indx++)
                         {
-                            if (!_advFilterValueMap.ContainsKey(tempVal[indx]))
-                            {
-                                _advFilterValueMap.Add(tempVal[indx], tempVal[++indx]);
-                            }
+                            _advFilterValueMap[tempVal[indx]] = tempVal[++indx];
                         }
                     }
                 }
