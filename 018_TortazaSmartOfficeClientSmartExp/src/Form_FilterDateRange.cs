@@ -74,10 +74,12 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                     _filterData.DateFrom = dtFrom;
                     _filterData.DateTo = dtTo;
 
-                    // Moves the end date into the start date's year so the span counts days
-                    // without the years between them, e.g. 1 Mar 2020 to 15 Mar 2022 becomes 1 Mar
-                    // 2020 to 15 Mar 2020, so SpanDay is 14.
+                    // Moves the end date into the start date's year, or the next year when it would
+                    // fall before the start, so the span counts days without the years between them,
+                    // e.g. 1 Mar 2020 to 15 Mar 2022 becomes 1 Mar 2020 to 15 Mar 2020, so SpanDay is 14.
                     dtTo = dtTo.AddYears(dtFrom.Year - dtTo.Year);
+                    if (dtTo < dtFrom)
+                        dtTo = dtTo.AddYears(1);
                     TimeSpan ts = dtTo.Subtract(dtFrom);
 
                     _filterData.SpanDay = ts.Days;
