@@ -161,8 +161,8 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
 
 
         /// <summary>
-        /// Keeps only digits and dots, so signs, commas and symbols are dropped. For example,
-        /// "-$1,234.50" becomes 1234.50, so negative values sort as positive. "1.2.3" fails to
+        /// Keeps only digits, dots and a minus sign before the first digit, so commas and symbols are
+        /// dropped. For example, "-$1,234.50" becomes -1234.50. "1.2.3" fails to
         /// parse and gives 0, as does text with no digits.
         /// </summary>
         private decimal GetDecimalValue(string text)
@@ -177,6 +177,8 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                 foreach (char c in text)
                 {
                     if (specialChars.Contains(Convert.ToString(c)))
+                        sbValues.Append(c);
+                    else if (c == '-' && sbValues.Length == 0)
                         sbValues.Append(c);
                 }
 
