@@ -161,8 +161,8 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                         //parse response xml and create Smart object array with desired field like id and name.
                         SmartObjectArray Objlist = ParseResponse(SIResponseXml, RequestId);
 
-                        // A page that parses to an empty list leaves more unchanged, so the loop
-                        // stops only if an earlier page had set more to false.
+                        // A page that parses to an empty list ends paging.
+                        more = false;
                         if (SmartObjectArray.IsNullOrEmpty(Objlist) == false)
                         {
                             //we should merge all objects for multi paging
@@ -179,7 +179,7 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                                 searchid = Xml.GetNodeValue(searchnode, "@searchid");
                                 Xml.GetNodeValue(searchnode, "@total");
                                 // Paging continues while the response's search node says more is
-                                // true; a response with no search node keeps the previous value.
+                                // true; a response with no search node ends paging.
                                 more = Xml.GetNodeValue(searchnode, "@more").ToBool();
                             }
                         }
@@ -222,9 +222,8 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
 
 
                 FileInfo finfo = new FileInfo(RequestFilepPath);
-                // OpenWrite does not truncate, so a longer earlier request file would leave
-                // trailing bytes after this write.
-                FileStream fs = finfo.OpenWrite();
+                // Create truncates any earlier request file before this write.
+                FileStream fs = finfo.Create();
 
                 // The file gets the full request including session info, while only the log text
                 // has that info removed by RemoveSOJSessionInfo.
