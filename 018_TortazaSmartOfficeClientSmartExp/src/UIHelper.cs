@@ -363,6 +363,7 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                 string sAttribute = string.Empty;
                 string sValue = string.Empty;
                 int LastColumnIndex = oSSInfo.LastColumnIndex;
+                int iSub = 0;
                 for (int i = 0; i <= LastColumnIndex; ++i)
                 {
                     oColumn = oSSInfo[i];
@@ -370,7 +371,7 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                     {                        
                         sAttribute = oColumn.SIcol;
                         sValue = oSmartObject.GetAttrValue(sAttribute);
-                        olvItem.SubItems[i].Text = sValue;
+                        olvItem.SubItems[iSub++].Text = sValue;
                     }
                 }
             }
@@ -437,9 +438,9 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                     {
                         sAttribute = oColumn.SIcol;
                         sValue = oSmartObject.GetAttrValue(sAttribute);
-                        // Only column 0 creates the row. Each later visible column appends one
+                        // Only the first visible column creates the row. Each later visible column appends one
                         // subitem, so subitem order follows the order of the visible columns.
-                        if (i == 0)
+                        if (olvItem == null)
                         {
                             if (bInsertAtTop)
                             {
@@ -640,21 +641,27 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
             try
             {
                 int LastColumnIndex = oSSInfo.LastColumnIndex;
-                // Starts at 1 because the row text (subitem 0) is left as it is, so the first
-                // column's value is not refreshed on a duplicate add.
-                for (int j = 1; j <= LastColumnIndex; ++j)
+                // The first visible column is skipped because the row text (subitem 0) is left as
+                // it is, so the first column's value is not refreshed on a duplicate add.
+                int iSub = -1;
+                for (int j = 0; j <= LastColumnIndex; ++j)
                 {
                     Column oColumn = oSSInfo[j];
                     if ((oColumn != null) && (oColumn.Visible))
                     {
+                        iSub++;
+                        if (iSub == 0)
+                        {
+                            continue;
+                        }
                         string sAttribute = oColumn.SIcol;
                         string sValue = oSmartObject.GetAttrValue(sAttribute);
                         // Removing and then inserting at the same index swaps the value without
                         // shifting the other subitems.
-                        olvItem.SubItems.RemoveAt(j);
+                        olvItem.SubItems.RemoveAt(iSub);
                         ListViewItem.ListViewSubItem subItem = new ListViewItem.ListViewSubItem();
                         subItem.Text = sValue;
-                        olvItem.SubItems.Insert(j, subItem);
+                        olvItem.SubItems.Insert(iSub, subItem);
                     }
                 }
             }
