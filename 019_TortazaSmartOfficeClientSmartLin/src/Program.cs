@@ -84,8 +84,8 @@ namespace Tortaza.SmartOffice.Client.SmartLinkForQuikForms {
                     string exeName = quikPath.Substring(index + 1);
                     string[] files = Directory.GetFiles(quikPath.Substring(0, index), exeName);
                     if (files.Length > 0) {
-                        // The data file path is passed as the command-line argument, unquoted.
-                        System.Diagnostics.Process.Start(quikPath, dbPath);
+                        // The data file path is passed as the command-line argument, quoted.
+                        System.Diagnostics.Process.Start(quikPath, "\"" + dbPath + "\"");
                     }
                 }
             } catch (Exception ex) {
