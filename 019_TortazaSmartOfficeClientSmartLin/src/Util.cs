@@ -121,9 +121,8 @@ namespace Tortaza.SmartOffice.Client.SmartLinkForQuikForms {
             string retValue = string.Empty;
             RegistryKey rk = null;
             try {
-                // The key is opened writable even though it is only read, so reading also needs
-                // write access to HKEY_LOCAL_MACHINE.
-                rk = Registry.LocalMachine.OpenSubKey(regpath, true);
+                // The key is opened read-only, since it is only read.
+                rk = Registry.LocalMachine.OpenSubKey(regpath, false);
                 if (rk != null) {
                     // Returns null when the value is missing and throws if it is not a string; a
                     // key that cannot be opened returns the empty string.
