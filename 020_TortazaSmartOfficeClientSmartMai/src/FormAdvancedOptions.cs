@@ -28,9 +28,9 @@ namespace Tortaza.SmartOffice.Client.SmartMailLNPlugin
                 Util.SetPostingOption(Setting.key_CONFIRMATION_MSG, checkBox_ConfirmMsg.Checked ? "1" : "0");
                 Util.SetPostingOption(Setting.key_RefreshMap, checkBox_RefreshMap.Checked ? "1" : "0");
                 Util.SetPostingOption(Setting.key_AddEmailToSOContact, checkBox_AddEmailToSOContact.Checked ? "1" : "0");
-                // The disable flag is always written as the inverse of the add-e-mail box, so the
-                // two keys never disagree after a save.
-                Util.SetPostingOption(Setting.key_DisableAddEmailToSOContact, (checkBox_AddEmailToSOContact.Checked) ? "0" : "1");
+                // The disable flag is written from whether the add-e-mail box is enabled, not from
+                // its check state.
+                Util.SetPostingOption(Setting.key_DisableAddEmailToSOContact, (checkBox_AddEmailToSOContact.Enabled) ? "0" : "1");
             }
             catch (Exception ex)
             {
