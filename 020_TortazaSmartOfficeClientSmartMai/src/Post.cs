@@ -796,10 +796,9 @@ namespace Tortaza.SmartOffice.Client.SmartMailLNPlugin
                 xDocViewMain = XDocument.Parse(sInputXml);
 
                 string strMail = GetXElementValue(xDocViewMain, Constants.TAG_MAIL);
-                // The mail element holds Base64 text. It is decoded with the system default code
-                // page and wrapped in a single mail root so that several sibling elements parse as
-                // one document.
-                string sMail = "<mail>" + Encoding.Default.GetString(Convert.FromBase64String(strMail)) + "</mail>";
+                // The mail element holds Base64 text. It is decoded as UTF-8 and wrapped in a
+                // single mail root so that several sibling elements parse as one document.
+                string sMail = "<mail>" + Encoding.UTF8.GetString(Convert.FromBase64String(strMail)) + "</mail>";
                 xDocView1 = XDocument.Parse(sMail);
                 m_sComposeType = GetXElementValue(xDocView1, Constants.TAG_COMPOSETYPE);
                 eMailComposeType composeType = eMailComposeType.NEW;
