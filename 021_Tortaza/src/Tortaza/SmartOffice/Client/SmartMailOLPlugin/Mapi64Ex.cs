@@ -205,7 +205,7 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
                 {
                     // HrGetOneProp allocates the SPropValue with MAPI, so the string is copied out
                     // here before the finally block frees that buffer with MAPIFreeBuffer.
-                    strSMTPAddress = Marshal.PtrToStringAnsi(new IntPtr(((SPropValue)Marshal.PtrToStructure(hptrPropValue, typeof(SPropValue))).Value));
+                    strSMTPAddress = Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(hptrPropValue, sizeof(int) + sizeof(int)));
                 }
 
             }
@@ -269,7 +269,7 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
 
                 if (hptrPropValue != System.IntPtr.Zero)
                 {
-                    strSMTPAddress = Marshal.PtrToStringAnsi(new IntPtr(((SPropValue)Marshal.PtrToStructure(hptrPropValue, typeof(SPropValue))).Value));
+                    strSMTPAddress = Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(hptrPropValue, sizeof(int) + sizeof(int)));
                 }
 
             }
@@ -347,7 +347,7 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
                         if (Marshal.ReadInt32(hptrIDArray) == 1)
                         {
                             // Skip a sizeof(int) as you don't need to read '1'.
-                            uint PropTag = (uint)Marshal.ReadInt32(new IntPtr(hptrIDArray.ToInt32() + sizeof(int)));
+                            uint PropTag = (uint)Marshal.ReadInt32(hptrIDArray, sizeof(int));
 
                             // GetIDsFromNames returns the property ID with no type in the low
                             // word, so the low 16 bits are replaced with PT_STRING8 to match the
@@ -356,17 +356,18 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
                             PropTag = (PropTag & 0xFFFF0000) | PT_STRING8;
 
                             // Allocate block of memory for SPropValue structure.
-                            hptrPropValue = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SPropValue)));
+                            hptrPropValue = Marshal.AllocHGlobal(Math.Max(Marshal.SizeOf(typeof(SPropValue)), sizeof(int) + sizeof(int) + IntPtr.Size));
 
                             spv.ulPropTag = PropTag;
                             spv.dwAlignPad = 0;
 
                             hptrAStr = Marshal.StringToHGlobalAnsi(value);
-                            // The value slot is a uint, so it holds only the low 32 bits of the
-                            // ANSI string pointer.
+                            // The value slot is a uint, so the full ANSI string pointer is
+                            // written into the block after the structure is copied.
                             spv.Value = (uint)(hptrAStr.ToInt64());
 
                             Marshal.StructureToPtr(spv, hptrPropValue, false);
+                            Marshal.WriteIntPtr(hptrPropValue, sizeof(int) + sizeof(int), hptrAStr);
 
                             IntPtr lppPropArray = new IntPtr();
 
@@ -491,10 +492,10 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
                                             break;
                                         default:
                                             // The value pointer sits after ulPropTag and the
-                                            // alignment pad, 8 bytes in. Only 32 bits are read
+                                            // alignment pad, 8 bytes in. The full pointer is read
                                             // from it, and PtrToStringAuto reads it as a wide
                                             // string on Unicode platforms.
-                                            headerValue = Marshal.PtrToStringAuto(new IntPtr(Marshal.ReadInt32(new IntPtr(hptrArrayPV.ToInt32() + sizeof(int) + sizeof(int)))));
+                                            headerValue = Marshal.PtrToStringAuto(Marshal.ReadIntPtr(hptrArrayPV, sizeof(int) + sizeof(int)));
                                             break;
                                     }
                                 }
