@@ -140,6 +140,10 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
                 m_AddressMappings = new EmailAddressMapping();
                 Util.LogMessage("Initial address mappings...");
                 m_AddressMappings.LogMappingFile();
+                m_strTo = string.Empty;
+                m_strCc = string.Empty;
+                m_strBcc = string.Empty;
+                m_strFrom = string.Empty;
                 
                 Mapi32Ex MapiObjectX32 = null;
                 Mapi64Ex MapiObjectX64 = null;
