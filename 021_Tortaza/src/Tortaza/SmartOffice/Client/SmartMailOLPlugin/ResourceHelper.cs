@@ -67,12 +67,16 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
 
             // The null check and the construction are not synchronized, so concurrent first calls
             // may each construct a helper.
-            if (_instance == null)
-               _instance = new SorcHelper(Constants.SORC_APPID);
+            try
+            {
+               if (_instance == null)
+                  _instance = new SorcHelper(Constants.SORC_APPID);
 
-            // This hits the server helper on every call. Nothing is cached in this class, so
-            // repeated reads of a property repeat the lookup.
-            _Label = _instance.GetStrByResourceId(resourceid);
+               // This hits the server helper on every call. Nothing is cached in this class, so
+               // repeated reads of a property repeat the lookup.
+               _Label = _instance.GetStrByResourceId(resourceid);
+            }
+            catch (Exception) { }
 
             // If could not get string from sorc server then get it from local default.
             if (string.IsNullOrEmpty(_Label))
