@@ -26,8 +26,8 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
       }
 
       /// <summary>
-      /// _PostMailToPolicy and _PostMultipleMailItems are not reset here. If an earlier call on the
-      /// same instance set either one, it is still written as "1".
+      /// _PostMailToPolicy and _PostMultipleMailItems are reset here, so flags set by an earlier
+      /// call on the same instance are written as "0".
       /// </summary>
       public void PostMail(SmartObject oMailObject, bool ShowUI, int UIOption, int ContextSearchOption)
       {
@@ -37,6 +37,8 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
             this._ShowUI = ShowUI;
             this._UIOption = UIOption;
             this._ContextSearchOption = ContextSearchOption;
+            this._PostMailToPolicy = false;
+            this._PostMultipleMailItems = false;
 
             string paramFilePath = GetParamFile(false);
 
@@ -49,8 +51,8 @@ namespace Tortaza.SmartOffice.Client.SmartMailOLPlugin
       }
 
       /// <summary>
-      /// Sets _PostMultipleMailItems and never clears it, so a later PostMail on this instance also
-      /// writes "1" for that flag.
+      /// Sets _PostMultipleMailItems. A later PostMail on this instance clears it again before
+      /// writing that flag.
       /// </summary>
       public void PostMultipleMailItems(SmartObjectArray oMailObjects, bool ShowUI, int UIOption, int ContextSearchOption)
       {
