@@ -108,6 +108,15 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 				// while the window is being made), so that it is closed through its thread, not shown later.
 				for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !(m_object as FormProgressBar).InvokeRequired); i++)
 					Thread.Sleep(100);
+				if (m_PBThread != null)
+				{
+					// Keeps waiting past that limit while the thread lives, so that a form made later is
+					// still closed through its thread.
+					while (m_PBThread.IsAlive && (m_object == null || !(m_object as FormProgressBar).InvokeRequired))
+					{
+						Thread.Sleep(10);
+					}
+				}
 				if (m_object != null)
 				{
 					(m_object as FormProgressBar).CloseForm();
