@@ -268,7 +268,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 				_ISIEDEFAULT = Tortaza.SmartOffice.Client.SmartOfficeClientLib.SystemInfo.GetDefaultBrowserPath().ToLower().Contains("iexplore.exe");
 				_WINDOWSADMINRIGHT = Tortaza.SmartOffice.Client.SmartOfficeClientLib.SystemInfo.IsUserInAdministratorsGroup();
 				// Timestamp is in UTC, e.g. "2024-03-05 14:07:09", with a 24-hour clock.
-				_REPORTDATE = DateTime.Now.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss");
+				_REPORTDATE = DateTime.Now.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 			}
 			catch (Exception ex)
 			{
