@@ -203,6 +203,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
                 // The thread starts at construction but only moves the bar after Start sets
                 // _Running.
                 _Thread = new Thread(new ThreadStart(WorkerThread));
+                _Thread.IsBackground = true;
                 _Thread.Start();
             }
             catch (Exception ex)
