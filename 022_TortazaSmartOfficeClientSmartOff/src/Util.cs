@@ -54,9 +54,12 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 			}
 			catch (Exception ex)
 			{
-				// This runs while m_logwriter is still being set up, so logging here can itself
-				// fail.
-				LogException(ex);
+				// This can run while m_logwriter is still being set up, when there is nothing to
+				// log to yet.
+				if (m_logwriter != null)
+				{
+					LogException(ex);
+				}
 			}
 			return result;
 		}
