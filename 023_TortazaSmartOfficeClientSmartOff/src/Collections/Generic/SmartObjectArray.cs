@@ -41,7 +41,10 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic
 
                 foreach (SmartObject item in _SmartObjectList)
                 {
-                    item.Dispose();
+                    if (item != null)
+                    {
+                        item.Dispose();
+                    }
                 }
 
                 _SmartObjectList.Clear();
