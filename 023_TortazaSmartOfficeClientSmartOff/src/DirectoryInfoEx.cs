@@ -83,12 +83,12 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
 								ticks = file.LastAccessTime.Ticks;
 								break;
 						}
-						// Files that share a timestamp keep only the first one. The tail of the
-						// result array then stays null.
+						// Files that share a timestamp are grouped together under one key.
 						if (!fileTable.ContainsKey(ticks))
 						{
-							fileTable.Add(ticks, file);
+							fileTable.Add(ticks, new ArrayList());
 						}
+						((ArrayList)fileTable[ticks]).Add(file);
 
 					}
 					ArrayList keys = new ArrayList(fileCount);
@@ -103,7 +103,10 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
 					int count = 0;
 					foreach (long key in keys)
 					{
-						sortedFiles[count++] = (FileInfo)fileTable[key];
+						foreach (FileInfo sameTimeFile in (ArrayList)fileTable[key])
+						{
+							sortedFiles[count++] = sameTimeFile;
+						}
 					}
 				}
 			}
