@@ -86,7 +86,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
 								if (!string.IsNullOrEmpty(urlPath))
 								{
 									Uri fileUrl = new Uri(urlPath);
-									urlPath = fileUrl.LocalPath;
+									local = fileUrl.LocalPath;
 								}
 								else
 								{
@@ -115,7 +115,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
 								if (!string.IsNullOrEmpty(urlPath))
 								{
 									Uri fileUrl = new Uri(urlPath);
-									urlPath = fileUrl.LocalPath;
+									local = fileUrl.LocalPath;
 								}
 								else
 								{
