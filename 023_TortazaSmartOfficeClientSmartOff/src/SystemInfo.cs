@@ -409,14 +409,14 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
                 // The per-user UserChoice ProgId takes precedence; the machine-wide http handler
                 // below is used only when it gives no existing file.
                 object objDefaultBrowserChoice = Registry.GetRegValue(Microsoft.Win32.Registry.CurrentUser, "SOFTWARE\\Microsoft\\Windows\\Shell\\Associations\\UrlAssociations\\http\\UserChoice", "ProgId");
-                if (objDefaultBrowserChoice != null)
+                if (objDefaultBrowserChoice != null && Registry.GetRegValue(Microsoft.Win32.Registry.ClassesRoot, (string)objDefaultBrowserChoice + "\\shell\\open\\command", string.Empty) != null)
                 {
                     string strDefaultBrowserChoice = (string)objDefaultBrowserChoice;
                     // The empty value name reads the key's default value, which holds the command
                     // line.
                     object objBrowserExecPath = Registry.GetRegValue(Microsoft.Win32.Registry.ClassesRoot, strDefaultBrowserChoice + "\\shell\\open\\command", string.Empty);
-                    // If the ProgId has no open command, the cast gives null and Replace throws,
-                    // so the exception is logged and the fallback below is skipped.
+                    // A ProgId with no open command is skipped by the check above, so the
+                    // fallback below is used instead.
                     string strExecPath = ((string)objBrowserExecPath).Replace("\"", "");
                     // Quotes are removed and everything after the last ".exe" is cut off. For
                     // example, C:\B\b.exe -- "%1" becomes C:\B\b.exe -- %1 and then C:\B\b.exe.
