@@ -48,12 +48,11 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
                 string xpath = nodeXPath;
                 string attrName = string.Empty;
 
-                // Everything after the first "@" is taken as an attribute name, e.g. "a/b/@id"
-                // selects element "a/b" and reads attribute "id". A predicate such as
-                // "x[@key='k']" also contains "@", so such paths are split at the predicate and do
-                // not select as written.
-                int pos = nodeXPath.IndexOf("@");
-                if (pos >=0)
+                // A final "@name" step is taken as an attribute name, e.g. "a/b/@id"
+                // selects element "a/b" and reads attribute "id". An "@" inside a predicate such
+                // as "x[@key='k']" stays part of the element path.
+                int pos = nodeXPath.LastIndexOf("@");
+                if (pos >= 0 && (pos == 0 || nodeXPath[pos - 1] == '/') && nodeXPath.IndexOfAny(new char[] { ']', '/' }, pos) < 0)
                 {
                     // Trailing slashes are trimmed so "a/b/@id" becomes "a/b". A bare "@id" leaves
                     // an empty path, and the next line then reads the attribute from the element
