@@ -95,6 +95,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                     }
                     int nindex = comboBox_time.FindStringExact(m_InitialStartTime);
                     comboBox_time.SelectedIndex = nindex;  
+                    m_InitialStartTime = string.Empty;
                     // Skips an unset value, which lies below the picker's MinDate and would be
                     // rejected.
                     if (m_CurrDateTime > DateTime.MinValue)                    
@@ -156,6 +157,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                     // 00:15 on the next date.
                     m_CurrDateTime = m_StartDateTime.AddMinutes(m_Duration);
                     datePicker.Value = m_CurrDateTime;                    
+                    m_SelectedDate = datePicker.Value;
                 }
             }
             catch (Exception e)
