@@ -763,6 +763,10 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 	                    m_lblText.Size = size;
 	                chk_hidedialog.Size = size;
 	                m_Button1.Location = new Point(m_Button1.Location.X, m_Button1.Location.Y + 25);
+	                if (m_Button2 != null)
+	                    m_Button2.Location = new Point(m_Button2.Location.X, m_Button2.Location.Y + 25);
+	                if (m_Button3 != null)
+	                    m_Button3.Location = new Point(m_Button3.Location.X, m_Button3.Location.Y + 25);
 	                this.Size = new Size(this.Size.Width, this.Size.Height + 25);
 	                this.Controls.Add(chk_hidedialog);
 					FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
