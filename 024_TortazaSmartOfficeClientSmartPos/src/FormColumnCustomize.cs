@@ -132,8 +132,9 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
         private void FormColumnCustomize_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Runs on every close, whether by Save, Cancel or the window frame.
-            UIManager.SaveVisibleColumnIds(ref lvColumns, ref m_SSInfo);
+            // Runs only when the dialog closes through Save.
+            if (DialogResult == DialogResult.OK)
+                UIManager.SaveVisibleColumnIds(ref lvColumns, ref m_SSInfo);
         }
 
         #endregion
