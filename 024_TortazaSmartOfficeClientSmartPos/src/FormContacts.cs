@@ -2983,7 +2983,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 					string strPath = oAttachmentObject.GetAttrValue(MailProp.AttachementPath);
 					// If the path has no ".", LastIndexOf returns -1 and the whole path is used as
 					// the extension.
-					string strExt  = strPath.Substring(strPath.LastIndexOf(".") + 1);
+					string strExt  = strPath.Substring(strPath.LastIndexOf(".") + 1).ToLower();
 					ListViewItem lvItem = UIManager.AddToList(oAttachmentObject, oListView, oSSInfo, false);
 					
 					string strStatus = oAttachmentObject.GetAttrValue(MailProp.AttachementStatus);
@@ -3207,7 +3207,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 					// row was selected before.
 					if(selectedItem!=null && oListView.SelectedItems.Count == 0)
 						selectedItem.Selected = oContactRecord.IsSelected;
-					if(withcolor)
+					if(withcolor && selectedItem!=null)
 						selectedItem.BackColor = SmartPostColor.RecordHighlight;
 				}
 			}
