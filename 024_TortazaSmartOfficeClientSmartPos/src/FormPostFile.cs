@@ -3349,6 +3349,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 					EzMessageBox.ShowMessage(Handle,ResourceHelper.MSG_CONTACT_NOCONTACTFOUND,string.Empty,ConfigManager.Instance.AppName);
 					return null;
 				}
+				//Remove progress bar
+				ProgressBar.End();
 				SmartObject otemp = new SmartObject();
 				otemp.AppendSmartObjectArray(oResult);
 				otemp.AppendSmartObjectArray(oResult1);
