@@ -4,6 +4,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
     using System;
     using System.Drawing;
+    using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using Tortaza.SmartOffice.Client;
 
@@ -289,8 +290,22 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 BtnCheckAll.Text = IsAllChecked ? ResourceHelper.BTN_TEXT_UNTAGALL : ResourceHelper.BTN_TEXT_TAGALL;
                 BtnCheckAll.ToolTipText = IsAllChecked ? ResourceHelper.BTN_TOOLTIP_UNTAGALL : ResourceHelper.BTN_TOOLTIP_TAGALL;
 
-                Image HbitImage = Image.FromHbitmap(IsAllChecked ? SmartPostResource.untagall.GetHbitmap() : SmartPostResource.tagall.GetHbitmap());
+                IntPtr hBitmap = IsAllChecked ? SmartPostResource.untagall.GetHbitmap() : SmartPostResource.tagall.GetHbitmap();
+                Image HbitImage;
+                try
+                {
+                    HbitImage = Image.FromHbitmap(hBitmap);
+                }
+                finally
+                {
+                    // The bitmap handle is a GDI object only on Windows; Mono's gdi32 map has no DeleteObject.
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                        DeleteObject(hBitmap);
+                }
+                Image oOldImage = BtnCheckAll.Image;
                 BtnCheckAll.Image = HbitImage;
+                if (oOldImage != null)
+                    oOldImage.Dispose();
             }
             catch (Exception ex)
             {
@@ -298,6 +313,9 @@ namespace Tortaza.SmartOffice.Client.SmartPost
             }
         }
         #endregion
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         #region Private methods
         /// <summary>
