@@ -126,7 +126,10 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
                 // include advisor
                 if (m_SearchType == eContactSearchType.ADVISOR)
+                {
+                    retVal += this._SIManager.GetSIAnd();
                     retVal += this._SIManager.GetSIExpr("ClientType", "7", "eq");
+                }
 
                 retVal += this._SIManager.GetSIAnd();
 
@@ -194,8 +197,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
                 // # <condition> business # BusinessName # Private </condition>
                 retVal += "<condition>";
-                // The business half matches EmployerName, not LastName.
-                retVal += this._SIManager.GetSIExpr("EmployerName", businessname, "starts");
+                // The business half matches LastName, which holds the business name.
+                retVal += this._SIManager.GetSIExpr("LastName", businessname, "starts");
                 retVal += this._SIManager.GetSIAnd();
 
                 // Private
