@@ -196,27 +196,28 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 				if (!_SupportedExtn.Contains(FileInfo.Extension.ToLower()))
 					return _thumbImage;
 				
-				Image _actualImage = System.Drawing.Image.FromFile(FilePath);
-
-				int _width = 0;
-				int _height = 0;
+				using (Image _actualImage = System.Drawing.Image.FromFile(FilePath))
+				{
+					int _width = 0;
+					int _height = 0;
 			
-				// The longer side is fitted to 150 and the other is scaled. For example, 600x400
-				// becomes 150x100 and 300x600 becomes 75x150.
-				double _aspectRatio = (double)_actualImage.Width/(double)_actualImage.Height;
+					// The longer side is fitted to 150 and the other is scaled. For example, 600x400
+					// becomes 150x100 and 300x600 becomes 75x150.
+					double _aspectRatio = (double)_actualImage.Width/(double)_actualImage.Height;
 
-				if (_aspectRatio >= 1)
-				{
-					_width = DEF_Width ;
-					_height = (int)(DEF_Width/_aspectRatio);
-				}
-				else
-				{
-					_height = DEF_Height;
-					_width = (int)(DEF_Height*_aspectRatio);
-				}
+					if (_aspectRatio >= 1)
+					{
+						_width = DEF_Width ;
+						_height = (int)(DEF_Width/_aspectRatio);
+					}
+					else
+					{
+						_height = DEF_Height;
+						_width = (int)(DEF_Height*_aspectRatio);
+					}
 
-				_thumbImage = _actualImage.GetThumbnailImage(_width, _height, null, IntPtr.Zero);
+					_thumbImage = _actualImage.GetThumbnailImage(_width, _height, null, IntPtr.Zero);
+				}
 
 			}
 			catch(Exception ex)
