@@ -84,8 +84,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
                 else if (columnType == Column.eColumnType.VALUE)
                 {
-                    // Only digits and dots are kept, so a minus sign and thousands separators are
-                    // dropped. For example, "-1,250.5" sorts as 1250.5.
+                    // Only digits, dots and a minus sign before the first digit are kept, so
+                    // thousands separators are dropped. For example, "-1,250.5" sorts as -1250.5.
                     decimal oFirstConverted = GetDecimalValue(listItemFirst.SubItems[ColumnToSort].Text);
                     decimal oSecondConverted = GetDecimalValue(listItemSec.SubItems[ColumnToSort].Text);
                     iCompareResult = ObjectCompare.Compare(oFirstConverted, oSecondConverted);
@@ -147,13 +147,18 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 // back to 0.
                 string numerals = "9876543210.";
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                bool negative = false;
                 foreach (char c in text)
                 {
                     if (numerals.Contains(Convert.ToString(c)))
                         sb.Append(c);
+                    else if (c == '-' && sb.Length == 0)
+                        negative = true;
                 }
                 if (sb.Length > 0)
                     numVal = decimal.Parse(sb.ToString());
+                if (negative)
+                    numVal = -numVal;
             }
             catch (Exception ex)
             {
