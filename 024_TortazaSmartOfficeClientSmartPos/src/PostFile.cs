@@ -240,7 +240,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 Constants.eFilePosting eReturn = Constants.eFilePosting.FILEPOSTING_CONTINUE;
                 // The dialog is shown again while validation or the size check asks the user to
                 // correct input (SHOWDIALOG). Cancel or closing the dialog ends the post. eReturn
-                // keeps its last value between passes.
+                // and the posting objects are reset at the start of each pass.
                 do
                 {
                     if (oForm.ShowDialog() != DialogResult.OK)
@@ -249,6 +249,9 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                         ePostResult = Constants.ePostingResult.RESULT_CANCEL;
                         return (ePostResult);
                     }
+
+                    eReturn = Constants.eFilePosting.FILEPOSTING_CONTINUE;
+                    oPostingObjectArray.RemoveAll();
 
                     // When the form gives no office, the office falls back to the current
                     // contact's office. That is the second dot-separated part of the contact id,
@@ -309,8 +312,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
 
                     // The size check runs only when advice validation passed. It also builds
-                    // oPostingObjectArray, so a SHOWDIALOG from it reopens the form with the
-                    // objects already appended.
+                    // oPostingObjectArray, which is emptied before each pass builds it again.
                     if (eReturn == Constants.eFilePosting.FILEPOSTING_CONTINUE)
                         eReturn = VerifyFileSizes(ref oFileDetail, ref oPostingObjectArray);
                 } while (eReturn == Constants.eFilePosting.FILEPOSTING_SHOWDIALOG);
@@ -1193,10 +1195,9 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                             return Constants.eFilePosting.FILEPOSTING_CANCEL;
                     }
 
-                    // FILEPOSTING_CANCEL is not returned here, so the current object is still
-                    // added, and the loop can go on draining the files.
+                    // Any result other than continue stops the loop and is returned to the caller.
                     Constants.eFilePosting eReturn = VerifyFileSize(filesize, iFilesCount);
-                    if (eReturn == Constants.eFilePosting.FILEPOSTING_FALSE || eReturn == Constants.eFilePosting.FILEPOSTING_SHOWDIALOG)
+                    if (eReturn == Constants.eFilePosting.FILEPOSTING_FALSE || eReturn == Constants.eFilePosting.FILEPOSTING_SHOWDIALOG || eReturn == Constants.eFilePosting.FILEPOSTING_CANCEL)
                         return eReturn;
 
                     oFileObject.SetAttrValue(Image.Link, oFileDetail.GetAttrValue(FileProp.LinkId));
