@@ -1911,7 +1911,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
                 long lnIgnoreSize = _SIManager.AttachmentIgnoreSize;
 
-                if (lnMeteorSize != 0)
+                if (nAttachments > 0)
                 {
                     //boundry was calculate in MB so convert it into byte(lnMeteorSize)
                     //_SIManager.UploadFileSize is passed by Si Response.
@@ -1935,8 +1935,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                         //fileSize and uploadSize both are in byte
                         long fileSize = Convert.ToInt64(uploadSize);
 
-                        //lnMeteorSize <0 for unlimited upload for meteor
-                        if (lnMeteorSize < 0)
+                        //lnMeteorSize <=0 for unlimited upload for meteor
+                        if (lnMeteorSize <= 0)
                         {
                             oAttachment.SetAttrValue(MailProp.AttachementStatus, "1");
                         }
@@ -2434,7 +2434,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                     oXmlNodePostingXML = GetPostingXML(oSelectedContacts, oMailContent);
                     // The inner content of each per-mail request is added to one transaction. The
                     // back end then receives all mails in a single request.
-                    nodeTrasaction.InnerXml += oXmlNodePostingXML.InnerXml;
+                    if (oXmlNodePostingXML != null)
+                        nodeTrasaction.InnerXml += oXmlNodePostingXML.InnerXml;
                 }
 
                 if (!string.IsNullOrEmpty(nodeTrasaction.InnerXml))
@@ -2449,9 +2450,9 @@ namespace Tortaza.SmartOffice.Client.SmartPost
             catch (System.Exception exc)
             {
                 Util.SmartUtil.LogException(exc);
+                return Constants.ePostingResult.RESULT_ERROR;
             }
-            // RESULT_SUCCESS is also returned after a caught exception, and when the transaction
-            // ended up empty.
+            // RESULT_SUCCESS is also returned when the transaction ended up empty.
             return Constants.ePostingResult.RESULT_SUCCESS;
         }
         void _SmartPostThread_OnMailPostingCompleteEvent()
