@@ -44,8 +44,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
         /// <summary>
         /// Looks up the display text for a key. It tries the central text service first and then
         /// the built-in resources. Every exception is swallowed, so this method never throws. What
-        /// it returns depends on where a failure happens: string.Empty if the helper cannot be
-        /// created or the service call fails, null if the text is missing in both places, and
+        /// it returns depends on where a failure happens: string.Empty if the built-in resources
+        /// cannot be read after the service gave no text, null if the text is missing in both places, and
         /// otherwise the text that was found.
         /// </summary>
         internal static string GetString(string resourceid)
@@ -64,12 +64,18 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 // tries again. This check has no lock, so if two threads make their first call at
                 // the same moment, each may create its own helper and the last one assigned is
                 // kept.
-                if (_instance == null)
-                    _instance = new SorcHelper(Globals.SORC_APPID);
-                // The text service is asked first, so any non-empty text it holds always wins over
-                // the built-in text. The built-in resource file is read only when the service
-                // gives back null or an empty string.
-                resourcestr = _instance.GetStrByResourceId(resourceid);
+                try
+                {
+                    if (_instance == null)
+                        _instance = new SorcHelper(Globals.SORC_APPID);
+                    // The text service is asked first, so any non-empty text it holds always wins over
+                    // the built-in text. The built-in resource file is read when the service
+                    // gives back null or an empty string, or cannot be reached.
+                    resourcestr = _instance.GetStrByResourceId(resourceid);
+                }
+                catch (Exception)
+                {
+                }
                 // If the service has no text and the resource file has no entry for this key
                 // either, ResourceManager.GetString returns null. The caller then gets null, not
                 // string.Empty, so callers must handle both.
