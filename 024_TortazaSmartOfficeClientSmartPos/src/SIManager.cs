@@ -528,7 +528,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
         /// </summary>
         public string GetAttachmentXml(string AttachName, string AttchContent, string AttchContentType)
         {
-            string Attachment = string.Format("<EZMailAttachment><Name>{0}</Name><ContentType>{1}</ContentType><Attachment xmlns:dt=\"urn:schemas-microsoft-com:datatypes\" dt:dt=\"bin.base64\">{2}</Attachment></EZMailAttachment>", AttachName, AttchContentType, AttchContent);
+            string Attachment = string.Format("<EZMailAttachment><Name>{0}</Name><ContentType>{1}</ContentType><Attachment xmlns:dt=\"urn:schemas-microsoft-com:datatypes\" dt:dt=\"bin.base64\">{2}</Attachment></EZMailAttachment>", System.Security.SecurityElement.Escape(AttachName), AttchContentType, AttchContent);
             return Attachment;
         }
         /// <summary>
@@ -984,7 +984,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 if (m_ResFirstNode.Length > 0)
                 {
                     XDocument reqDoc = XDocument.Parse(XmlContent);
-                    var xxx = reqDoc.Descendants(m_ResFirstNode).First();
+                    var xxx = reqDoc.Descendants(m_ResFirstNode).FirstOrDefault();
                     if (xxx != null)
                         XmlContent = (string)xxx;
                     else
@@ -1001,7 +1001,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 {
                     do
                     {
-                        oXmlReader.Read();
+                        if (!oXmlReader.Read())
+                            break;
                     } while (!oXmlReader.Name.Equals(XMLTags.response));
                 }
                 
@@ -1527,15 +1528,15 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 // Non-empty catalogs are stored so that IsColumnExposed can reuse them without
                 // another server call.
                 if(!string.IsNullOrEmpty(imageCatalog))
-                    _CatalogMap.Add(CatalogSearch.CatalogImage, imageCatalog);
+                    _CatalogMap[CatalogSearch.CatalogImage] = imageCatalog;
                 string resEZMailCatalog = _SOBridgeHelper.GetCatalog(CatalogSearch.CatalogEZMail);
                 ParseEZMailCatalog(ParseResponse2(resEZMailCatalog, ConfigManager.Instance.GetResponseTemplate(SIRequestXMLIds.CatalogEZMail)));
                 if(!string.IsNullOrEmpty(resEZMailCatalog))
-                    _CatalogMap.Add(CatalogSearch.CatalogEZMail, resEZMailCatalog);
+                    _CatalogMap[CatalogSearch.CatalogEZMail] = resEZMailCatalog;
                 string resEZMailAttachCatalog = _SOBridgeHelper.GetCatalog(CatalogSearch.CatalogEZMailAttachment);
                 ParseEZMailAttachCatalog(ParseResponse2(resEZMailAttachCatalog, ConfigManager.Instance.GetResponseTemplate(SIRequestXMLIds.CatalogEZMailAttachment)));
                 if (!string.IsNullOrEmpty(resEZMailAttachCatalog))
-                    _CatalogMap.Add(CatalogSearch.CatalogEZMailAttachment, resEZMailAttachCatalog);
+                    _CatalogMap[CatalogSearch.CatalogEZMailAttachment] = resEZMailAttachCatalog;
 
                 GetDolAdviceConfigInfo();
 
