@@ -256,14 +256,14 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 			{
 				ReadeFormAttr(oXmlReader);
 				// Moves past the form element so the loop starts at its children.
-				oXmlReader.Read();
+				bool hasNode = oXmlReader.Read();
 
 				int columnIndex = -1;
 				int columnOrder = -1;
 				int listViewGroupIndex = -1;
 				int listViewGroupOrder = -1;
 
-				while (oXmlReader.Read())
+				for (; hasNode; hasNode = oXmlReader.Read())
 				{					
 					if (oXmlReader.NodeType != XmlNodeType.Element)
 						continue;
