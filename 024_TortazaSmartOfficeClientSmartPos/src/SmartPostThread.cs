@@ -13,6 +13,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
     {
         private BackgroundWorker _BackgroundWorker;
         private SmartObjectArray m_MultipleMailInfo;
+        private int m_PostedCount;
 
         public delegate void MailPostingCompleteEvent();
         public event MailPostingCompleteEvent OnMailPostingCompleteEvent;
@@ -121,14 +122,15 @@ namespace Tortaza.SmartOffice.Client.SmartPost
             {
                 int count = m_MultipleMailInfo.Count;
 
-                for (int i = 0; i < count; i++)
+                for (int i = m_PostedCount; i < count; i++)
                 {
                     SmartObject oMailInfo = m_MultipleMailInfo.GetAt(i);
+                    m_PostedCount = i + 1;
                     string xmlString = oMailInfo.GetAttrValue(Attributes.OFFICE_XMLString);
-                    // An empty XML string ends the whole run, so the records after it are not
-                    // posted.
+                    // A record with an empty XML string is skipped, and posting continues with
+                    // the next record.
                     if (string.IsNullOrEmpty(xmlString))
-                        return;
+                        continue;
                     string responseOffice = SIManager.Instance.SendRequestXML(xmlString);
                     // A failed response is logged, and posting continues with the next record.
                     if (!SIManager.Instance.IsResponseStatusOK)
