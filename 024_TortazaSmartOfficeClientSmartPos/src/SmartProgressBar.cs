@@ -171,6 +171,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 CreateImage();
                 //Create a worker thread
                 _Thread = new Thread(new ThreadStart(WorkerThread));
+                _Thread.IsBackground = true;
                 _Thread.Start();
             }
             catch (Exception exc)
@@ -245,7 +246,10 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                     else
                         iLength = Width/2;
 		            
+                    Image oldImage = _imgForward;
                     _imgForward = new Bitmap(iLength, iHeight, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                    if (oldImage != null)
+                        oldImage.Dispose();
                     Graphics g = Graphics.FromImage(_imgForward);
                     Rectangle rect = new Rectangle(0, 0, _imgForward.Width, _imgForward.Height);
 		           
@@ -253,6 +257,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                     // almost horizontal.
                     LinearGradientBrush brForward = new LinearGradientBrush(rect, _color, ForeColor, 0.9f, true);
                     g.FillRectangle(brForward, ClientRectangle);
+                    brForward.Dispose();
+                    g.Dispose();
                 }
                 catch (Exception excep)
                 {
