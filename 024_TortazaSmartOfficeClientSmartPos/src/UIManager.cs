@@ -365,9 +365,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
 
         /// <summary>
-        /// Subitems are indexed by column index, not by visible position, so this assumes the
-        /// columns before each visible one are also visible; otherwise it writes the wrong cell or
-        /// throws and the update stops.
+        /// Subitems are indexed by visible position, counting only the non-null visible columns,
+        /// matching how AddToList builds the row.
         /// </summary>
         public static void UpdateList(SmartObject oSmartObject, ListView oListView, SSInfo oSSInfo)
         {
@@ -378,6 +377,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 if (idx == -1) return;
                 updatedRow = oListView.Items[idx];
 
+                int pos = 0;
                 for (int i = 0; i <= oSSInfo.LastColumnIndex; i++)
                 {
                     Column oColumn = oSSInfo[i];
@@ -386,7 +386,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                     string SICol = oColumn.SIcol;
                     string sValue = oSmartObject.GetAttrValue(SICol);
 
-                    updatedRow.SubItems[i].Text = sValue;
+                    updatedRow.SubItems[pos++].Text = sValue;
                 }
             }
             catch (System.Exception oException)
@@ -681,13 +681,14 @@ namespace Tortaza.SmartOffice.Client.SmartPost
         /// <summary>
         /// Column 0 is left alone because it holds the item text. Each cell is replaced by removing
         /// and then inserting at the same index, so the item must already have a subitem at every
-        /// visible index.
+        /// visible position.
         /// </summary>
         private static void UpdateColumnValues(SmartObject oSmartObject, ListViewItem olvItem, SSInfo oSSInfo)
         {
              try
             {
                 int lastColumnIndex = oSSInfo.LastColumnIndex;
+                int pos = 1;
                 for (int i = 1; i <= lastColumnIndex; i++)
                 {
                     Column col = oSSInfo[i];
@@ -695,11 +696,12 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
                     string SICol = col.SIcol;
                     string sValue = oSmartObject.GetAttrValue(SICol);
-                    olvItem.SubItems.RemoveAt(i);
+                    olvItem.SubItems.RemoveAt(pos);
                     
                     ListViewItem.ListViewSubItem subItem = new ListViewItem.ListViewSubItem();
                     subItem.Text = sValue;
-                    olvItem.SubItems.Insert(i, subItem);
+                    olvItem.SubItems.Insert(pos, subItem);
+                    pos++;
                 }
             }
             catch (Exception ex)
