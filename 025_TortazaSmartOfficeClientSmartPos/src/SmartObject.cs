@@ -524,8 +524,7 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
         }
 
         /// <summary>
-        /// Nested objects written here never include their arrays, so arrays below the top level
-        /// are lost in ToXml.
+        /// Nested objects written here include their attributes, child objects and arrays.
         /// </summary>
         private void GetAllObjects(ref XmlNode oNode, SmartObject oSmartObject)
         {
@@ -556,6 +555,7 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
 
                     GetAllAttributes(ref node, sObject);
                     GetAllObjects(ref node, sObject);
+                    GetAllObjectArrays(ref node, sObject);
 
                     oNode.AppendChild(node);
                 }
@@ -606,6 +606,7 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
 
                         GetAllAttributes(ref node, sObject);
                         GetAllObjects(ref node, sObject);
+                        GetAllObjectArrays(ref node, sObject);
 
                         ArrayNode.AppendChild(node);
                     }
@@ -689,6 +690,7 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
 
                     GetAllAttributes(ref so, node);
                     GetAllObjects(ref so, node);
+                    GetAllObjectArrays(ref so, node);
 
                     oSmartObjectArray.Add(so);
                 }
@@ -712,6 +714,7 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
 
                     GetAllAttributes(ref so, node);
                     GetAllObjects(ref so, node);
+                    GetAllObjectArrays(ref so, node);
 
                     oSmartObject.AppendSmartObject(so);
                 }
