@@ -398,11 +398,9 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
                     {
                         oSmartObjectArray.Name = GetAttribute(oNode, "name");
 
-                        // GetElementsByTagName finds SmartObject elements at every depth, not only
-                        // direct children. Nested objects are therefore added both under their
-                        // parent and again as top-level items. Example: an array holding A, where
-                        // A contains B, loads as [A(with B), B].
-                        XmlNodeList nodes = doc.GetElementsByTagName("SmartObject");
+                        // Only direct SmartObject children become top-level items; nested objects
+                        // are loaded under their parent.
+                        XmlNodeList nodes = oNode.SelectNodes("SmartObject");
 
                         if (nodes != null)
                         {
