@@ -286,11 +286,14 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
 
                 //get copies before removal
                 Row baseRow1 = table.Rows[baseRowIndex].Clone(true) as Row;
-                Row summaryRow = table.Rows[lastRowIndex].Clone(true) as Row;
+                Row summaryRow = (lastRowIndex > baseRowIndex) ? (table.Rows[lastRowIndex].Clone(true) as Row) : null;
                 Row subtotalRow1 = (subtotalRowIndex < 0) ? null : (table.Rows[subtotalRowIndex].Clone(true) as Row);
 
                 //remove options before expansion
-                table.Rows.RemoveAt(lastRowIndex);
+                if (summaryRow != null)
+                {
+                    table.Rows.RemoveAt(lastRowIndex);
+                }
                 if (subtotalRow1 != null)
                 {
                     table.Rows.RemoveAt(subtotalRowIndex);
@@ -358,6 +361,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                 }
 
                 //insert summary row at the last
+                if (summaryRow == null) return;
                 Row summaryRow2 = summaryRow.Clone(true) as Row;
                 table.Rows.Insert(table.IndexOf(table.LastRow) + 1, summaryRow2);
                 // When there are subtotal rows, the summary adds up their first cell values (part
@@ -418,10 +422,8 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
         {
             try
             {
-                // The builder is moved to this row's table first, so the MoveToMergeField search
-                // below starts there and the other copies of the same field name already filled
-                // earlier are gone.
-                _builder.MoveTo(tableRow.ParentTable);
+                // The builder is moved to each merge field of this row itself, so fields with the
+                // same name elsewhere in the document are left alone.
                 foreach (Cell cell in tableRow.Cells)
                 {
                     NodeCollection fields = cell.GetChildNodes(NodeType.FieldStart, true);
@@ -431,7 +433,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                         {
                             MergeField mergeField = new MergeField(field);
                             var fieldName = mergeField.FilteredName;
-                            if ((MCV.ContainsKey(fieldName)) && _builder.MoveToMergeField(fieldName))
+                            if ((MCV.ContainsKey(fieldName)) && MoveToOwnMergeField(field))
                             {
                                 var valueToInsert = MCV[fieldName];
                                 if (Constants.STRING_PERCENT_MERGECODE.Contains(fieldName))
@@ -459,6 +461,15 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
             {
                 Util.LogException(ex);
             }
+        }
+
+        private bool MoveToOwnMergeField(FieldStart fieldStart)
+        {
+            Field f = fieldStart.GetField();
+            if (f == null) return false;
+            _builder.MoveToField(f, true);
+            f.Remove();
+            return true;
         }
 
         /// <summary>
@@ -497,8 +508,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                                     string text = r.Cells[index].GetText();
                                     dTotal += GetSubTotal(text, partNo);
                                 }
-                                _builder.MoveTo(subtotalRow.ParentTable);
-                                _builder.MoveToMergeField(mergeCode);
+                                MoveToOwnMergeField(field);
                                 _builder.Write(string.Format("${0:0,0.00}", dTotal));
                             }
                             else
@@ -508,8 +518,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                                 dataHelper.GetMergeCodeValues(ref MCV, contactid, policyid);
                                 UpdateDateMCVFormat(ref MCV);
 
-                                _builder.MoveTo(subtotalRow.ParentTable);
-                                _builder.MoveToMergeField(mergeCode);
+                                MoveToOwnMergeField(field);
                                 _builder.Write(MCV[mergeCode]);
                             }
                         }
@@ -550,8 +559,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                                 string text = r.Cells[index].GetText();
                                 dTotal += GetSubTotal(text, partNo);
                             }
-                            _builder.MoveTo(summaryRow.ParentTable);
-                            _builder.MoveToMergeField(mergeField.FilteredName);
+                            MoveToOwnMergeField(field);
                             _builder.Write(string.Format("${0:0,0.00}", dTotal));
                         }
                     }
@@ -599,8 +607,7 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                                     string text = table.Rows[i].Cells[index].GetText();
                                     dTotal += GetSubTotal(text, partNo);
                                 }
-                                _builder.MoveTo(table);
-                                _builder.MoveToMergeField(mergeCode);
+                                MoveToOwnMergeField(field);
                                 _builder.Write(string.Format("${0:0,0.00}", dTotal));
                             }
                         }
@@ -637,11 +644,15 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
 
                         //split by paragraph
                         string[] arr = text.Split(new[] { '\r', '\n' }, StringSplitOptions.None);
-                        // When the cell has fewer lines than partno, the text is left whole, so a
-                        // cell with a single line is still parsed under parts 1 to 3.
+                        // When the cell has fewer lines than partno, the part is empty and counts
+                        // as 0.
                         if (arr.Length >= partno)
                         {
                             text = arr[partno - 1];
+                        }
+                        else
+                        {
+                            text = string.Empty;
                         }
                         break;
                     default:

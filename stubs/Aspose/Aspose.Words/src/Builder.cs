@@ -108,6 +108,13 @@ namespace Aspose.Words
             return true;
         }
 
+        /// <summary>Moves to just after the field's end (isAfter) or just before its start.</summary>
+        public void MoveToField(Field field, bool isAfter)
+        {
+            OpenXmlElement at = isAfter ? field.Info.Elements.Last() : field.Info.Start;
+            MoveInto(at.Parent, isAfter ? at.NextSibling() : at);
+        }
+
         private void Insert(OpenXmlElement el)
         {
             if (_before != null && _before.Parent == _container) _before.InsertBeforeSelf(el);

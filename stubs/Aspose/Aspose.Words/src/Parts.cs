@@ -217,6 +217,9 @@ namespace Aspose.Words.Fields
         public FieldType Type { get { return Info.Type; } }
         public string GetFieldCode() { return Info.Code; }
         public FieldStart Start { get { return (FieldStart)Node.Wrap(Info.Doc, Info.Start); } }
+
+        /// <summary>Removes the field's elements from the document.</summary>
+        public void Remove() { Info.RemoveAndGetPlace(); }
     }
 
     public class FieldMergeField : Field
