@@ -100,12 +100,14 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                     xattr = nodemain.Attributes[RES_ATTR_CONTAINERPATH];
                     m_containerpath = xattr != null ? xattr.Value : string.Empty;
                 }
-                // Every child node, text and comment nodes included, becomes a column, and
+                // Every element child node becomes a column, and
                 // repeated sicol keys throw.
                 count = nodemain.ChildNodes.Count;
                 ResponseColumn temp;
                 for (int i = 0; i < count; i++)
                 {
+                    if (nodemain.ChildNodes[i].NodeType != XmlNodeType.Element)
+                        continue;
                     temp = new ResponseColumn(nodemain.ChildNodes[i]);
                     // A duplicate sicolumn key throws and ends the read, dropping the remaining
                     // columns with no error shown.
