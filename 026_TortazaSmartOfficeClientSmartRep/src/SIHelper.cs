@@ -75,8 +75,8 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
 
         public string GetSIExpr(string Prop, string value, string Op)
         {
-            // Values go into the XML text without escaping, so '<', '&' or '"' in any argument
-            // makes the expression malformed.
+            // Values go into the XML text as they are: callers escape user text first
+            // (Util.ReplaceSpeclCharsByEntityReference).
             return string.Format(@"<expr prop=""{0}"" op=""{1}""><v>{2}</v></expr>", Prop, Op, value);
         }
         public string GetSIAnd()
@@ -187,14 +187,17 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                                 string total = Xml.GetNodeValue(resSearch, "@total");
 
                                 // A page without a search element leaves hasMore as it was.
-                                // hasMore only changes on a page that has records, so a page with
-                                // no records repeats the last value.
+                                // A page with no records ends the loop.
                                 hasMore = more.ToBool();
                                 // The total is read only from the first reply that gives a
                                 // positive number. A missing total gives 0, and a bad one gives
                                 // int.MinValue, which turns progress off.
                                 totalRecords = totalRecords <= 0 ? total.ToInt() : totalRecords;
                             }
+                        }
+                        else
+                        {
+                            hasMore = false;
                         }
                     }
                     else
