@@ -57,6 +57,7 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
                     XmlNodeList catalogs = Document.GetElementsByTagName(Constants.TAG_CATALOGS);
                     if (catalogs != null && catalogs.Count > 0)
                     {
+                        _Catalogs.Clear();
                         // Only the first catalogs element is read. Every direct child becomes an
                         // entry, so a comment node is stored under the name "#comment".
                         foreach (XmlNode catalog in catalogs[0].ChildNodes)
