@@ -134,6 +134,16 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
             return blnSuccess;
         }
 
+        private static List<XmlNode> ToNodeList(XmlNodeList nodes)
+        {
+            List<XmlNode> list = new List<XmlNode>();
+            foreach (XmlNode node in nodes)
+            {
+                list.Add(node);
+            }
+            return list;
+        }
+
          /// <summary>
         /// Merge Lookup Data with Lookup relation data.
         /// </summary>
@@ -197,7 +207,7 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
                 if (bExcludeFilter)
                 {
                     //exclued means remove all lookups which are in the hashtable
-                    foreach (XmlNode nLookupValue in llookupxmldoc.SelectNodes("lookup/value"))
+                    foreach (XmlNode nLookupValue in ToNodeList(llookupxmldoc.SelectNodes("lookup/value")))
                     {
                         string indexval = nLookupValue.Attributes.GetNamedItem("index").InnerText;
                         if (htValueIndices.ContainsKey(indexval))
@@ -211,7 +221,7 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
                 {
                     //a.k.a include
                     //remove anything which is NOT in the hashtable
-                    foreach (XmlNode nLookupValue in llookupxmldoc.SelectNodes("lookup/value"))
+                    foreach (XmlNode nLookupValue in ToNodeList(llookupxmldoc.SelectNodes("lookup/value")))
                     {
                         string indexval = nLookupValue.Attributes.GetNamedItem("index").InnerText;
                         if (!htValueIndices.ContainsKey(indexval))
