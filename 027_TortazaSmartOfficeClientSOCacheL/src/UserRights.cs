@@ -154,6 +154,7 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
             {
                 if (LoadFile(Constants.FILE_NAME_USERRIGHTS))
                 {
+                    _ModuleRights.Clear();
                     XmlNodeList nRights = Document.GetElementsByTagName(Constants.TAG_USER_RIGHTS);
                     if (nRights != null && nRights.Count > 0)
                     {
