@@ -15,6 +15,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
         /// </summary>
         private static global::System.Resources.ResourceManager m_DefResource;
         private static SorcHelper _instance;
+        private static bool _sorcFailed;
 
         /// <summary>
         /// Fallback lookup in the resources embedded in this assembly. The base name must match the
@@ -46,15 +47,24 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                 if (string.IsNullOrEmpty(resourceid)) return resStr;
                 // The helper is created once, for the application's SORC id, and reused for every
                 // later lookup.
-                if (_instance == null) _instance = new SorcHelper(Constants.SORC_APPID);
-                resStr = _instance.GetStrByResourceId(resourceid);
+                try
+                {
+                    if (_instance == null && !_sorcFailed)
+                    {
+                        _sorcFailed = true;
+                        _instance = new SorcHelper(Constants.SORC_APPID);
+                        _sorcFailed = false;
+                    }
+                    if (_instance != null) resStr = _instance.GetStrByResourceId(resourceid);
+                }
+                catch (Exception) { }
                 // ResourceManager.GetString returns null for an unknown id, so callers can get
                 // null here as well as an empty string.
                 if (string.IsNullOrEmpty(resStr)) resStr = DefaultResourceManager.GetString(resourceid);
             }
             catch (Exception) { }
-            // If the helper's constructor or lookup throws, this is still the empty string. If
-            // only the fallback throws, it is whatever the SORC lookup returned.
+            // If the helper's constructor or lookup throws, the embedded resources are still tried.
+            // If the fallback throws, this is whatever the SORC lookup returned.
             return resStr;
         }
 
