@@ -40,6 +40,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch {
         private Timer _Timer2 = new Timer();
         private Rectangle _PopupRect = Rectangle.Empty;
         private string _CurrentFile = String.Empty;
+        private bool _ShowPostButton = true;
         #endregion
 
         #region Public Methods
@@ -124,7 +125,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch {
                 this.BackgroundImage = Resources.skin_bmp;
                 this.BackgroundImageLayout = ImageLayout.Stretch;
                 this.label_title.Text = ResourceHelper.STR_APPNAME;
-                this.button_post.Visible = true;
+                this.button_post.Visible = _ShowPostButton;
             } catch (Exception e) {
                 SmartUtil.LogException(e);
             }
@@ -287,9 +288,10 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch {
         /// Gets or sets whether the post button will be visible
         /// </summary>
         public bool ShowPostButton {
-            // Initialize sets the button visible on Load, so a value assigned before the form
-            // loads is overwritten.
+            // Initialize applies the stored value on Load, so a value assigned before the form
+            // loads is kept.
             set {
+                _ShowPostButton = value;
                 this.button_post.Visible = value;
             }
         }
