@@ -75,10 +75,10 @@ namespace Tortaza.SmartOffice.Client.SOProLauncher
                         Util.LogMessage("Input param: " + dynamicreport);
                         dynamicreport = dynamicreport.Replace("sopro:", "").Replace("/", "").Replace("\\", "");
                         string sDXOFile = new AESEncryption().Decrypt(dynamicreport.Trim());
-                        //Handle unencrypted input.
+                        //Unencrypted link input is not accepted.
                         if (string.IsNullOrEmpty(sDXOFile))
                         {
-                            sDXOFile = dynamicreport;
+                            return;
                         }
                         _InputXml = XDocument.Parse(sDXOFile).ToString();
                     }
