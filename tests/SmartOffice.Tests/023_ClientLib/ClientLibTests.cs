@@ -47,11 +47,27 @@ namespace SmartOffice.Tests.ClientLib
                 Assert.Equal(".rtf", Registry.GetExtnByMIMEType("application/rtf"));
 
                 Registry.UnRegisterExtn("sotst");
+
+                // A .NET class registered with /codebase: mscoree.dll serves it, and CodeBase holds
+                // its assembly as a file URL, here one with an escaped space.
+                string server = Path.Combine(Path.GetTempPath(), "So Test", "SoTest.dll");
+                Directory.CreateDirectory(Path.GetDirectoryName(server));
+                File.WriteAllText(server, string.Empty);
+                using (var progId = Win32.Registry.ClassesRoot.CreateSubKey(@"SoTest.Server\CLSID"))
+                    progId.SetValue(string.Empty, "{5D0E8C9A-1B2F-4C3D-8E7F-6A5B4C3D2E1F}");
+                using (var inproc = Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Classes\CLSID\{5D0E8C9A-1B2F-4C3D-8E7F-6A5B4C3D2E1F}\InprocServer32"))
+                {
+                    inproc.SetValue(string.Empty, "mscoree.dll");
+                    inproc.SetValue("CodeBase", new Uri(server).AbsoluteUri);
+                }
+                Assert.Equal(server, Registry.GetPathFromProgid("SoTest.Server"));
                 Assert.Null(Win32.Registry.CurrentUser.OpenSubKey(@"Software\Classes\sotst_auto_file"));
             }
             finally
             {
                 Win32.Registry.ClassesRoot.DeleteSubKeyTree(".sotst", false);
+                Win32.Registry.ClassesRoot.DeleteSubKeyTree("SoTest.Server", false);
+                Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Classes\CLSID\{5D0E8C9A-1B2F-4C3D-8E7F-6A5B4C3D2E1F}", false);
                 Win32.Registry.ClassesRoot.DeleteSubKeyTree("sotst_auto_file", false);
                 Win32.Registry.ClassesRoot.DeleteSubKeyTree(@"MIME\Database\Content Type\application/x-sotest", false);
             }
