@@ -64,7 +64,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib
 				string caminho = string.Empty;
 				// The ProgID's CLSID default value names the class key. This reassignment also
 				// makes the "not found" log message show the "\CLSID" suffix.
-				sProgId = (string)sProgId + @"\CLSID";
+				sProgId = sProgId + @"\CLSID";
 				object val = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Registry.GetRegValue(Microsoft.Win32.Registry.ClassesRoot, sProgId, string.Empty);
 				if (val != null)
 				{
