@@ -232,7 +232,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                 _Timer1.Interval = INTERVAL_MESSAGECHECK;
                 if (_MessageQueue.Count <= 0)
                 {
-                    this.Opacity = 1;
+                    if (_Show)
+                        this.Opacity = 1;
                 }
                 else
                 {
