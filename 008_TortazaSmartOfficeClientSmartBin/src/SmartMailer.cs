@@ -912,7 +912,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 							case eRecipientType.BCC: mapiRecipientType = Mapi32Ex.RecipientType.MAPI_BCC;	break;
 						}
 
-						mapi.AddRecipient(strDisplayName,strAddress,mapiRecipientType);
+						mapi.AddRecipient(strAddress,strDisplayName,mapiRecipientType);
 					}
 				}
 			}
