@@ -127,5 +127,36 @@ namespace SmartOffice.Tests.SmartReportPro
             Assert.DoesNotContain("Premium", text);               // the Auto table has no policy and is removed
             Assert.True(File.Exists(Path.ChangeExtension(template, ".pdf")));
         }
+
+        [Fact]
+        public void ReportExpandsAHoldingTableWithoutSummaryRow()
+        {
+            // The Policy Review Report template with its Life table cut to the two heading rows
+            // and the per-policy row: no subtotal row, no summary row.
+            string template = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".docx");
+            string data = XDocument.Load(_data).Descendants("Letter").Single(l => (string)l.Attribute("id") == "Letter.1.26").Element("Data").Value;
+            File.WriteAllBytes(template, Convert.FromBase64String(data));
+            var doc = new Aspose.Words.Document(template);
+            var life = (Aspose.Words.Tables.Table)doc.GetChildNodes(Aspose.Words.NodeType.Table, true)[0];
+            life.Rows.RemoveAt(4);
+            life.Rows.RemoveAt(3);
+            doc.Save(template);
+            try
+            {
+                Type processor = typeof(Form_Main).Assembly.GetType("Tortaza.SmartOffice.Client.SmartReportPro.ReportProcessor");
+                processor.GetMethod("Run").Invoke(Activator.CreateInstance(processor, true),
+                    new object[] { template, "Contact.1.26", new Dictionary<string, int> { { "Policy.1.26", 1 }, { "Policy.1.27", 1 } }, "" });
+
+                string text = new Aspose.Words.Document(template).GetText();
+                Assert.Contains("L-2601", text);
+                Assert.Contains("L-2602", text);
+                Assert.Contains("$250,000.00", text);
+            }
+            finally
+            {
+                File.Delete(template);
+                File.Delete(Path.ChangeExtension(template, ".pdf"));
+            }
+        }
     }
 }
