@@ -53,7 +53,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderNotesLib
             }
             catch (Exception)
             {
-
+                try { resourceString = DefaultResourceManager.GetString(resourceid); }
+                catch (Exception) { }
             }
 
             return resourceString;
