@@ -40,8 +40,8 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO {
 
         /// <summary>
         /// A null or empty result from SorcHelper falls back to the built-in resources. Any
-        /// exception is logged and returns an empty string, or null if the built-in lookup finds no
-        /// entry.
+        /// exception is logged and the built-in resources are still tried; a key they lack gives
+        /// null.
         /// </summary>
         static internal string GetString(string resourceid) {
             string str = string.Empty;
@@ -55,6 +55,9 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO {
                     str = DefaultResourceManager.GetString(resourceid);
             } catch (Exception ex) {
                 Util.LogException(ex);
+                try {
+                    str = DefaultResourceManager.GetString(resourceid);
+                } catch (Exception) { }
             }
             return str;
         }
