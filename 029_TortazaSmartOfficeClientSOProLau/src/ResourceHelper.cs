@@ -26,6 +26,8 @@ namespace Tortaza.SmartOffice.Client.SOProLauncher
             catch (Exception ex)
             {
                 Util.LogException(ex);
+                try { str = Resources.ResourceManager.GetString(resourceid); }
+                catch (Exception) { }
             }
             return str;
         }
