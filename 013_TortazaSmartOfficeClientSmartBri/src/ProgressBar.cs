@@ -17,6 +17,7 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
         private static Object m_object = null;
         private static Form m_parentForm = null;
         private static string m_text = string.Empty;
+        private static readonly object m_lock = new object();
 
         #endregion
 
@@ -52,7 +53,17 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                     workingAreaLocation = Screen.PrimaryScreen.WorkingArea.Location;
                 }
 
-                m_object = new FormProgressBar();
+                FormProgressBar form = new FormProgressBar();
+                lock (m_lock)
+                {
+                    // End may already have run for this window; it must not open afterwards.
+                    if (m_PBThread != Thread.CurrentThread)
+                    {
+                        form.Dispose();
+                        return;
+                    }
+                    m_object = form;
+                }
                 ((FormProgressBar)m_object).SetText(m_text);
                 ((FormProgressBar)m_object).SetLocation(workingAreaSize, workingAreaLocation);
                 ((FormProgressBar)m_object).ShowDialog();
@@ -110,6 +121,8 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                 // made), so that the dialog is closed through its thread, not shown later.
                 for (int i = 0; i < 50 && m_PBThread != null && m_PBThread.IsAlive && (m_object == null || !((FormProgressBar)m_object).InvokeRequired); i++)
                     Thread.Sleep(100);
+                lock (m_lock)
+                {
                 if (m_object != null)
                 {
                     ((FormProgressBar)m_object).CloseForm();
@@ -122,6 +135,7 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                 if (m_PBThread != null)
                 {
                     m_PBThread = null;
+                }
                 }
             }
             catch { }
