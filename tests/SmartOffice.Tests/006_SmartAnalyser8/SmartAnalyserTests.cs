@@ -134,6 +134,34 @@ namespace SmartOffice.Tests.SmartAnalyser8
         }
 
         [Fact]
+        public void FixIESettingsWritesASettingMissingFromBothHives()
+        {
+            // 1406 (recommended 0, condition eq) is absent: the report asks for it to be set.
+            const string IE = @"Software\Microsoft\Internet Explorer";
+            object version = Value(Registry.LocalMachine, IE, "svcVersion");
+            using (RegistryKey ie = Registry.LocalMachine.CreateSubKey(IE))
+                ie.SetValue("svcVersion", "11.0.9600.0");
+            using (RegistryKey zone = Registry.CurrentUser.CreateSubKey(IS + @"\Zones\2"))
+                zone.DeleteValue("1406", false);
+            using (RegistryKey zone = Registry.LocalMachine.OpenSubKey(IS + @"\Zones\2", true))
+                zone?.DeleteValue("1406", false);
+            try
+            {
+                using (new MessageBoxCloser())
+                    new SmartAnalyser().FixIESettings(0);
+                Assert.Equal(0, Value(Registry.CurrentUser, IS + @"\Zones\2", "1406"));
+            }
+            finally
+            {
+                using (RegistryKey ie = Registry.LocalMachine.CreateSubKey(IE))
+                {
+                    if (version == null) ie.DeleteValue("svcVersion", false);
+                    else ie.SetValue("svcVersion", version);
+                }
+            }
+        }
+
+        [Fact]
         public void RepairPluginsClearsTheDisabledItemsOfTheOfficeVersionInUse()
         {
             const string curVer = @"Outlook.Application\CurVer";
