@@ -105,6 +105,24 @@ namespace SmartOffice.Tests.NotesMailLib
         }
 
         [Fact]
+        public void AMailNotesCannotSendIsReportedAsNotSentAndTheOwnerIsPutBack()
+        {
+            SavePassword("notes-pass");
+            // No recipient at all: Notes refuses to send it.
+            string inner = "<from>John Doe &lt;jdoe@main.example&gt; (jdoe@main.example);</from><to></to><cc></cc><bcc></bcc><reply></reply>"
+                + "<subject>" + B64("Draft") + "</subject><body>" + B64("<p>Draft</p>") + "</body><bodyformat>2</bodyformat><attach></attach><clsid></clsid>";
+            string export = Path.Combine(_notes, "export.xml");
+            File.WriteAllText(export, "<mail>" + B64(inner) + "</mail>");
+            var mail = new NotesMail();
+
+            Assert.False(mail.SendMail(export, false));
+
+            Assert.Contains("No names found", mail.GetLastError());
+            Assert.False(Directory.Exists(Path.Combine(_notes, "mail.box")));
+            Assert.Contains("CN=John Doe/O=Main", File.ReadAllText(Path.Combine(_notes, "mail", "jdoe.nsf")));
+        }
+
+        [Fact]
         public void ComposeInTheUISavesTheMemoAndSendsNothing()
         {
             SavePassword("notes-pass");
