@@ -65,6 +65,20 @@ namespace SmartOffice.Tests.SmartBinderOL
         }
 
         [Fact]
+        public void PlainTextExportFileKeepsThePlainBodyWithItsLineBreaks()
+        {
+            string export = Path.Combine(_dir, "export.xml");
+            File.WriteAllText(export, "<mail>" + B64("<from>john.doe@example.com</from><to>ann.smith@example.com</to><cc></cc><bcc></bcc><reply></reply>"
+                + "<subject>" + B64("Log") + "</subject><body>" + B64("Dear Ann,\r\n\r\n  the log is attached.") + "</body><bodyformat>1</bodyformat>"
+                + "<attach></attach><clsid>" + CLSID + "</clsid>") + "</mail>");
+
+            Outlook.MailItem mail = Compose(export);
+
+            Assert.Equal(Outlook.OlBodyFormat.olFormatPlain, mail.BodyFormat);
+            Assert.Equal("Dear Ann,\r\n\r\n  the log is attached.", mail.Body);
+        }
+
+        [Fact]
         public void BatchFolderThatCannotBeSentIsListedInUnprocessedEmails()
         {
             File.WriteAllText(Path.Combine(_dir, "ann.eml"), "From: john.doe@example.com\r\nTo: ann.smith@example.com\r\nSubject: Welcome\r\n\r\nHello\r\n");
