@@ -47,7 +47,7 @@ namespace Tortaza.SmartOffice.Client.SOProLauncher
                 }
                 LogFilePath = System.IO.Path.Combine(LogFilePath, Constants.LOGFILE_NAME);
             }
-            catch (Exception ex) { LogException(ex); }
+            catch (Exception ex) { if (m_logwriter != null) LogException(ex); }
 
             return LogFilePath;
         }
