@@ -502,6 +502,10 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
                     string size = string.Empty;
                     string data4so = string.Empty;
                     SmartUtil.GetFileData(filename, ref data4so, ref size, zip);
+                    // A file that cannot be read gives no data, and the stored letter is then
+                    // left as it is rather than overwritten with empty content.
+                    if (string.IsNullOrEmpty(data4so))
+                        return filename;
 
                     string sLetterId = letterid2Update;
 
