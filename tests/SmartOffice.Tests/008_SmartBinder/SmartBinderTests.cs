@@ -192,6 +192,56 @@ namespace SmartOffice.Tests.SmartBinder
         }
 
         [Fact]
+        public void ADocumentLockedByTheEditorIsNotSavedAsAnEmptyLetter()
+        {
+            string doc = Path.Combine(Path.GetTempPath(), "008_locked.docx");
+            File.WriteAllBytes(doc, new byte[] { 0x50, 0x4B, 3, 4 });
+            var letter = new SmartObject();
+            letter.SetAttrValue("FilePath", doc);
+            letter.SetAttrValue("Type", "1");
+            letter.SetAttrValue("ContactId", "Contact.1.2");
+            letter.SetAttrValue("CallingButton", "0");
+
+            SmartBinderResult result;
+            using (new FileStream(doc, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            using (OnDialog<FormSave>(f =>
+            {
+                ((TextBox)Field(f, "textBox_title")).Text = "Locked letter";
+                ((RadioButton)Field(f, "radio_ContactLetter")).Checked = true;
+                Call(f, "button_save_Click");
+            }))
+                result = new SmartBinderConnect("test").UploadLetter(ref letter);
+            File.Delete(doc);
+            Assert.Equal(SmartBinderResult.FAILED, result);
+            Assert.DoesNotContain(Data.Elements("Letter"), l => (string)l.Element("Title") == "Locked letter");
+        }
+
+        [Fact]
+        public void ANewReportIsSavedUnderItsTitle()
+        {
+            string doc = Path.Combine(Path.GetTempPath(), "008_report.docx");
+            File.WriteAllBytes(doc, new byte[] { 0x50, 0x4B, 3, 4 });
+            var letter = new SmartObject();
+            letter.SetAttrValue("FilePath", doc);
+            letter.SetAttrValue("Type", "100");
+            letter.SetAttrValue("CallingButton", "0");
+
+            SmartBinderResult result;
+            using (OnDialog<FormSaveReport>(f =>
+            {
+                ((TextBox)Field(f, "textBox_TemplateName")).Text = "Quarterly review";
+                Call(f, "button_Save_Click");
+                // A dialog that stays open is cancelled, so the upload ends either way.
+                if (f.DialogResult == DialogResult.None)
+                    f.DialogResult = DialogResult.Cancel;
+            }))
+                result = new SmartBinderConnect("test").UploadLetter(ref letter);
+            File.Delete(doc);
+            Assert.Equal(SmartBinderResult.SUCCESS, result);
+            Assert.Equal("100", (string)Data.Elements("Letter").Single(l => (string)l.Element("Title") == "Quarterly review").Element("Type"));
+        }
+
+        [Fact]
         public void FindingAFormLetterDownloadsTheChosenOne()
         {
             SmartObject letter;
