@@ -200,6 +200,18 @@ namespace SmartOffice.Tests.SmartBinderWord
         }
 
         [Fact]
+        public void HeaderFooterIsOfferedAgainForADocumentOpenedAfterAnAttachment()
+        {
+            string path = Letter("attachment");
+            File.WriteAllText(Path.ChangeExtension(path, ".xml"), "<SmartObject><Type>8</Type><ReadOnly>0</ReadOnly></SmartObject>");
+            _word.Documents.Open(path);
+            Assert.False((bool)Ribbon("IsBtnEnable", "InsertHeaderFooter"));
+
+            _word.Documents.Add();
+            Assert.True((bool)Ribbon("IsBtnEnable", "InsertHeaderFooter"));
+        }
+
+        [Fact]
         public void SaveUploadsTheLetterAndTracksIt()
         {
             var doc = _word.Documents.Open(Letter("save"));
