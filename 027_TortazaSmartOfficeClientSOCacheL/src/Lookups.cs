@@ -103,6 +103,7 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
             {
                 if (LoadFile(Constants.FILE_NAME_LOOKUPS))
                 {
+                    _Lookups.Clear();
                     XmlNodeList nlookups = Document.GetElementsByTagName(Constants.TAG_LOOKUPS);
                     if (nlookups != null && nlookups.Count > 0)
                     {
