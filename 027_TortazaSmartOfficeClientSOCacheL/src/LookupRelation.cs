@@ -46,6 +46,7 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
             {
                 if (LoadFile(Constants.FILE_NAME_LOOKUPRELATIONS))
                 {
+                    _LookupRelations.Clear();
                     // A file without relation elements still loads successfully and stores
                     // nothing.
                     XmlNodeList nRelations = Document.GetElementsByTagName(Constants.TAG_RELATION);
