@@ -89,6 +89,21 @@ namespace SmartOffice.Tests.SmartBinderPro
         }
 
         [Fact]
+        public void AFormLetterIsKeptWhenItsHeaderFooterCopyFails()
+        {
+            if (Directory.Exists(Path.Combine(_temp, "MasterFiles"))) Directory.Delete(Path.Combine(_temp, "MasterFiles"), true);
+            // The copy goes through 001, whose licence refuses: the letter is left as it was.
+            int boxes = 0;
+            using (OnDialog<MessageBoxEx>(f => { boxes++; f.Close(); }))
+                RunSmartBinderPro("<sbpro><processletter contactid=\"Contact.1.2\" lettertype=\"2\" modulename=\"Contact\"/></sbpro>", true);
+            Assert.Equal(0, boxes);
+
+            string data = Directory.GetFiles(Path.Combine(_temp, "Download"), "*.xml", SearchOption.AllDirectories)
+                .OrderBy(File.GetLastWriteTimeUtc).Last();
+            Assert.Contains("Dear customer, thank you for your business.", new Aspose.Words.Document(Path.ChangeExtension(data, ".docx")).GetText());
+        }
+
+        [Fact]
         public void WithoutASessionALetterFileShowsItsMessageAndClosesItsPopup()
         {
             _dxo.Logout();
