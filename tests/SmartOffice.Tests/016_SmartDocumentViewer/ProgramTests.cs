@@ -39,6 +39,27 @@ namespace SmartOffice.Tests.SmartDocumentViewer
         }
 
         [Fact]
+        public void ALaterRequestOfTheOtherKindDropsTheEarlierIds()
+        {
+            string param = Path.GetTempFileName();
+            File.WriteAllText(param, "<ezmail officeid=\"1\" ezmailid=\"9\"/>");
+            Arguments(param);
+            File.WriteAllText(param, "<image officeId=\"1\" imageId=\"7\"/>");
+            Arguments(param);
+            Assert.Equal("Image.1.7", Field("_ImageId"));
+            Assert.Null(Field("_EzmailId"));
+
+            File.WriteAllText(param, "<image officeId=\"1\" imageId=\"7\" linkId=\"3\" readOnly=\"1\"/>");
+            Arguments(param);
+            File.WriteAllText(param, "<ezmail officeid=\"1\" ezmailid=\"9\"/>");
+            Arguments(param);
+            Assert.Equal("EZMail.1.9", Field("_EzmailId"));
+            Assert.Null(Field("_ImageId"));
+            Assert.Null(Field("_LinkId"));
+            Assert.False((bool)Field("_Readonly"));
+        }
+
+        [Fact]
         public void SingleFileZipRoundTrips()
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
