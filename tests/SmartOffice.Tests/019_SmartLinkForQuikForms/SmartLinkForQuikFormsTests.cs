@@ -96,6 +96,22 @@ namespace SmartOffice.Tests.SmartLinkForQuikForms
         }
 
         [Fact]
+        public void HandOverPassesADataFolderWithASpaceAsOneArgument()
+        {
+            Register();
+            // The data folder as the settings dialog stores it, under a profile folder with a space.
+            string dataPath = Path.Combine(_dir, "My Documents", "QuikForms");
+            string values = Path.Combine(_dir, "reg", "LocalMachine", "software", "smartoffice", "smartlinkforquikforms", "values.xml");
+            XDocument doc = XDocument.Load(values);
+            doc.Root.Elements("value").Single(v => (string)v.Attribute("name") == "DataPath").Value = dataPath;
+            doc.Save(values);
+            string qkf = Path.Combine(_dir, "client.qkf");
+            File.WriteAllText(qkf, "x");
+
+            Assert.Equal(dataPath + "\\SmartOffice.qkf\t1" + Environment.NewLine, HandOver(qkf));
+        }
+
+        [Fact]
         public void HandOverRewritesEveryLocalDBPathLineOfTheQuikIni()
         {
             string dataPath = Register();
