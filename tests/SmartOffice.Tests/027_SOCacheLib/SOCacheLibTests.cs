@@ -94,6 +94,38 @@ namespace SmartOffice.Tests.SOCache
         }
 
         [Fact]
+        public void ANewerRightsFileRevokesTheRightsOfAModuleItNoLongerLists()
+        {
+            using (var cache = new SOVersionScope("SmartBridgeDXOCache"))
+            {
+                string downloads = @"Software\Tortaza Inc\SODI\" + cache.Version;
+                try
+                {
+                    cache.Write("userrights.xml", "<return><user_rights>"
+                        + "<module><ModuleID>1</ModuleID><CanAdd>1</CanAdd><CanUpdate>1</CanUpdate><CanDelete>1</CanDelete><CanRunReport>1</CanRunReport></module>"
+                        + "<module><ModuleID>2</ModuleID><CanAdd>1</CanAdd><CanUpdate>1</CanUpdate><CanDelete>1</CanDelete><CanRunReport>1</CanRunReport></module>"
+                        + "</user_rights></return>");
+                    var instance = new Instance();
+                    Assert.Equal(1, instance.HasDeleteRight("2"));
+
+                    // SOUpdater writes the new file and then the download time.
+                    cache.Write("userrights.xml", "<return><user_rights>"
+                        + "<module><ModuleID>1</ModuleID><CanAdd>1</CanAdd><CanUpdate>1</CanUpdate><CanDelete>1</CanDelete><CanRunReport>1</CanRunReport></module>"
+                        + "</user_rights></return>");
+                    using (var key = Registry.CurrentUser.CreateSubKey(downloads))
+                        key.SetValue("LastCacheDownloadTime", DateTime.Now.AddMinutes(1).ToString());
+
+                    Assert.Equal(0, instance.HasDeleteRight("2"));
+                    Assert.Equal(1, instance.HasDeleteRight("1"));
+                }
+                finally
+                {
+                    Registry.CurrentUser.DeleteSubKeyTree(downloads, false);
+                }
+            }
+        }
+
+        [Fact]
         public void MissingCacheFilesAnswerMinusOne()
         {
             using (new SOVersionScope("SmartBridgeDXOCache"))
