@@ -344,7 +344,8 @@ namespace SmartOffice.Tests.SmartClientOL
             {
                 var heading = AddIn.Field<LinkLabel>(region, "lbl_Heading");
                 Until(() => heading.Text.EndsWith("Add to SmartOffice"));
-                using (OnTick(() => Answer("Yes")))
+                // Yes to the sync question, then OK to the notice that the sync engine (no part of the suite) did not start.
+                using (OnTick(() => { Answer("Yes"); Answer("OK"); }))
                     AddIn.Field<ToolStripButton>(region, "btn_AddActivityNote").PerformClick();
                 Assert.Contains(Directory.GetFiles(Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin.Util.GetTempDirPath(), "QuickSyncExport_*.xml"), f => File.ReadAllText(f).Contains("<record_ids>" + task.EntryID + "</record_ids>"));
                 heading.GetType().GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(heading, new object[] { new LinkLabelLinkClickedEventArgs(heading.Links[0]) });
