@@ -216,6 +216,46 @@ namespace SmartOffice.Tests.SmartClientOL
         }
 
         [Fact]
+        public void MarkDoneOnATaskAfterAnAppointmentWithTheSameRibbonCompletesTheTask()
+        {
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+            var meeting = (OL.AppointmentItem)AddIn.App.CreateItem(OL.OlItemType.olAppointmentItem);
+            meeting.Subject = "Meet the client";
+            meeting.Start = DateTime.Today.AddHours(10);
+            meeting.End = DateTime.Today.AddHours(11);
+            meeting.Save();
+            var task = (OL.TaskItem)AddIn.App.CreateItem(OL.OlItemType.olTaskItem);
+            task.Subject = "Send the minutes";
+            task.StartDate = DateTime.Today;
+            task.DueDate = DateTime.Today.AddDays(1);
+            task.Save();
+            SignIn(d => d.Root.Element("records").Add(
+                XElement.Parse("<Activity id='Activity.1.70'><Subject>Meet the client</Subject><ActivityStatus>1</ActivityStatus><ActivityType>1</ActivityType><ContactID>Contact.1.14</ContactID><ContactName>Paul Green</ContactName><Track>1</Track><OutlookGUID>" + meeting.GlobalAppointmentID + "</OutlookGUID></Activity>"),
+                XElement.Parse("<Activity id='Activity.1.71'><Subject>Send the minutes</Subject><ActivityStatus>1</ActivityStatus><ActivityType>3</ActivityType><ContactID>Contact.1.14</ContactID><ContactName>Paul Green</ContactName><Track>1</Track><OutlookGUID>" + task.EntryID + "</OutlookGUID></Activity>")));
+            var ribbon = AddIn.Ribbon();
+            var explorer = AddIn.App.ActiveExplorer();
+            using (OnTick(() =>
+            {
+                var wizard = Application.OpenForms.OfType<Form_ActivityOutcome>().FirstOrDefault();
+                if (wizard == null) return;
+                AddIn.Field<Button>(wizard, "btn_Finish").PerformClick();
+                wizard.Close();
+            }))
+            {
+                explorer.CurrentFolder = AddIn.App.Session.GetDefaultFolder(OL.OlDefaultFolders.olFolderCalendar);
+                explorer.Select(meeting);
+                AddIn.Press(ribbon, "btn_MarkDone");
+                explorer.CurrentFolder = AddIn.App.Session.GetDefaultFolder(OL.OlDefaultFolders.olFolderTasks);
+                explorer.Select(task);
+                AddIn.Press(ribbon, "btn_MarkDone");
+            }
+
+            var activities = XDocument.Load(_data).Root.Element("records").Elements("Activity");
+            Assert.Equal(new[] { "2", "2" }, new[] { "Activity.1.70", "Activity.1.71" }.Select(id => (string)activities.Single(a => (string)a.Attribute("id") == id).Element("ActivityStatus")));
+            Assert.True(task.Complete);
+        }
+
+        [Fact]
         public void MarkDoneInOfficeHostWithNothingSelectedEndsTheHostWhileTheFirstLoadRuns()
         {
             SignIn();
