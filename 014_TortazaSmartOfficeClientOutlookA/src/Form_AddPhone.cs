@@ -75,8 +75,11 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 _oPhone.AreaCode = txt_AreaCode.Text.Trim();
                 _oPhone.CountryCode = txt_CountryCode.Text.Trim();
                 _oPhone.Number = txt_Number.Text.Trim();
-                _oPhone.PhoneType = (cmb_PhoneType.SelectedItem as ComboboxItem).Value.ToString();
-                _oPhone.PhoneTypeText = (cmb_PhoneType.SelectedItem as ComboboxItem).Text;
+                if (cmb_PhoneType.SelectedItem is ComboboxItem)
+                {
+                    _oPhone.PhoneType = (cmb_PhoneType.SelectedItem as ComboboxItem).Value.ToString();
+                    _oPhone.PhoneTypeText = (cmb_PhoneType.SelectedItem as ComboboxItem).Text;
+                }
                 _oPhone.Preferred = Chk_Preffered.Checked;
             }
             catch (Exception exception)
