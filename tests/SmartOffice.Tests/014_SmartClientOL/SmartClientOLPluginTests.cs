@@ -374,6 +374,22 @@ namespace SmartOffice.Tests.SmartClientOL
         }
 
         [Fact]
+        public void TaskRegionFindsTheActivityOfATaskWhoseSubjectHasAnAmpersand()
+        {
+            var started = AddIn.Started;
+            var task = (OL.TaskItem)AddIn.App.CreateItem(OL.OlItemType.olTaskItem);
+            task.Subject = "Q&A with the client";
+            task.Save();
+            SignIn(d => d.Root.Element("records").Add(XElement.Parse(
+                "<Activity id='Activity.1.80'><Subject>Q&amp;A with the client</Subject><ActivityStatus>1</ActivityStatus><ActivityType>3</ActivityType><Track>0</Track><OutlookGUID>" + task.EntryID + "</OutlookGUID></Activity>")));
+            using (var region = Open<SOClientTask>(new SOClientTask.SOClientTaskFactory(), task))
+            {
+                Until(() => AddIn.Field<string>(region, "_ActivityID") == "Activity.1.80");
+                region.PerformClosed();
+            }
+        }
+
+        [Fact]
         public void TaskRegionHandsANewTaskToTheSyncEngineAndAddsItToSmartOfficeFromItsLink()
         {
             SignIn();
