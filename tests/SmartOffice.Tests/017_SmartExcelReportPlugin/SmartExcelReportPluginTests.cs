@@ -209,6 +209,21 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         }
 
         [Fact]
+        public void DncImportOfAPhoneListedTwiceTakesItsLastRowAndTheRowsAfterIt()
+        {
+            Excel.Worksheet sheet = _app.ActiveWorkbook.ActiveSheet;
+            object[,] rows = { { "ContactID", "PhoneId", "Name", "PhoneType", "CountryCode", "AreaCode", "Number", "DNC" },
+                               { "Contact.1.1", "Phone.1.1", "Doe, John", "Home", "1", "555", "0100", "1" },
+                               { "Contact.1.1", "Phone.1.1", "Doe, John", "Home", "1", "555", "0100", "0" },
+                               { "Contact.1.2", "Phone.1.2", "Smith, Ann", "Home", "1", "555", "0142", "1" } };
+            sheet.get_Range("A1", Type.Missing).get_Resize(4, 8).Value2 = rows;
+            Press("BtnDNC_Import");
+            string DNC(string phone) => XDocument.Load(_data).Descendants("Phone").First(p => (string)p.Attribute("id") == phone).Element("DNC")?.Value;
+            Assert.Equal("0", DNC("Phone.1.1"));
+            Assert.Equal("1", DNC("Phone.1.2"));
+        }
+
+        [Fact]
         public void DncListSavedAfterTheExportImportsWhenOpenedAgain()
         {
             Press("BtnDNC_Export");
