@@ -174,6 +174,8 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
         protected override void OnBackColorChanged(EventArgs e)
         {
             base.OnBackColorChanged(e);
+            if (_BackgroundBrush != null)
+                _BackgroundBrush.Color = BackColor;
             CreateImage();
             Invalidate();
         }
@@ -275,14 +277,17 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
                     int imageWidth = (_FadeLength <= 0) ? ((Width) / 2) : (_FadeLength);
 
                     //Get reference of the image
+                    Image oldImage = _imgForward;
                     _imgForward = new Bitmap(imageWidth, imageHeight, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-                    Graphics g = Graphics.FromImage(_imgForward);
+                    if (oldImage != null)
+                        oldImage.Dispose();
 
-                    //Create Linear Gradient brush
-                    LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(0, 0, (_imgForward.Width), (_imgForward.Height)), _color, ForeColor, 0.9f, true);
-
-                    //Fill image rectangle
-                    g.FillRectangle(brush, ClientRectangle);
+                    //Create Linear Gradient brush and fill image rectangle
+                    using (Graphics g = Graphics.FromImage(_imgForward))
+                    using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(0, 0, (_imgForward.Width), (_imgForward.Height)), _color, ForeColor, 0.9f, true))
+                    {
+                        g.FillRectangle(brush, ClientRectangle);
+                    }
                 }
                 catch (Exception ex)
                 {
