@@ -83,7 +83,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 
                 // Produces "server/office/user/yyyy_MM_dd/<company>.zip"; a second upload on the
                 // same day replaces the earlier blob for that user.
-                string folderpath = string.Format("{0}/{1}/{2}/{3}/{4}", serveravailable, officename, username, DateTime.Now.ToString("yyyy_MM_dd"), Constants.COMPANY_NAME + ".zip");
+                string folderpath = string.Format("{0}/{1}/{2}/{3}/{4}", serveravailable, officename, username, DateTime.Now.ToString("yyyy_MM_dd", System.Globalization.CultureInfo.InvariantCulture), Constants.COMPANY_NAME + ".zip");
                 Util.LogMessage("Complete Path: " + folderpath);
 
 
