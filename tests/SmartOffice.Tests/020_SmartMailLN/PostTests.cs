@@ -122,6 +122,20 @@ namespace SmartOffice.Tests.SmartMailLN
         }
 
         [Fact]
+        public void ComposeKeepsTheAccentsOfTheExportFilesUtf8Text()
+        {
+            string export = LNUtil.GetExportDirectory() + "\\SmartPostExport.xml";
+            string mail = "<composetype>1</composetype><to>jörg@client.example</to><subject>Angebot für Müller</subject><maildata>Grüße</maildata>";
+            File.WriteAllText(export, "<post><clsid>55B82066-9255-4f0e-BF13-46D851C8F261</clsid><mail>" + B64(mail) + "</mail></post>");
+            var post = new Post();
+
+            Assert.True(post.SetSmartMailProperties());
+
+            Assert.Equal("Angebot für Müller", post.Subject);
+            Assert.Equal("jörg@client.example", post.To);
+        }
+
+        [Fact]
         public void PostingOptionsAndAdvancedOptionsDialogsSaveTheChoices()
         {
             var post = new Post();
