@@ -84,6 +84,18 @@ namespace SmartOffice.Tests.SmartOfficeAnalyzer
         }
 
         [Fact]
+        public void AnalyzeStoresTheReportDateInTheServersFormatWhateverTheCalendar()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+            try { SignedIn(() => Run("/a")); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+
+            XElement mine = Assert.Single(XDocument.Load(_data).Descendants("SmartAnalyzer"));
+            Assert.StartsWith(DateTime.UtcNow.Year + "-", (string)mine.Element("ReportDate"));
+        }
+
+        [Fact]
         public void AnalyzeWithoutSessionSendsNothing()
         {
             Run("/a");
