@@ -174,6 +174,42 @@ namespace SmartOffice.Tests.SmartMailLN
             Assert.Equal("1", Option("TAG_CONTACTS"));
         }
 
+        [Fact]
+        public void AddEmailToContactBoxUncheckedWithoutServerCanBeCheckedAgain()
+        {
+            bool enabledOnReopen = false;
+            void Show(Action<Form> answer)
+            {
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    Form form = Application.OpenForms.OfType<FormAdvancedOptions>().FirstOrDefault(f => f.Visible);
+                    if (form == null) return;
+                    timer.Stop();
+                    answer(form);
+                };
+                using (timer)
+                using (var dialog = new FormAdvancedOptions())
+                {
+                    timer.Start();
+                    dialog.ShowDialog();
+                }
+            }
+
+            Show(form =>
+            {
+                Field<CheckBox>(form, "checkBox_AddEmailToSOContact").Checked = false;
+                Field<Button>(form, "btnOK").PerformClick();
+            });
+            Show(form =>
+            {
+                enabledOnReopen = Field<CheckBox>(form, "checkBox_AddEmailToSOContact").Enabled;
+                Field<Button>(form, "btnCancel").PerformClick();
+            });
+
+            Assert.True(enabledOnReopen);
+        }
+
         /// <summary>Runs body with the server stand-in and a SmartBridgeDXO session.</summary>
         static void InSession(Action body)
         {
