@@ -523,7 +523,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 					case MessageBoxButtons.AbortRetryIgnore:
                         m_Button1.Text = ResourceHelper.BTN_ABORT_TEXT;
                         m_Button2.Text = ResourceHelper.BTN_RETRY_TEXT;
-                        m_Button3.Text = ResourceHelper.BTN_CANCEL_TEXT;
+                        m_Button3.Text = "Ignore";
 						break;
 				}
 			}
