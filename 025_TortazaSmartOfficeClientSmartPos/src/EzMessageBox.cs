@@ -401,7 +401,7 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
                     case MessageBoxButtons.AbortRetryIgnore:
                         m_Button1.Text = ResourceHelper.BTN_ABORT_TEXT;
                         m_Button2.Text = ResourceHelper.BTN_RETRY_TEXT;
-                        m_Button3.Text = ResourceHelper.BtnCancel_Text;
+                        m_Button3.Text = "Ignore";
                         break;
                 }
             }
