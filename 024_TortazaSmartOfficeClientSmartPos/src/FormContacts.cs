@@ -1271,6 +1271,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 				// The result is a one-element array. Its single record carries the named
 				// sub-arrays, with the primary array first and the business array second.
 				// ShowSOContacts and BtnSearch_Click read this layout.
+				ProgressBar.End();
 				SmartObject oNewObject = new SmartObject();
 				oNewObject.AppendSmartObjectArray(primaryArray);
 				oNewObject.AppendSmartObjectArray(secondaryArray);
