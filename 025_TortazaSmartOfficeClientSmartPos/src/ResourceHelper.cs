@@ -47,13 +47,20 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
 
                 // The service helper is created on first use and reused for every later lookup; an
                 // exception while creating it leaves the field null, so the next call tries again.
-                if (_instance == null)
-                    _instance =
-                        new SmartOfficeClientLib.SORC.SorcHelper(Constants.SORC_APPID);
+                try
+                {
+                    if (_instance == null)
+                        _instance =
+                            new SmartOfficeClientLib.SORC.SorcHelper(Constants.SORC_APPID);
 
-                // The string service is asked first; its text wins whenever it is non-empty, so
-                // the built-in resources only fill gaps.
-                result = _instance.GetStrByResourceId(resourceid);
+                    // The string service is asked first; its text wins whenever it is non-empty, so
+                    // the built-in resources only fill gaps, also when the service fails.
+                    result = _instance.GetStrByResourceId(resourceid);
+                }
+                catch (Exception ex)
+                {
+                    Util.LogException(ex);
+                }
                 // SORC has failed, falling back on default resource.
                 if (string.IsNullOrEmpty(result))
                     result = DefaultResourceManager.GetString(resourceid);
