@@ -289,6 +289,27 @@ namespace SmartOffice.Tests.SmartPost
         }
 
         [Fact]
+        public void CancelLeavesTheColumnChoiceAsItWas()
+        {
+            var ssInfo = Tortaza.SmartOffice.Client.SmartPost.ConfigManager.Instance.GetFormInfo("SOContacts");
+            Tortaza.SmartOffice.Client.SmartPost.Setting.SetOption("SOContacts", "0,1,");
+            try
+            {
+                using (var dialog = new Tortaza.SmartOffice.Client.SmartPost.FormColumnCustomize(ssInfo))
+                {
+                    dialog.Shown += (s, e) => dialog.BeginInvoke((Action)(() =>
+                    {
+                        foreach (ListViewItem item in Field<ListView>(dialog, "lvColumns").Items) item.Checked = true;
+                        Click(dialog, "btnCancel");
+                    }));
+                    Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
+                }
+                Assert.Equal("0,1,", Tortaza.SmartOffice.Client.SmartPost.Setting.GetOption("SOContacts"));
+            }
+            finally { Tortaza.SmartOffice.Client.SmartPost.Setting.SetOption("SOContacts", ""); }
+        }
+
+        [Fact]
         public void ListsWhereAMailWasPostedBeforeAndPreviewsItsImage()
         {
             string png = Path.Combine(_dir, "scan.png");
