@@ -125,6 +125,37 @@ namespace SmartOffice.Tests.SmartPost
         }
 
         [Fact]
+        public void AFileOverTheUploadLimitIsNotPosted()
+        {
+            var form = new FormMain();
+            Assert.True(form.LoginFromDXOXml($"<dxo><url>{_url}xmlengine</url><sourl>{_url}</sourl><office>Main</office><user>jdoe</user><password>Passw0rd!</password></dxo>"));
+            // The upload limit is 2 MB unless the office's settings name another.
+            string doc = Path.Combine(_dir, "scan.pdf");
+            File.WriteAllBytes(doc, new byte[3 * 1024 * 1024]);
+            string told = null;
+            var seen = new HashSet<Form>();
+            var poller = new System.Threading.Timer(_ =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.IsHandleCreated || !f.Visible || !seen.Add(f)) continue;
+                    if (f.GetType().Name == "FormPostFile")
+                        f.BeginInvoke((Action)(() =>
+                        {
+                            foreach (ListViewItem item in Field<ListView>(f, "listView_Contacts").Items) item.Checked = true;
+                            Field<Button>(f, "btnPost").PerformClick();
+                        }));
+                    else if (f.GetType().Name.StartsWith("EzMessageBox"))
+                        f.BeginInvoke((Action)(() => { told = told ?? Field<Label>(f, "m_lblText").Text; f.DialogResult = DialogResult.OK; }));
+                }
+            }, null, 500, 300);
+            try { Assert.Equal(2, PostFiles("Contact.1.2", doc)); }
+            finally { poller.Dispose(); form.Logout(); form.Dispose(); }
+            Assert.StartsWith("The file is larger than the upload limit", told);
+            Assert.DoesNotContain(XDocument.Load(_data).Root.Element("records").Elements("Image"), m => (string)m.Element("URL") == doc);
+        }
+
+        [Fact]
         public void LinksAFilePostToARecordOfTheContactWithAdviceTagsLeftOutWithoutLicence()
         {
             var form = new FormMain();
