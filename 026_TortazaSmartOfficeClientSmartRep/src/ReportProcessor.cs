@@ -279,9 +279,8 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                 int baseRowIndex = MERGECODE_BEGIN_ROW_INDEX;
                 int lastRowIndex = table.IndexOf(table.LastRow);
                 // A subtotal row exists only when at least one row sits between the base row and
-                // the last row. For example, with a last row index of 3 the subtotal row is 3 and
-                // the summary row is also 3? No, 3 > 3 is false, so it is -1; with 4 rows past the
-                // base (last index 4) the subtotal row is index 3.
+                // the last row. For example, a last row index of 3 gives no subtotal row (-1); a
+                // last row index of 4 makes index 3 the subtotal row.
                 int subtotalRowIndex = (lastRowIndex > baseRowIndex + 1) ? baseRowIndex + 1 : -1;
 
                 //get copies before removal
