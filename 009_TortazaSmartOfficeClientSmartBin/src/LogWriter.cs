@@ -208,7 +208,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderNotesLib
 
                     XmlNodeList nodeList = node.ChildNodes;
                     int count = nodeList.Count;
-                    bool flag = false;
+                    bool hasText = false;
                     for (int index = 0; index < count; index++)
                     {
                         XmlNode child = nodeList.Item(index);
@@ -217,7 +217,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderNotesLib
                         if (child.NodeType == XmlNodeType.Text)
                         {
                             formattedtext.Append(child.OuterXml);
-                            flag = true;
+                            hasText = true;
                         }
                         else
                         {
@@ -229,7 +229,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderNotesLib
                         }
                     }
 
-                    if (count == 1 & flag)
+                    if (count == 1 & hasText)
                     {
                         formattedtext.Append(endtag + Constants.NEW_LINE);
                     }
