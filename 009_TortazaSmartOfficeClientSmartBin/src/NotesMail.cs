@@ -400,7 +400,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderNotesLib
 				{
 					try
 					{
-						oProfileDocument.ReplaceItemValue("Owner", (object[])ProfileSig); // Reset the Owner Field to active Notes ID
+						oProfileDocument.ReplaceItemValue("Owner", ProfileSig); // Reset the Owner Field to active Notes ID
 						oProfileDocument.Save(true,false,false);
 					}
 					catch (Exception ex2)
