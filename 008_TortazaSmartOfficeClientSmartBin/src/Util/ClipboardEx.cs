@@ -38,9 +38,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
                 if (disposing)
                 {
                     if (_ClipImage != null)
-                        ((IDisposable)_ClipImage).Dispose();
+                        _ClipImage.Dispose();
                     if (_ClipAudio != null)
-                        ((IDisposable)_ClipAudio).Dispose();
+                        _ClipAudio.Dispose();
                     _ClipText = null;
                     _ClipImage = null;
                     _ClipAudio = null;
