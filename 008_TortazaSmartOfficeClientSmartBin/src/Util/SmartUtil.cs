@@ -1390,7 +1390,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
                 }
 
                 for (int i = 0; i < result.Length; i++)
-                    strId += chars[(int)result.GetValue(i)].ToString();
+                    strId += chars[result[i]].ToString();
 
                 // Leading zeros are stripped, so the result can be shorter than nBit, or empty for
                 // a zero value. Callers use it only as a name suffix.
