@@ -243,7 +243,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
                 }
 
                 for (int iloop = 0; iloop < result.Length; iloop++)
-                    uniqno += array[(int)result.GetValue(iloop)].ToString();
+                    uniqno += array[result[iloop]].ToString();
 
                 // Unfilled slots stay 0 and become leading '0' characters, which are trimmed here.
                 uniqno = uniqno.TrimStart('0');
