@@ -168,7 +168,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 
                 // Whatever type was loaded or passed in, a completed Load always leaves the report
                 // type shown and "100" in LetterType.
-                _letterType = 100.ToString();
+                _letterType = ((int)SmartBinderConstants.eLetterType.REPORT).ToString();
                 _letterTypeText = SmartBinderConstants.eLetterType.REPORT.ToString();
                 label_LetterType.Visible = true;
                 label_LetterTypeDisp.Visible = true;

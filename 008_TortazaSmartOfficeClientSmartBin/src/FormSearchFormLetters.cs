@@ -124,7 +124,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 				if(_reportLetter)
 				{
 					//type 100 is Report Letter
-					_searchExpression += si.GetSIExpr(SmartBinderConstants.LetterSearch.COL_TYPE, Convert.ToString(100), "eq");
+					_searchExpression += si.GetSIExpr(SmartBinderConstants.LetterSearch.COL_TYPE, Convert.ToString((int)SmartBinderConstants.eLetterType.REPORT), "eq");
 				}
 				else if(_modeInsert)
 				{
