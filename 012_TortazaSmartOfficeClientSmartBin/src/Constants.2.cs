@@ -1,3 +1,0 @@
-namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
-{
-}
