@@ -514,8 +514,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro {
                     foreach (string rec in this._Recipient[recType]) {
                         string strName = string.Empty;
                         string strAddress = string.Empty;
-                        Util.GetMailAddress(rec, ref strName, ref strAddress) ;
-                        mails.Add(strName);
+                        Util.GetMailAddress(rec, ref strAddress, ref strName) ;
+                        mails.Add(strAddress);
                     }
                 }
 
@@ -964,20 +964,20 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro {
                     foreach(string rec in this._Recipient[type]) {
                         string strName = string.Empty;
                         string strAddress = string.Empty;
-                        Util.GetMailAddress(rec, ref strName, ref strAddress);
-                        // Each recipient becomes "address (name);". When the address is empty, the
-                        // name is used, or the raw input string if there is no name either. The
+                        Util.GetMailAddress(rec, ref strAddress, ref strName);
+                        // Each recipient becomes "name (address);". When the name is empty, the
+                        // address is used, or the raw input string if there is no address either. The
                         // result always ends with ';' unless it is empty.
-                        if(string.IsNullOrEmpty(strAddress)) {
-                            if(strName.Length > 0) {
-                                strRecipients = strRecipients + strName + ";";
+                        if(string.IsNullOrEmpty(strName)) {
+                            if(strAddress.Length > 0) {
+                                strRecipients = strRecipients + strAddress + ";";
                             }
                             else {
                                 strRecipients = strRecipients + rec + ";";
                             }
                         }
                         else {
-                            strRecipients = strRecipients + strAddress + " (" + strName + ");";
+                            strRecipients = strRecipients + strName + " (" + strAddress + ");";
                         }
                     }
                 }
@@ -1045,7 +1045,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro {
                     foreach(string rec in this._Recipient[type]) {
                         string strName = string.Empty;
                         string strAddress = string.Empty;
-                        Util.GetMailAddress(rec, ref strName, ref strAddress);
+                        Util.GetMailAddress(rec, ref strAddress, ref strName);
                         // Types that have no MAPI match, such as REPLY and FROM, default to
                         // MAPI_TO.
                         Mapi32Ex.RecipientType recType = Mapi32Ex.RecipientType.MAPI_TO;
@@ -1065,7 +1065,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro {
                             default:
                                 break;
                         }
-                        mapi.AddRecipient(strAddress, strName, recType);
+                        mapi.AddRecipient(strName, strAddress, recType);
                     }
                 }
             }
