@@ -63,15 +63,15 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
                         foreach (XmlNode catalog in catalogs[0].ChildNodes)
                         {
                             string xmldata = catalog.OuterXml;
-                            string obectname = catalog.Name;
+                            string objectname = catalog.Name;
                             //if object already exists , replace it.
-                            if (_Catalogs.ContainsKey(obectname))
+                            if (_Catalogs.ContainsKey(objectname))
                             {
-                                _Catalogs.Remove(obectname);
+                                _Catalogs.Remove(objectname);
                             }
                             // When a name appears more than once, the last element with that name
                             // wins.
-                            _Catalogs.Add(obectname, xmldata);
+                            _Catalogs.Add(objectname, xmldata);
                         }
                     }
                     // A file with no catalogs element still counts as success and leaves the table
