@@ -7,7 +7,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
 {
     internal partial class SOClientTask : Microsoft.Office.Tools.Outlook.FormRegionBase
     {
-        #region "3IXF"
+        #region "Quick Sync"
         /// <summary>
         /// Asks the user to confirm, saves the open appointment (_Module 2) or task (_Module 3),
         /// builds its sync identity, writes a quick-sync XML request to the temp folder and starts
