@@ -8,7 +8,7 @@ using System.Xml.Linq;
 
 namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
 {
-    //SI-15214 Added for getting the ActivitySaved notes and History from server
+    // Gets the saved notes and history of an activity from the server
     class ActivityHelper
     {
         /// <summary>
@@ -199,7 +199,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 object[] param = null;
 
                 //IsAllDay events will be in locally saved as well as Standard Time same goes for IsMeeting event they are also in Standard Time 
-                if (OInfo.IsAppointmentItem && !this.IsAllDayEvent && !OInfo.IsAllDayEvent)//SI-6697 Added 2nd condition to ensure that all day events will stay as it is
+                if (OInfo.IsAppointmentItem && !this.IsAllDayEvent && !OInfo.IsAllDayEvent)// the second condition keeps all-day events as they are
                 {
                     param = new object[] { OInfo.Guid, System.Security.SecurityElement.Escape(OInfo.Subject), OInfo.StartTime.ToUniversalTime().ToString(Constants.UTCDBDateFormat), OInfo.EndTime.ToUniversalTime().ToString(Constants.UTCDBDateFormat), _SIManager.SOUserIdStr };
                 }
@@ -293,7 +293,7 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                             {
                                 // Server dates come as UTC text and are changed to local time; the
                                 // time column then gets the same value.
-                                myrow[ResourceHelper.COL_SP_DATE] = Convert.ToDateTime(myrow[ResourceHelper.COL_SP_DATE].ToString()).ToLocalTime();//SI-5336, date should be converted from UTC to local date time
+                                myrow[ResourceHelper.COL_SP_DATE] = Convert.ToDateTime(myrow[ResourceHelper.COL_SP_DATE].ToString()).ToLocalTime();// the date is converted from UTC to local date time
                                 myrow[ResourceHelper.COL_SP_TIME] = myrow[ResourceHelper.COL_SP_DATE];
                             }
                             myrow["HTMLNotes"] = myrow[ResourceHelper.COL_SP_NOTES] == DBNull.Value ? "" : myrow[ResourceHelper.COL_SP_NOTES].ToString();
