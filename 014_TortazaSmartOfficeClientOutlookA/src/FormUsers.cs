@@ -307,8 +307,8 @@ namespace Tortaza.SmartOffice.Client.OutlookAddin.SmartClientOLPlugin
                 {
                     // Current CheckBox Checked key = SOOfficeId + "." + UserCode + "." + userID in ex : 0.3411.8. To Split the string
                     string[] keyString = key.Split(new String[] { "." }, StringSplitOptions.RemoveEmptyEntries);
-                    string offId = keyString[1] as string;
-                    string userId = keyString[2] as string;
+                    string offId = keyString[1];
+                    string userId = keyString[2];
 
                     string _messageReceipt = string.Format(_messageReceiptReq, offId, userId);
 
