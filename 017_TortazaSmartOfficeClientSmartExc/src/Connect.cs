@@ -324,7 +324,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                 ProgressBar.SetText(ResourceHelper.MSG_UPDATE_CACHE);
                 // The workbook name is captured here because DisplayDynReportOnExcel later looks
                 // it up by this name, even if the user switches workbooks.
-                this._DefaultSheetName = (string)(_ApplicationObject.ActiveWorkbook.Name);
+                this._DefaultSheetName = _ApplicationObject.ActiveWorkbook.Name;
 
                 LoadActiveProfile();
                 SmartUtil.LogMessage("Updating Records Cache.");
@@ -1187,7 +1187,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                                 var oWorkbook = _Workbooks.Add(Type.Missing);
                                 this._TemplateWorkbooks.Add(oWorkbook);
                             }
-                            this._DefaultSheetName = (string)_ApplicationObject.ActiveWorkbook.Name;
+                            this._DefaultSheetName = _ApplicationObject.ActiveWorkbook.Name;
                         }
 
                         // A template is offered only if the report names one and the user holds
@@ -1219,7 +1219,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                                     this._TemplateWorkbooks.Add(oWorkbook);
                                     // Remembered by name, because DisplayDynReportOnExcel finds
                                     // the workbook again through GetActiveWorkbook(_TemplateName).
-                                    this._TemplateName = (string)(oWorkbook.Name);
+                                    this._TemplateName = oWorkbook.Name;
                                 }
                             }
                             else if (dr == DialogResult.No && RunFromSO)
@@ -1230,7 +1230,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                                     var oWorkbook = _Workbooks.Add(Type.Missing);
                                     this._TemplateWorkbooks.Add(oWorkbook);
                                 }
-                                this._DefaultSheetName = (string)_ApplicationObject.ActiveWorkbook.Name;
+                                this._DefaultSheetName = _ApplicationObject.ActiveWorkbook.Name;
                             }
                         }
                         ProgressBar.Start(ResourceHelper.LBL_PROCESSING, true);
