@@ -399,8 +399,8 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
             if (_imagelist.Images.Count == 0)
             {
                _imagelist.Images.Add(SmartReportResource.blank);
-               _imagelist.Images.Add((Bitmap)SmartReportResource.ascending);
-               _imagelist.Images.Add((Bitmap)SmartReportResource.descending);
+               _imagelist.Images.Add(SmartReportResource.ascending);
+               _imagelist.Images.Add(SmartReportResource.descending);
             }
             listView_Report.SmallImageList = _imagelist;
             listView_Report.LargeImageList = _imagelist;
