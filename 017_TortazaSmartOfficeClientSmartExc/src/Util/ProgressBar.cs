@@ -131,7 +131,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
                     m_PBThread = new Thread(ShowProgressbar);
                     m_PBThread.Start();
 
-                    // [Bug #56262] Need some delay, otherwise the next WaitTillComplete won't work
+                    // Need some delay, otherwise the next WaitTillComplete won't work
                     Thread.Sleep(200);
                 }
                 else
