@@ -72,25 +72,25 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 		{
 			try
 			{
-				bool flag = false;
+				bool recordExists = false;
 				SAUpdater sAUpdater = new SAUpdater();
 				sAUpdater.ClearOldRecords();
 				LogMessage("Inserting/Updating SmartAnalyzer details.");
 				string searchRequest = sAUpdater.GetSearchRequest();
 				LogMessage(searchRequest, reformatxml: true);
 				string requestFile = GetRequestFile(searchRequest);
-				string text = SIHelper.Instance.SendFile(requestFile, string.Empty);
-				LogMessage(Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.RemoveSOJSessionInfo(text), reformatxml: true);
-				if (CheckResponse(text))
+				string response = SIHelper.Instance.SendFile(requestFile, string.Empty);
+				LogMessage(Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.RemoveSOJSessionInfo(response), reformatxml: true);
+				if (CheckResponse(response))
 				{
 					// A missing or non-numeric total makes Convert throw, the outer catch logs it,
 					// and neither insert nor update is sent.
-					flag = Convert.ToInt32(Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.GetAttributeValue(XDocument.Parse(text).Root, "search", "total")) > 0;
+					recordExists = Convert.ToInt32(Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.GetAttributeValue(XDocument.Parse(response).Root, "search", "total")) > 0;
 				}
-				searchRequest = ((!flag) ? sAUpdater.GetInsertRequest() : sAUpdater.GetUpdateRequest());
+				searchRequest = ((!recordExists) ? sAUpdater.GetInsertRequest() : sAUpdater.GetUpdateRequest());
 				LogMessage(searchRequest, reformatxml: true);
-				text = SIHelper.Instance.SendFile(GetRequestFile(searchRequest), string.Empty);
-				LogMessage(Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.RemoveSOJSessionInfo(text), reformatxml: true);
+				response = SIHelper.Instance.SendFile(GetRequestFile(searchRequest), string.Empty);
+				LogMessage(Tortaza.SmartOffice.Client.SmartOfficeClientLib.Xml.RemoveSOJSessionInfo(response), reformatxml: true);
 			}
 			catch (Exception ex)
 			{
@@ -133,15 +133,15 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 			try
 			{
 				string cacheDirectory = GetCacheDirectory();
-				string text = "request_" + Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueNo() + ".ezd";
-				string text2 = cacheDirectory + "\\" + text;
+				string fileName = "request_" + Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueNo() + ".ezd";
+				string filePath = cacheDirectory + "\\" + fileName;
 				// A new unique number is drawn until the name is not already in use.
-				while (File.Exists(text2))
+				while (File.Exists(filePath))
 				{
-					text = "request_" + Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueNo() + ".ezd";
-					text2 = cacheDirectory + "\\" + text;
+					fileName = "request_" + Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueNo() + ".ezd";
+					filePath = cacheDirectory + "\\" + fileName;
 				}
-				FileInfo fileInfo = new FileInfo(text2);
+				FileInfo fileInfo = new FileInfo(filePath);
 				if (fileInfo.Exists)
 				{
 					fileInfo.Delete();
@@ -169,14 +169,14 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 			try
 			{
 				string cacheDirectory = GetCacheDirectory();
-				string text = "response_" + Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueNo() + ".ezd";
-				string text2 = cacheDirectory + "\\" + text;
-				while (File.Exists(text2))
+				string fileName = "response_" + Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueNo() + ".ezd";
+				string filePath = cacheDirectory + "\\" + fileName;
+				while (File.Exists(filePath))
 				{
-					text = "request_" + Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueNo() + ".ezd";
-					text2 = cacheDirectory + "\\" + text;
+					fileName = "request_" + Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueNo() + ".ezd";
+					filePath = cacheDirectory + "\\" + fileName;
 				}
-				FileInfo fileInfo = new FileInfo(text2);
+				FileInfo fileInfo = new FileInfo(filePath);
 				if (!fileInfo.Exists)
 				{
 					FileStream fileStream = fileInfo.Create();
@@ -239,7 +239,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 			bool result = false;
 			try
 			{
-				bool flag = false;
+				bool outlookRunning = false;
 				try
 				{
 					// GetActiveObject throws COMException when no Outlook instance is registered;
@@ -247,7 +247,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 					// registered.
 					if (System.Runtime.InteropServices.Marshal.GetActiveObject(Constants.OUTLOOK_PROGID) != null)
 					{
-						flag = true;
+						outlookRunning = true;
 					}
 				}
 				catch (System.Runtime.InteropServices.COMException)
@@ -257,63 +257,63 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
 					{
 						if (process.ProcessName.Equals("OUTLOOK", StringComparison.OrdinalIgnoreCase) || process.ProcessName.Equals("OUTLOOK.EXE", StringComparison.OrdinalIgnoreCase))
 						{
-							flag = true;
+							outlookRunning = true;
 							break;
 						}
 					}
 				}
-				string text = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Registry.GetPathFromProgid(Constants.OUTLOOK_PROGID);
-				if (string.IsNullOrEmpty(text))
+				string outlookPath = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Registry.GetPathFromProgid(Constants.OUTLOOK_PROGID);
+				if (string.IsNullOrEmpty(outlookPath))
 				{
 					LogMessage("\n\tCould not find the Outlook Application Path");
 					return result;
 				}
 				// The working directory is the folder holding the Outlook executable.
-				string text2 = text.Substring(0, text.LastIndexOf("\\"));
-				if (!flag)
+				string outlookDirectory = outlookPath.Substring(0, outlookPath.LastIndexOf("\\"));
+				if (!outlookRunning)
 				{
-					Process process2 = new Process();
-					process2.EnableRaisingEvents = false;
-					process2.StartInfo.FileName = text;
-					process2.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
-					process2.StartInfo.WorkingDirectory = text2;
-					process2.StartInfo.UseShellExecute = true;
-					process2.Start();
+					Process outlookProcess = new Process();
+					outlookProcess.EnableRaisingEvents = false;
+					outlookProcess.StartInfo.FileName = outlookPath;
+					outlookProcess.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
+					outlookProcess.StartInfo.WorkingDirectory = outlookDirectory;
+					outlookProcess.StartInfo.UseShellExecute = true;
+					outlookProcess.Start();
 					// Polls until the process modules can be read, which shows the process has
 					// loaded. At most DELAY_TIME / SLEEP_TIME tries are made, e.g. 10000 / 500
 					// gives 20.
-					int num = Constants.DELAY_TIME / Constants.SLEEP_TIME;
+					int triesLeft = Constants.DELAY_TIME / Constants.SLEEP_TIME;
 					do
 					{
 						System.Threading.Thread.Sleep(Constants.SLEEP_TIME);
 						try
 						{
-							process2.Refresh();
-							_ = process2.Modules;
-							num = 0;
+							outlookProcess.Refresh();
+							_ = outlookProcess.Modules;
+							triesLeft = 0;
 						}
 						catch (Exception)
 						{
-							num--;
+							triesLeft--;
 						}
 					}
-					while (num > 0);
+					while (triesLeft > 0);
 				}
 				// Quotes and ampersands are removed because the subject sits inside the quoted /m
 				// argument, where & separates the fields.
 				string subject = (OfficeName.ToUpper() + "_" + UserName.ToUpper()).Replace("\"", string.Empty).Replace("&", string.Empty);
-				string text3 = "/c ipm.note /m \"&subject={0}_LOGS&body=Logs uploaded on {1}.\"";
+				string arguments = "/c ipm.note /m \"&subject={0}_LOGS&body=Logs uploaded on {1}.\"";
 				// The date uses local time in month-day-year form, unlike the UTC report date.
-				text3 = string.Format(text3, subject, DateTime.Now.ToString("MM-dd-yyyy"));
-				LogMessage("\n\t" + text3);
-				Process process3 = new Process();
-				process3.EnableRaisingEvents = false;
-				process3.StartInfo.FileName = text;
-				process3.StartInfo.Arguments = text3;
-				process3.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
-				process3.StartInfo.WorkingDirectory = text2;
-				process3.StartInfo.UseShellExecute = true;
-				process3.Start();
+				arguments = string.Format(arguments, subject, DateTime.Now.ToString("MM-dd-yyyy"));
+				LogMessage("\n\t" + arguments);
+				Process mailProcess = new Process();
+				mailProcess.EnableRaisingEvents = false;
+				mailProcess.StartInfo.FileName = outlookPath;
+				mailProcess.StartInfo.Arguments = arguments;
+				mailProcess.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
+				mailProcess.StartInfo.WorkingDirectory = outlookDirectory;
+				mailProcess.StartInfo.UseShellExecute = true;
+				mailProcess.Start();
 				result = true;
 			}
 			catch (Exception ex)
