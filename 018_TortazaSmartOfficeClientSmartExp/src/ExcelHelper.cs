@@ -235,7 +235,7 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                             SetCurrSheetTitle(title.InnerText);
 
                             // In single-sheet mode the sibling sheets after this one become
-                            // sections of the same worksheet, and the loop at 245 stops after the
+                            // sections of the same worksheet, and the section loop stops after the
                             // first group.
                             if (IsSingleSheet)
                             {
