@@ -100,18 +100,18 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                 {
                     System.IO.Directory.CreateDirectory(path);
                 }
-                string str3 = "ExcelExport";
+                string fileName = "ExcelExport";
                 // Only exactly one sheet gives a file name from its data; zero or several sheets
                 // use "ExcelExport".
                 if (this._ReportDataDoc.Descendants("sheet").Count() == 1)
                 {
                     // The first "name" element under the sheet is used; if there is none this
                     // throws and the method returns empty.
-                    str3 = (from x in this._ReportDataDoc.Descendants("sheet").FirstOrDefault().Descendants("name")
+                    fileName = (from x in this._ReportDataDoc.Descendants("sheet").FirstOrDefault().Descendants("name")
                             select x).FirstOrDefault().Value;
                     // Characters that are not valid in file names are cleaned up before the name
                     // is used in the path.
-                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.MakeValidFileName(ref str3);
+                    Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.MakeValidFileName(ref fileName);
                     this._hasMultipleSheets = false;
                 }
                 else
@@ -120,7 +120,7 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                 }
                 // The random suffix stops a later export with the same sheet name from overwriting
                 // an earlier file, e.g. "Sales_ab12c.xlsx".
-                path = System.IO.Path.Combine(path, $"{str3}_{Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueString(5)}.xlsx");
+                path = System.IO.Path.Combine(path, $"{fileName}_{Tortaza.SmartOffice.Client.SmartOfficeClientLib.Util.GetUniqueString(5)}.xlsx");
                 new Workbook().Save(path, Workbook.eSaveFormat.Xlsx);
                 str = path;
             }
@@ -148,15 +148,15 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                 // object is used.
                 if ((this._SIHelper.SendRequest(request, Tortaza.SmartOffice.Client.SmartExportPro.Constants.SIRequestResponseIds.SSEXPORT_SEARCH, ref objs).Status == 0) && !SmartObjectArray.IsNullOrEmpty(objs))
                 {
-                    SmartObject obj2 = objs.GetAt(0);
-                    this._Format = (EnumInfo.eSSExportFormat) obj2.GetAttrValue("Format").ToInt();
-                    this._Application = (EnumInfo.eSSExportApplication) obj2.GetAttrValue("Application").ToInt();
+                    SmartObject ssExport = objs.GetAt(0);
+                    this._Format = (EnumInfo.eSSExportFormat) ssExport.GetAttrValue("Format").ToInt();
+                    this._Application = (EnumInfo.eSSExportApplication) ssExport.GetAttrValue("Application").ToInt();
                     // The "Data" attribute holds the report XML as Base64 and is decoded before
                     // parsing.
-                    string str2 = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Converter.Base64ToString(obj2.GetAttrValue("Data"));
-                    if (!string.IsNullOrEmpty(str2))
+                    string exportXml = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Converter.Base64ToString(ssExport.GetAttrValue("Data"));
+                    if (!string.IsNullOrEmpty(exportXml))
                     {
-                        this._ReportDataDoc = XDocument.Parse(str2);
+                        this._ReportDataDoc = XDocument.Parse(exportXml);
                     }
                 }
             }
