@@ -983,10 +983,10 @@ namespace Tortaza.SmartOffice.Client.SmartPost
                 // first match, so that element's text must itself be a complete XML document.
                 if (m_ResFirstNode.Length > 0)
                 {
-                    XDocument reqDoc = XDocument.Parse(XmlContent);
-                    var xxx = reqDoc.Descendants(m_ResFirstNode).FirstOrDefault();
-                    if (xxx != null)
-                        XmlContent = (string)xxx;
+                    XDocument resDoc = XDocument.Parse(XmlContent);
+                    var firstNode = resDoc.Descendants(m_ResFirstNode).FirstOrDefault();
+                    if (firstNode != null)
+                        XmlContent = (string)firstNode;
                     else
                         m_ResFirstNode = string.Empty;
                 }
