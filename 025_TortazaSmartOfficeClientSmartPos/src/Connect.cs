@@ -59,7 +59,7 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
                             Tortaza.SmartOffice.Client.SmartPostEXPlugin.ResourceHelper.APPNAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
-                // Get input files. BugId - 49203
+                // Get input files.
                 string[] Items = files.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
                 // Stays false for files and for every multi-item selection, because only the
                 // single-item branch sets it.
@@ -73,13 +73,13 @@ namespace Tortaza.SmartOffice.Client.SmartPostEXPlugin
                     isValid = true;
                     if (Directory.Exists(Items[0]))
                     {
-                        //Handling for folder drag drop - BugId - 49203
+                        //Handling for folder drag drop
                         isDirectory = true;
                     }
                 }
                 else
                 {
-                    //Handling to avoid posting of multiple items at a time including folder - BugId - 50036
+                    //Handling to avoid posting of multiple items at a time including folder
                     isValid = ValidateSelectedItems(Items);
                 }
                 // The original joined string, not the split array, is handed on, so the helper
