@@ -3395,7 +3395,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 				else
 					this.Text = titlebarText;
 
-				// If the search result in too big width - fix it till bug # is resolved
+				// A workaround for a search result that is too wide.
 				this.MinimumSize = new Size(UIConstants.MIN_WIDTH, UIConstants.MIN_HEIGHT);
 				// The form is widened to fit all contact columns plus its existing chrome and 21
 				// px. Example: form 800 wide, list 760 wide gives a margin of 40 + 21 = 61;
