@@ -180,13 +180,14 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                             XDocument respdoc = XDocument.Parse(ResponseXml);
                             XElement resSearch = respdoc.Descendants("search").FirstOrDefault();
 
+                            hasMore = false;
                             if (resSearch != null)
                             {
                                 searchId = Xml.GetNodeValue(resSearch, "@searchid");
                                 string more = Xml.GetNodeValue(resSearch, "@more");
                                 string total = Xml.GetNodeValue(resSearch, "@total");
 
-                                // A page without a search element leaves hasMore as it was.
+                                // A page without a search element ends the loop.
                                 // A page with no records ends the loop.
                                 hasMore = more.ToBool();
                                 // The total is read only from the first reply that gives a
