@@ -439,9 +439,8 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
                     string columnDataValue = oSmartObject.GetAttrValue(col.SIcol); 
 
-                    // Column 0 creates the row, so when column 0 is hidden or null itemx stays
-                    // null and the first subitem add throws, which is logged and yields null.
-                    if (i == 0)
+                    // The first visible column creates the row.
+                    if (itemx == null)
                     {
                         if (bInsertItemAtTopOfList) itemx = oListView.Items.Insert(0, columnDataValue);
                         else itemx = oListView.Items.Insert(oListView.Items.Count, columnDataValue);
