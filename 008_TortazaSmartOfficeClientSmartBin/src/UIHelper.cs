@@ -769,9 +769,9 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                         val = colDate.ToShortDateString() + " " + colDate.ToShortTimeString();
                     }
 
-                    // Column index 0 creates the item at the end of the list. Later visible
-                    // columns append subitems in column order.
-                    if (i == 0)
+                    // The first visible column creates the item at the end of the list. Later
+                    // visible columns append subitems in column order.
+                    if (item == null)
                     {
                         item = oListView.Items.Insert(oListView.Items.Count, val);
                         // Items with an empty Id get no Tag, so every lookup in this class skips
