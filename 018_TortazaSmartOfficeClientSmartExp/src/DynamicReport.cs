@@ -353,8 +353,8 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
 					SIRequestResponse eStatus = this._SIHelper.SendRequest(oNode.OuterXml, SIRequestResponseIds.GET_REPORT_DATA, ref soOut);
 					if (eStatus.Status == SIRequestStatus.eStatus.SUCCESS)
 					{
-						// A successful but empty reply leaves "more" unchanged, so the loop stops
-						// only if "more" was already false.
+						// A successful but empty reply ends paging.
+						more = false;
 						if (!SmartObjectArray.IsNullOrEmpty(soOut))
 						{
 							SmartObject oSchema = soOut.GetAt(0);
