@@ -837,6 +837,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinderPro
                 int count = nodemain.ChildNodes.Count;
                 for (int i = 0; i < count; i++)
                 {
+                    if (nodemain.ChildNodes[i].NodeType != XmlNodeType.Element)
+                        continue;
                     ResponseColumn resCol = new ResponseColumn(nodemain.ChildNodes[i]);
                     // Keyed by sicol, so every column needs a unique sicol. A duplicate throws,
                     // and the catch leaves the remaining columns unread.
