@@ -995,11 +995,11 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                 int nCount = nodemain.ChildNodes.Count;
                 for (int i = 0; i < nCount; ++i)
                 {
+                    if (nodemain.ChildNodes[i].NodeType != XmlNodeType.Element)
+                        continue;
                     ResponseColumn objColumn = new ResponseColumn(nodemain.ChildNodes[i]);
                     // Hashtable.Add throws when the key is already present, and the catch below
                     // ends the loop there, so no column after the first repeated sicol is loaded.
-                    // Every child node counts. A comment or text node has no attributes, so it
-                    // yields a column keyed by the empty string.
                     m_HTableResponseColumn.Add(objColumn.sicolumn, objColumn);
                 }
             }
