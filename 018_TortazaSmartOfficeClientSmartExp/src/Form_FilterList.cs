@@ -595,7 +595,7 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
                         node.Attributes["value"].Value = oData.Value;
                     if (node.Attributes["uiValue"] != null)
                         node.Attributes["uiValue"].Value = oData.UIValue;
-					if (oData.TemplateID.CompareTo("1") == 0)
+					if (oData.TemplateID.CompareTo("1") == 0 || oData.TemplateID.CompareTo("2") == 0)
 					{
                         if (node.Attributes["sqlop"] != null)
                             node.Attributes["sqlop"].Value = oData.SQLOP;
