@@ -107,8 +107,8 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
             SIHelper                                si         = SIHelper.Instance;
 			try
 			{
-				string                                title                         = textBox_title.Text;
-				string                                keyword                     = comboBox_keyword.Text;
+				string                                title                         = SmartUtil.ReplaceSpeclCharsByEntityRef(textBox_title.Text);
+				string                                keyword                     = SmartUtil.ReplaceSpeclCharsByEntityRef(comboBox_keyword.Text);
 				string                                purpose                     = comboBox_purpose.Text;
 									
 				//Letters that would be searched are not private ones (private could be 0 or 1) whose originalId is null
@@ -124,7 +124,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 				if(_reportLetter)
 				{
 					//type 100 is Report Letter
-					_searchExpression += si.GetSIExpr(SmartBinderConstants.LetterSearch.COL_TYPE, Convert.ToString(100), "eq");
+					_searchExpression += si.GetSIExpr(SmartBinderConstants.LetterSearch.COL_TYPE, Convert.ToString((int)SmartBinderConstants.eLetterType.REPORT), "eq");
 				}
 				else if(_modeInsert)
 				{

@@ -174,6 +174,8 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
         protected override void OnBackColorChanged(EventArgs e)
         {
             base.OnBackColorChanged(e);
+            if (_BackgroundBrush != null)
+                _BackgroundBrush.Color = BackColor;
             CreateImage();
             Invalidate();
         }
@@ -203,6 +205,7 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
                 // The thread starts at construction but only moves the bar after Start sets
                 // _Running.
                 _Thread = new Thread(new ThreadStart(WorkerThread));
+                _Thread.IsBackground = true;
                 _Thread.Start();
             }
             catch (Exception ex)
@@ -274,14 +277,17 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeAnalyzer
                     int imageWidth = (_FadeLength <= 0) ? ((Width) / 2) : (_FadeLength);
 
                     //Get reference of the image
+                    Image oldImage = _imgForward;
                     _imgForward = new Bitmap(imageWidth, imageHeight, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-                    Graphics g = Graphics.FromImage(_imgForward);
+                    if (oldImage != null)
+                        oldImage.Dispose();
 
-                    //Create Linear Gradient brush
-                    LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(0, 0, (_imgForward.Width), (_imgForward.Height)), _color, ForeColor, 0.9f, true);
-
-                    //Fill image rectangle
-                    g.FillRectangle(brush, ClientRectangle);
+                    //Create Linear Gradient brush and fill image rectangle
+                    using (Graphics g = Graphics.FromImage(_imgForward))
+                    using (LinearGradientBrush brush = new LinearGradientBrush(new Rectangle(0, 0, (_imgForward.Width), (_imgForward.Height)), _color, ForeColor, 0.9f, true))
+                    {
+                        g.FillRectangle(brush, ClientRectangle);
+                    }
                 }
                 catch (Exception ex)
                 {

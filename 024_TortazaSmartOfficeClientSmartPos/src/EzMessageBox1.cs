@@ -523,7 +523,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 					case MessageBoxButtons.AbortRetryIgnore:
                         m_Button1.Text = ResourceHelper.BTN_ABORT_TEXT;
                         m_Button2.Text = ResourceHelper.BTN_RETRY_TEXT;
-                        m_Button3.Text = ResourceHelper.BTN_CANCEL_TEXT;
+                        m_Button3.Text = "Ignore";
 						break;
 				}
 			}
@@ -763,6 +763,10 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 	                    m_lblText.Size = size;
 	                chk_hidedialog.Size = size;
 	                m_Button1.Location = new Point(m_Button1.Location.X, m_Button1.Location.Y + 25);
+	                if (m_Button2 != null)
+	                    m_Button2.Location = new Point(m_Button2.Location.X, m_Button2.Location.Y + 25);
+	                if (m_Button3 != null)
+	                    m_Button3.Location = new Point(m_Button3.Location.X, m_Button3.Location.Y + 25);
 	                this.Size = new Size(this.Size.Width, this.Size.Height + 25);
 	                this.Controls.Add(chk_hidedialog);
 					FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

@@ -1271,6 +1271,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 				// The result is a one-element array. Its single record carries the named
 				// sub-arrays, with the primary array first and the business array second.
 				// ShowSOContacts and BtnSearch_Click read this layout.
+				ProgressBar.End();
 				SmartObject oNewObject = new SmartObject();
 				oNewObject.AppendSmartObjectArray(primaryArray);
 				oNewObject.AppendSmartObjectArray(secondaryArray);
@@ -2983,7 +2984,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 					string strPath = oAttachmentObject.GetAttrValue(MailProp.AttachementPath);
 					// If the path has no ".", LastIndexOf returns -1 and the whole path is used as
 					// the extension.
-					string strExt  = strPath.Substring(strPath.LastIndexOf(".") + 1);
+					string strExt  = strPath.Substring(strPath.LastIndexOf(".") + 1).ToLower();
 					ListViewItem lvItem = UIManager.AddToList(oAttachmentObject, oListView, oSSInfo, false);
 					
 					string strStatus = oAttachmentObject.GetAttrValue(MailProp.AttachementStatus);
@@ -3207,7 +3208,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 					// row was selected before.
 					if(selectedItem!=null && oListView.SelectedItems.Count == 0)
 						selectedItem.Selected = oContactRecord.IsSelected;
-					if(withcolor)
+					if(withcolor && selectedItem!=null)
 						selectedItem.BackColor = SmartPostColor.RecordHighlight;
 				}
 			}
@@ -3394,7 +3395,7 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 				else
 					this.Text = titlebarText;
 
-				// If the search result in too big width - fix it till bug # is resolved
+				// A workaround for a search result that is too wide.
 				this.MinimumSize = new Size(UIConstants.MIN_WIDTH, UIConstants.MIN_HEIGHT);
 				// The form is widened to fit all contact columns plus its existing chrome and 21
 				// px. Example: form 800 wide, list 760 wide gives a margin of 40 + 21 = 61;

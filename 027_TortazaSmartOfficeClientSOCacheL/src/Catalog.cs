@@ -57,20 +57,21 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
                     XmlNodeList catalogs = Document.GetElementsByTagName(Constants.TAG_CATALOGS);
                     if (catalogs != null && catalogs.Count > 0)
                     {
+                        _Catalogs.Clear();
                         // Only the first catalogs element is read. Every direct child becomes an
                         // entry, so a comment node is stored under the name "#comment".
                         foreach (XmlNode catalog in catalogs[0].ChildNodes)
                         {
                             string xmldata = catalog.OuterXml;
-                            string obectname = catalog.Name;
+                            string objectname = catalog.Name;
                             //if object already exists , replace it.
-                            if (_Catalogs.ContainsKey(obectname))
+                            if (_Catalogs.ContainsKey(objectname))
                             {
-                                _Catalogs.Remove(obectname);
+                                _Catalogs.Remove(objectname);
                             }
                             // When a name appears more than once, the last element with that name
                             // wins.
-                            _Catalogs.Add(obectname, xmldata);
+                            _Catalogs.Add(objectname, xmldata);
                         }
                     }
                     // A file with no catalogs element still counts as success and leaves the table

@@ -103,6 +103,7 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
             {
                 if (LoadFile(Constants.FILE_NAME_LOOKUPS))
                 {
+                    _Lookups.Clear();
                     XmlNodeList nlookups = Document.GetElementsByTagName(Constants.TAG_LOOKUPS);
                     if (nlookups != null && nlookups.Count > 0)
                     {
@@ -132,6 +133,16 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
                 Util.LogException(exc);
             }
             return blnSuccess;
+        }
+
+        private static List<XmlNode> ToNodeList(XmlNodeList nodes)
+        {
+            List<XmlNode> list = new List<XmlNode>();
+            foreach (XmlNode node in nodes)
+            {
+                list.Add(node);
+            }
+            return list;
         }
 
          /// <summary>
@@ -197,7 +208,7 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
                 if (bExcludeFilter)
                 {
                     //exclued means remove all lookups which are in the hashtable
-                    foreach (XmlNode nLookupValue in llookupxmldoc.SelectNodes("lookup/value"))
+                    foreach (XmlNode nLookupValue in ToNodeList(llookupxmldoc.SelectNodes("lookup/value")))
                     {
                         string indexval = nLookupValue.Attributes.GetNamedItem("index").InnerText;
                         if (htValueIndices.ContainsKey(indexval))
@@ -211,7 +222,7 @@ namespace Tortaza.SmartOffice.Client.SOCacheLib
                 {
                     //a.k.a include
                     //remove anything which is NOT in the hashtable
-                    foreach (XmlNode nLookupValue in llookupxmldoc.SelectNodes("lookup/value"))
+                    foreach (XmlNode nLookupValue in ToNodeList(llookupxmldoc.SelectNodes("lookup/value")))
                     {
                         string indexval = nLookupValue.Attributes.GetNamedItem("index").InnerText;
                         if (!htValueIndices.ContainsKey(indexval))

@@ -122,6 +122,20 @@ namespace SmartOffice.Tests.SmartMailLN
         }
 
         [Fact]
+        public void ComposeKeepsTheAccentsOfTheExportFilesUtf8Text()
+        {
+            string export = LNUtil.GetExportDirectory() + "\\SmartPostExport.xml";
+            string mail = "<composetype>1</composetype><to>jörg@client.example</to><subject>Angebot für Müller</subject><maildata>Grüße</maildata>";
+            File.WriteAllText(export, "<post><clsid>55B82066-9255-4f0e-BF13-46D851C8F261</clsid><mail>" + B64(mail) + "</mail></post>");
+            var post = new Post();
+
+            Assert.True(post.SetSmartMailProperties());
+
+            Assert.Equal("Angebot für Müller", post.Subject);
+            Assert.Equal("jörg@client.example", post.To);
+        }
+
+        [Fact]
         public void PostingOptionsAndAdvancedOptionsDialogsSaveTheChoices()
         {
             var post = new Post();
@@ -158,6 +172,42 @@ namespace SmartOffice.Tests.SmartMailLN
 
             Assert.Equal("4", Option("SENT_FROM_LOTUSNOTES"));
             Assert.Equal("1", Option("TAG_CONTACTS"));
+        }
+
+        [Fact]
+        public void AddEmailToContactBoxUncheckedWithoutServerCanBeCheckedAgain()
+        {
+            bool enabledOnReopen = false;
+            void Show(Action<Form> answer)
+            {
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    Form form = Application.OpenForms.OfType<FormAdvancedOptions>().FirstOrDefault(f => f.Visible);
+                    if (form == null) return;
+                    timer.Stop();
+                    answer(form);
+                };
+                using (timer)
+                using (var dialog = new FormAdvancedOptions())
+                {
+                    timer.Start();
+                    dialog.ShowDialog();
+                }
+            }
+
+            Show(form =>
+            {
+                Field<CheckBox>(form, "checkBox_AddEmailToSOContact").Checked = false;
+                Field<Button>(form, "btnOK").PerformClick();
+            });
+            Show(form =>
+            {
+                enabledOnReopen = Field<CheckBox>(form, "checkBox_AddEmailToSOContact").Enabled;
+                Field<Button>(form, "btnCancel").PerformClick();
+            });
+
+            Assert.True(enabledOnReopen);
         }
 
         /// <summary>Runs body with the server stand-in and a SmartBridgeDXO session.</summary>
