@@ -1796,14 +1796,12 @@ namespace Tortaza.SmartOffice.Client.SmartBinder.Util
                 string fileVersion = string.Empty;
                 string instanceProgID = "SmartOffice.SmartBinder.SmartBinderConnect";
 
-                System.Type typeObj = System.Type.GetTypeFromProgID(instanceProgID);
-                if (typeObj != null)
+                string srvPath = GetPathFromProgid(instanceProgID);
+                if (!string.IsNullOrEmpty(srvPath))
                 {
-                    Assembly ass = Assembly.GetAssembly(typeObj);
-
-                    if (ass != null)
+                    if (File.Exists(srvPath))
                     {
-                        fileVersion = FileVersionInfo.GetVersionInfo(ass.Location).FileVersion;
+                        fileVersion = FileVersionInfo.GetVersionInfo(srvPath).FileVersion;
                         fileVersion = fileVersion.Replace(",", ".");
                         fileVersion = fileVersion.Replace(" ", "");
 

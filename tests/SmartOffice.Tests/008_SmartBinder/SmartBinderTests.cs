@@ -325,6 +325,14 @@ namespace SmartOffice.Tests.SmartBinder
                 Assert.EndsWith("False", ComClient("SmartOffice.SmartBinder.SmartBinderConnect", "UserLoggedIn", "false"));
         }
 
+        [Fact]
+        public void TheLogBannersVersionIsTheFileVersionOfSmartBinderConnect()
+        {
+            string binder = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Registry.GetPathFromProgid("SmartOffice.SmartBinder.SmartBinderConnect");
+            Assert.True(File.Exists(binder));
+            Assert.Equal(System.Diagnostics.FileVersionInfo.GetVersionInfo(binder).FileVersion, SmartUtil.GetUtilitiesVersion());
+        }
+
         /// <summary>examples/ComClient creating the class by its ProgId and calling it; what it printed.</summary>
         static string ComClient(params string[] args) =>
             MonoProgram.Run("ComClient.exe", string.Join(" ", args), "ComClient still running: the progress popup stayed up");
