@@ -540,14 +540,13 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
                 try
                 {
                     string SRC_FILE_PROGID = "SmartOffice.SmartBinder.SmartBinderConnect";
-                    Type pType = Type.GetTypeFromProgID(SRC_FILE_PROGID);
-                    if (pType != null)
+                    string srvPath = GetPathFromProgid(SRC_FILE_PROGID);
+                    if (!string.IsNullOrEmpty(srvPath))
                     {
-                        Assembly assembly = Assembly.GetAssembly(pType);
-                        if (assembly != null)
+                        if (File.Exists(srvPath))
                         {
                             string version = string.Empty;
-                            version = System.Diagnostics.FileVersionInfo.GetVersionInfo(assembly.Location).FileVersion;
+                            version = System.Diagnostics.FileVersionInfo.GetVersionInfo(srvPath).FileVersion;
                             version = version.Replace(",", ".");
                             version = version.Replace(" ", "");
                             ver = version;
