@@ -445,11 +445,12 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
             {
                 hasRights = SIManager.Instance.HasUserRole(Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Constants.Globals.DATAEXPORT_ROLE);
                 LogMessage(string.Format("{0}", (hasRights == true) ? "Data Export user rights : True" : "Data Export user rights : False"));
-                // The two role checks run in order: Data Export first, then Dynamic Reports. With
-                // bNotify set, the first missing role shows its own message and returns false, so
-                // at most one message is shown.
-                if (!hasRights & bNotify) // User does not have Export Role
+                // The two role checks run in order: Data Export first, then Dynamic Reports. The
+                // first missing role returns false; with bNotify set it shows its own message
+                // first, so at most one message is shown.
+                if (!hasRights) // User does not have Export Role
                 {
+                    if (!bNotify) return hasRights;
                     ProgressBar.End();
                     MessageBox.Show(ResourceHelper.MSG_NO_DATAEXPORT_RIGHT,
                                 ExcelBarConstants.AppName,
@@ -460,8 +461,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
 
                 hasRights = SIManager.Instance.HasUserRole(Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Constants.Globals.DYNAMICREPORT_ROLE);
                 LogMessage(string.Format("{0}", (hasRights == true) ? "Dynamic Reports user rights : True" : "Dynamic Reports user rights : False"));
-                if (!hasRights & bNotify)// User does not have Dynamic Report Role
+                if (!hasRights)// User does not have Dynamic Report Role
                 {
+                    if (!bNotify) return hasRights;
                     ProgressBar.End();
                     MessageBox.Show(ResourceHelper.MSG_NO_DYNAMICREPORT_RIGHT,
                                 ExcelBarConstants.AppName,
@@ -470,9 +472,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
                     return hasRights;
                 }
 
-                // Reached only when both roles are present or bNotify is false. With bNotify
-                // false, a missing role is still logged but does not stop the method, so the
-                // result becomes true here.
+                // Reached only when both roles are present.
                 hasRights = true;
             }
             catch (System.Exception ex)

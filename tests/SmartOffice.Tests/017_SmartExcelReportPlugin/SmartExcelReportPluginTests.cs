@@ -31,6 +31,7 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         readonly Excel.Application _app = new Excel.Application();
         readonly Connect _connect = new Connect();
         readonly Timer _dialogs = new Timer { Interval = 300 };
+        readonly string _dxo;
 
         public SmartExcelReportPluginTests()
         {
@@ -44,7 +45,8 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
             _server = new SmartOfficeServer.Server(_data);
             _server.Start(port);
             string url = "http://127.0.0.1:" + port + "/";
-            Assert.True(_session.LoginFromDXOXml($"<dxo><url>{url}xmlengine</url><sourl>{url}</sourl><office>Main</office><user>jdoe</user><password>Passw0rd!</password></dxo>"));
+            _dxo = $"<dxo><url>{url}xmlengine</url><sourl>{url}</sourl><office>Main</office><user>jdoe</user><password>Passw0rd!</password></dxo>";
+            Assert.True(_session.LoginFromDXOXml(_dxo));
             _app.Workbooks.Add();
             Connect(_connect, _app);
             _dialogs.Tick += (s, e) => Answer();
@@ -234,6 +236,16 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
             _app.Workbooks.Open(book);
             Press("BtnDNC_Import");
             Assert.Equal("1", XDocument.Load(_data).Descendants("Phone").First(p => (string)p.Attribute("id") == "Phone.1.1").Element("DNC")?.Value);
+        }
+
+        [Fact]
+        public void ExportRightWithoutNoticeIsRefusedToAUserWithoutTheDynamicReportRole()
+        {
+            var data = (XDocument)typeof(SmartOfficeServer.Server).GetField("_data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_server);
+            data.Descendants("UserRole").Single(r => (string)r.Element("RoleID") == "81").Remove();
+            _session.Logout();
+            Assert.True(_session.LoginFromDXOXml(_dxo));
+            Assert.False(Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util.SmartUtil.HasExportRight(false));
         }
 
         [Fact]
