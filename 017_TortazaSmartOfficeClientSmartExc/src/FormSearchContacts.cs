@@ -92,7 +92,7 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
         }
         /// <summary>
         /// ORs the individual filter, wrapped as one group, with businesses whose EmployerName
-        /// starts with the whole search text.
+        /// starts with the whole search text; with no text, the individual group stands alone.
         /// </summary>
         private string GetContactBusinessConditionStr(String[] InputStr)
         {
@@ -104,10 +104,10 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin
                 strExpr += "<condition>";
                 strExpr += GetContactConditionStr(InputStr);
                 strExpr += "</condition>";
-                strExpr += _SIHelper.GetSIOr();
 
                 if (string.IsNullOrEmpty(strBusinessName) == false)
                 {
+                    strExpr += _SIHelper.GetSIOr();
                     strExpr += "<condition>";
                     strExpr += _SIHelper.GetSIExpr("EmployerName", strBusinessName, "starts");
                     strExpr += _SIHelper.GetSIAnd();

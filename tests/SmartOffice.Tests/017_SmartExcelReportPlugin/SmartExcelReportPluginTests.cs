@@ -249,6 +249,17 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         }
 
         [Fact]
+        public void ContactSearchForAllWithNoTextEndsWithoutAnOr()
+        {
+            using (var form = new FormSearchContacts())
+            {
+                ((RadioButton)Field(form, "rdoAll")).Checked = true;
+                Call(form, "btnSearch_Click");
+                Assert.Equal("condition", XElement.Parse("<condition>" + form.SIExpr + "</condition>").Elements().Last().Name.LocalName);
+            }
+        }
+
+        [Fact]
         public void PostToSmartOfficeSavesACopyForSmartPost()
         {
             string book = Path.Combine(Path.GetTempPath(), "Post017.xlsx");
