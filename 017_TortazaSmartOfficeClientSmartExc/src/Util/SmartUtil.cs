@@ -1123,10 +1123,9 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
                 xmlRequest.SelectSingleNode("search/condition").InnerXml = SearchExpr;                
 
                 string xmlResponse = SIManager.Instance.SendRequestXML(xmlRequest.OuterXml);
-                // A failed response status returns null rather than an empty list, so callers that
-                // enumerate the result must handle null.
+                // A failed response status returns the empty list, so callers can enumerate it.
                 if (!SIManager.Instance.IsResponseStatusOK)
-                    return null;
+                    return contactsInfo;
 
                 var responseXmlDoc = XDocument.Parse(xmlResponse);
                 if (responseXmlDoc.Descendants("Contact").Any())
