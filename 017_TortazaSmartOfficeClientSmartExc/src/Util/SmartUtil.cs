@@ -783,10 +783,8 @@ namespace Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util
                 // Without a description the file is named "MasterTemplate", the same name
                 // GetMasterTemplateFile builds.
                 Description = string.IsNullOrEmpty(Description) ? "MasterTemplate" : Description;
-                // The base64 payload is decoded to text with the system default code page and then
-                // encoded back with the same code page before it is written.
-                imagedata = System.Text.Encoding.Default.GetString(System.Convert.FromBase64String(imagedata));
-                byte[] Data = System.Text.Encoding.Default.GetBytes(imagedata);
+                // The base64 payload is the template file's bytes, written as they are.
+                byte[] Data = System.Convert.FromBase64String(imagedata);
                 var extn = string.Empty;
                 extn = GetFileExtn(oImage);
                 // Each template gets its own folder under MasterFiles\ExcelTemplates named by the

@@ -260,6 +260,15 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         }
 
         [Fact]
+        public void ReportTemplateIsWrittenWithTheBytesTheServerSent()
+        {
+            string file = null;
+            Assert.True(Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util.SmartUtil.DownloadMasterTemplateFile("Image_1_18", ref file));
+            string sent = XDocument.Load(_data).Descendants("Image").Single(i => (string)i.Attribute("id") == "Image.1.18").Element("ImageData").Value;
+            Assert.Equal(Convert.FromBase64String(sent), File.ReadAllBytes(file));
+        }
+
+        [Fact]
         public void PostToSmartOfficeSavesACopyForSmartPost()
         {
             string book = Path.Combine(Path.GetTempPath(), "Post017.xlsx");
