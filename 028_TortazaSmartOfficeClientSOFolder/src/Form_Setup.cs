@@ -1513,8 +1513,8 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
 
         /// <summary>
         /// Starts the watchers from Config.xml, not from the controls, and does nothing when the
-        /// file is missing. The Nth DirInfo entry goes to watcherN; entries after the fifth are
-        /// ignored. Slots with no entry stay disabled after the first step.
+        /// file is missing. The Nth DirInfo entry whose folder exists goes to watcherN; entries
+        /// after the fifth are ignored. Slots with no entry stay disabled after the first step.
         /// </summary>
         public void InitializeWatcherObjects()
         {
@@ -1544,6 +1544,8 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                     XmlNode InclSubDirNode = WatchNode.SelectSingleNode(".//InclSubDir");
                     string InclSubDir = InclSubDirNode.InnerText;
                     WatchNode = WatchNode.NextSibling;
+                    // A folder that no longer exists takes no watcher, as it is left out of the list.
+                    if (!Directory.Exists(RootDir)) { nWatchCount--; continue; }
 
                     if (nWatchCount == 1)
                     {

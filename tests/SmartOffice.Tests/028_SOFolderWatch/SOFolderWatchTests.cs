@@ -87,6 +87,28 @@ namespace SmartOffice.Tests.SOFolderWatch
             }
         }
 
+        /// <summary>A saved setup that watches the given folders, sub-folders included.</summary>
+        void WriteWatchList(params string[] dirs)
+        {
+            WriteConfig("1");
+            XDocument doc = XDocument.Load(_config);
+            doc.Root.Element("WatchList").ReplaceNodes(dirs.Select(d => new XElement("DirInfo", new XElement("RootDir", d), new XElement("InclSubDir", "1"))));
+            doc.Save(_config);
+        }
+
+        [Fact]
+        public void Watchers_AMissingFolderDoesNotStopTheNextOne()
+        {
+            WriteWatchList(Path.Combine(_root, "gone"), _watch);
+            using (var form = new Form_Setup(string.Empty))
+            {
+                FileSystemWatcher first = Field<FileSystemWatcher>(form, "watcher1");
+                Assert.Equal(_watch, first.Path);
+                Assert.True(first.EnableRaisingEvents);
+                form.ExitForm();
+            }
+        }
+
         [Fact]
         public void NewFile_OnlyATickedTypeSeenOnceGoesToThePendingList()
         {
