@@ -40,6 +40,8 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
         private string strLastDirName;
         //file changed count
         private int m_nFileCount;
+        //watchers started from Config.xml, watcher1 up to this one
+        private int m_nWatchCount;
         //last file change time
         private DateTime m_LastTime;
 
@@ -988,7 +990,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
         }
 
         /// <summary>
-        /// Runs when the pause timer expires. Only watchers that were given a folder are turned
+        /// Runs when the pause timer expires. Only watchers that the last setup started are turned
         /// back on. The timer is stopped so this runs once per pause, and the menu and tray icon go
         /// back to the running state.
         /// </summary>
@@ -996,11 +998,11 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
         {
             try
             {
-                if (watcher1.Path.Length != 0) this.watcher1.EnableRaisingEvents = true;
-                if (watcher2.Path.Length != 0) this.watcher2.EnableRaisingEvents = true;
-                if (watcher3.Path.Length != 0) this.watcher3.EnableRaisingEvents = true;
-                if (watcher4.Path.Length != 0) this.watcher4.EnableRaisingEvents = true;
-                if (watcher5.Path.Length != 0) this.watcher5.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 1) this.watcher1.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 2) this.watcher2.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 3) this.watcher3.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 4) this.watcher4.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 5) this.watcher5.EnableRaisingEvents = true;
                 this.timer_Pause.Stop();
                 this.timer_Pause.Enabled = false;
                 this.contextMenu1.MenuItems.Remove(this.menu_Resume);
@@ -1022,11 +1024,11 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
         {
             try
             {
-                if (watcher1.Path.Length != 0) this.watcher1.EnableRaisingEvents = true;
-                if (watcher2.Path.Length != 0) this.watcher2.EnableRaisingEvents = true;
-                if (watcher3.Path.Length != 0) this.watcher3.EnableRaisingEvents = true;
-                if (watcher4.Path.Length != 0) this.watcher4.EnableRaisingEvents = true;
-                if (watcher5.Path.Length != 0) this.watcher5.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 1) this.watcher1.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 2) this.watcher2.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 3) this.watcher3.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 4) this.watcher4.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 5) this.watcher5.EnableRaisingEvents = true;
                 this.timer_Pause.Stop();
                 this.timer_Pause.Enabled = false;
                 this.contextMenu1.MenuItems.Remove(this.menu_Resume);
@@ -1530,6 +1532,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                 this.watcher3.EnableRaisingEvents = false;
                 this.watcher4.EnableRaisingEvents = false;
                 this.watcher5.EnableRaisingEvents = false;
+                m_nWatchCount = 0;
 
                 XmlDocument ConfigDoc = new XmlDocument();
                 ConfigDoc.Load(ConfigPath);
@@ -1610,6 +1613,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                             this.watcher5.IncludeSubdirectories = false;
                         this.watcher5.EnableRaisingEvents = true;
                     }
+                    m_nWatchCount = nWatchCount;
                 } while (WatchNode != null);
             }
             catch (System.Exception ex)

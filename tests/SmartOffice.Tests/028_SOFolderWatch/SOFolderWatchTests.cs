@@ -110,6 +110,21 @@ namespace SmartOffice.Tests.SOFolderWatch
         }
 
         [Fact]
+        public void Watchers_AFolderTakenOffTheListStaysOffOnResume()
+        {
+            WriteWatchList(_watch, Directory.CreateDirectory(Path.Combine(_root, "b")).FullName);
+            using (var form = new Form_Setup(string.Empty))
+            {
+                WriteWatchList(_watch);
+                form.InitializeWatcherObjects();
+                Call(form, "menu_Resume_Click", form, EventArgs.Empty);
+                Assert.True(Field<FileSystemWatcher>(form, "watcher1").EnableRaisingEvents);
+                Assert.False(Field<FileSystemWatcher>(form, "watcher2").EnableRaisingEvents);
+                form.ExitForm();
+            }
+        }
+
+        [Fact]
         public void NewFile_OnlyATickedTypeSeenOnceGoesToThePendingList()
         {
             WriteConfig("2");
