@@ -1424,10 +1424,10 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
 
                     //if this directory is a subdirectory for existing watchfolders and ,
                     //the user has opted to 'Include all subdirectories' then we will alert
-                    if (strSelectedFullPath.StartsWith(watchDirPath, StringComparison.OrdinalIgnoreCase)) bUnderMonitoring = true;
+                    if ((strSelectedFullPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar).StartsWith(watchDirPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase)) bUnderMonitoring = true;
 
                     //if there are any watch dirs whose path is subset of new watchfolder, then get the path and remove them later...
-                    if (watchDirPath.StartsWith(strSelectedFullPath, StringComparison.OrdinalIgnoreCase))
+                    if ((watchDirPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar).StartsWith(strSelectedFullPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                     {
                         bWatchesMonitoring = true;
                         strWatchingDirs.Add(watchDirPath);
@@ -2028,7 +2028,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                             {
                                 string dir2 = list_WatchList.Items[nlop2].Text.ToUpper();
                                 //we have found a match so no need to continue anymore...
-                                if (dir1.StartsWith(dir2, StringComparison.OrdinalIgnoreCase))
+                                if ((dir1.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar).StartsWith(dir2.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                                 {
                                     bFound = true;
                                     break;

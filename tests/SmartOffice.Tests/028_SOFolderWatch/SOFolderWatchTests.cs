@@ -125,6 +125,23 @@ namespace SmartOffice.Tests.SOFolderWatch
         }
 
         [Fact]
+        public void WatchList_AFolderWhoseNameStartsWithAnotherIsNotInsideIt()
+        {
+            string doc = Directory.CreateDirectory(Path.Combine(_root, "doc")).FullName, docs = Directory.CreateDirectory(Path.Combine(_root, "docs")).FullName;
+            WriteWatchList(docs);
+            using (var form = new Form_Setup(string.Empty))
+            {
+                ListView list = Field<ListView>(form, "list_WatchList");
+                form.ValidateAndAddToList(doc);
+                CheckBox incl = Field<CheckBox>(form, "check_InclSubDir");
+                incl.Checked = false;
+                incl.Checked = true;
+                Assert.Equal(new[] { docs, doc }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                form.ExitForm();
+            }
+        }
+
+        [Fact]
         public void NewFile_OnlyATickedTypeSeenOnceGoesToThePendingList()
         {
             WriteConfig("2");
