@@ -197,13 +197,14 @@ namespace Tortaza.SmartOffice.Client.SmartBridgeDXO
                         {
                             xResponseElem.Add(new XComment(dxoProxyXmlCmt));
                         }
-                        // ResponseXml keeps the caller's value when the response is empty or has
-                        // no response element, yet the result is still true.
+                        // ResponseXml keeps the caller's value when the response has no
+                        // response element, yet the result is still true.
                         ResponseXml = xResponseElem.ToString();
                     }
                 }
-                // True means no exception occurred, not that a response element was found.
-                result = true;
+                // True means an answer came back (HttpConnect gives an empty one when the post
+                // fails), not that a response element was found.
+                result = !string.IsNullOrEmpty(responseContent);
             }
             catch (Exception e12)
             {

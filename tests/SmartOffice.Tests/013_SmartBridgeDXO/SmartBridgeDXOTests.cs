@@ -99,6 +99,15 @@ namespace SmartOffice.Tests.SmartBridgeDXO
         }
 
         [Fact]
+        public void ARequestNoServerAnswersIsReportedAsFailed()
+        {
+            string response = "";
+            var info = new DXOInfo("http://127.0.0.1:" + FreePort() + "/proxy", "S1", "S1_Main_jdoe", "SOProxy", "dxoproxy", "proxy-pass");
+            Assert.False(DXOHelper.Instance.SendRequest(info, "<request><header/></request>", ref response));
+            Assert.Equal("", response);
+        }
+
+        [Fact]
         public void EncryptedSbdxoFileGivesItsDxoElement()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sbdxo");
