@@ -37,7 +37,9 @@ namespace Tortaza.SmartOffice.Client.SOProLauncher
 
         public bool IsValid
         {
-            get { return !string.IsNullOrEmpty(_progid); }
+            // Only SmartOffice's own components (ProgIDs "SmartOffice.*" or "Tortaza.SmartOffice.*")
+            // are started or called.
+            get { return _progid.StartsWith("SmartOffice.", StringComparison.OrdinalIgnoreCase) || _progid.StartsWith("Tortaza.SmartOffice.", StringComparison.OrdinalIgnoreCase); }
         }
 
         public bool Parse(string xmlstr)

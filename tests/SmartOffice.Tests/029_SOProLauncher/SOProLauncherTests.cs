@@ -13,6 +13,7 @@ using Tortaza.SmartOffice.Client.SmartBridgeDXO;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Cryptography;
 using Xunit;
 using Launcher = Tortaza.SmartOffice.Client.SOProLauncher.SOProLauncher;
+using ProcessInfo = Tortaza.SmartOffice.Client.SOProLauncher.ProcessInfo;
 
 namespace SmartOffice.Tests.SOProLauncher
 {
@@ -135,6 +136,18 @@ namespace SmartOffice.Tests.SOProLauncher
         {
             string now = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
             Assert.Equal("", RunAndRecord($"<process createdon=\"{now}\"><progid>{RecorderProgId}</progid><method/></process>"));
+        }
+
+        [Fact]
+        public void ProcessCallIsTakenOnlyForASmartOfficeProgId()
+        {
+            string now = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
+            var smartOffice = new ProcessInfo();
+            Assert.True(smartOffice.Parse($"<process createdon=\"{now}\"><progid>{RecorderProgId}</progid></process>"));
+            Assert.True(smartOffice.IsValid);
+            var other = new ProcessInfo();
+            Assert.True(other.Parse($"<process createdon=\"{now}\"><progid>Tests.Recorder</progid></process>"));
+            Assert.False(other.IsValid);
         }
 
         [Fact]
