@@ -338,13 +338,12 @@ namespace Tortaza.SmartOffice.Client.SmartBinderWordPlugin
                 string version = string.Empty;
                 string progid = "SmartOffice.SmartBinder.SmartBinderConnect";
 
-                Type srvType = Type.GetTypeFromProgID(progid);
-                if (srvType != null)
+                string srvPath = Registry.GetPathFromProgid(progid);
+                if (!string.IsNullOrEmpty(srvPath))
                 {
-                    System.Reflection.Assembly utTortazaAssembly = System.Reflection.Assembly.GetAssembly(srvType);
-                    if (utTortazaAssembly != null)
+                    if (File.Exists(srvPath))
                     {
-                        version = System.Diagnostics.FileVersionInfo.GetVersionInfo(utTortazaAssembly.Location).FileVersion;
+                        version = System.Diagnostics.FileVersionInfo.GetVersionInfo(srvPath).FileVersion;
                         version = version.Replace(",", ".");
                         version = version.Replace(" ", "");
                         filever = version;

@@ -256,6 +256,14 @@ namespace SmartOffice.Tests.SmartBinderWord
         }
 
         [Fact]
+        public void TheUtilitiesVersionIsTheFileVersionOfSmartBinderConnect()
+        {
+            string binder = Tortaza.SmartOffice.Client.SmartOfficeClientLib.Registry.GetPathFromProgid("SmartOffice.SmartBinder.SmartBinderConnect");
+            Assert.True(File.Exists(binder));
+            Assert.Equal(System.Diagnostics.FileVersionInfo.GetVersionInfo(binder).FileVersion, SmartBinderWord::Tortaza.SmartOffice.Client.SmartBinderWordPlugin.Util.GetUtilitiesVersion());
+        }
+
+        [Fact]
         public void RegisteringTheAddInMakesWordLoadItAtStartup()
         {
             Connect.CustomRegister(typeof(Connect));
