@@ -31,6 +31,7 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
         readonly Excel.Application _app = new Excel.Application();
         readonly Connect _connect = new Connect();
         readonly Timer _dialogs = new Timer { Interval = 300 };
+        readonly string _dxo;
 
         public SmartExcelReportPluginTests()
         {
@@ -44,7 +45,8 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
             _server = new SmartOfficeServer.Server(_data);
             _server.Start(port);
             string url = "http://127.0.0.1:" + port + "/";
-            Assert.True(_session.LoginFromDXOXml($"<dxo><url>{url}xmlengine</url><sourl>{url}</sourl><office>Main</office><user>jdoe</user><password>Passw0rd!</password></dxo>"));
+            _dxo = $"<dxo><url>{url}xmlengine</url><sourl>{url}</sourl><office>Main</office><user>jdoe</user><password>Passw0rd!</password></dxo>";
+            Assert.True(_session.LoginFromDXOXml(_dxo));
             _app.Workbooks.Add();
             Connect(_connect, _app);
             _dialogs.Tick += (s, e) => Answer();
@@ -234,6 +236,36 @@ namespace SmartOffice.Tests.SmartExcelReportPlugin
             _app.Workbooks.Open(book);
             Press("BtnDNC_Import");
             Assert.Equal("1", XDocument.Load(_data).Descendants("Phone").First(p => (string)p.Attribute("id") == "Phone.1.1").Element("DNC")?.Value);
+        }
+
+        [Fact]
+        public void ExportRightWithoutNoticeIsRefusedToAUserWithoutTheDynamicReportRole()
+        {
+            var data = (XDocument)typeof(SmartOfficeServer.Server).GetField("_data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_server);
+            data.Descendants("UserRole").Single(r => (string)r.Element("RoleID") == "81").Remove();
+            _session.Logout();
+            Assert.True(_session.LoginFromDXOXml(_dxo));
+            Assert.False(Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util.SmartUtil.HasExportRight(false));
+        }
+
+        [Fact]
+        public void ContactSearchForAllWithNoTextEndsWithoutAnOr()
+        {
+            using (var form = new FormSearchContacts())
+            {
+                ((RadioButton)Field(form, "rdoAll")).Checked = true;
+                Call(form, "btnSearch_Click");
+                Assert.Equal("condition", XElement.Parse("<condition>" + form.SIExpr + "</condition>").Elements().Last().Name.LocalName);
+            }
+        }
+
+        [Fact]
+        public void ReportTemplateIsWrittenWithTheBytesTheServerSent()
+        {
+            string file = null;
+            Assert.True(Tortaza.SmartOffice.Client.SmartExcelReportPlugin.Util.SmartUtil.DownloadMasterTemplateFile("Image_1_18", ref file));
+            string sent = XDocument.Load(_data).Descendants("Image").Single(i => (string)i.Attribute("id") == "Image.1.18").Element("ImageData").Value;
+            Assert.Equal(Convert.FromBase64String(sent), File.ReadAllBytes(file));
         }
 
         [Fact]
