@@ -405,11 +405,12 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
 				{
 					if(!String.IsNullOrEmpty(filedir))
 					{
-						if(Directory.Exists(filedir))
+						if(Directory.Exists(filedir) && filedir.IndexOf(Util.SmartUtil.GetTempDirectory(), StringComparison.OrdinalIgnoreCase) >= 0)
 						{
 							// Deletes the whole source directory, which for downloads is a
-							// per-document unique temp folder. Failure is ignored so the copied
-							// file can still be opened.
+							// per-document unique temp folder. A stored file outside the temp
+							// folder keeps its folder. Failure is ignored so the copied file can
+							// still be opened.
 							Directory.Delete(filedir, true);
 						}
 					}

@@ -123,6 +123,25 @@ namespace SmartOffice.Tests.SmartDocumentViewer
         }
 
         [Fact]
+        public void AFileStoredOutsideTheTempFolderKeepsItsFolderWhenCopiedForWatching()
+        {
+            string stored = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            string file = Path.Combine(stored, Path.GetFileName(stored) + ".txt");
+            File.WriteAllText(file, "keep me");
+            string copy = (string)Call("MoveFileToWatchFolder", file);
+            try
+            {
+                Assert.Equal("keep me", File.ReadAllText(copy));
+                Assert.True(File.Exists(file), "the stored file's folder was deleted");
+            }
+            finally
+            {
+                File.Delete(copy);
+                if (Directory.Exists(stored)) Directory.Delete(stored, true);
+            }
+        }
+
+        [Fact]
         public void AttachmentAndArchivedMailAreWrittenForOpening()
         {
             string attachment = (string)Call("GetLinkedFile", "EZMailAttachment.1.1", false);
