@@ -349,6 +349,8 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
 					if(Config.Instance.IsWatchFolderOnNetwork)
 					{
 						OpenFile(filename);
+						if(_FilesToWatch.Count == 0)
+							OnWatchListEmpty_Event();
 					}
 					else
 					{

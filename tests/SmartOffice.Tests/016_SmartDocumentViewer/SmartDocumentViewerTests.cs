@@ -9,6 +9,7 @@ using SmartOffice.Tests.SmartOfficeAnalyzer;
 using Tortaza.SmartOffice.Client.SmartBridgeDXO;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Xunit;
+using Config = Tortaza.SmartOffice.Client.SmartDocumentViewer.Config;
 using Form_Main = Tortaza.SmartOffice.Client.SmartDocumentViewer.Form_Main;
 using ImageObject = Tortaza.SmartOffice.Client.SmartDocumentViewer.ImageObject;
 using ViewerUtil = Tortaza.SmartOffice.Client.SmartDocumentViewer.Util;
@@ -138,6 +139,24 @@ namespace SmartOffice.Tests.SmartDocumentViewer
             {
                 File.Delete(copy);
                 if (Directory.Exists(stored)) Directory.Delete(stored, true);
+            }
+        }
+
+        [Fact]
+        public void WithTheWatchFolderOnTheNetworkTheOpenedDocumentEndsTheViewer()
+        {
+            FieldInfo folder = typeof(Config).GetField("_FolderToWatch", Any);
+            folder.SetValue(Config.Instance, @"\\server\share");
+            try
+            {
+                _viewer.ImageId = "Image.1.2";
+                using (new MessageBoxCloser())
+                    _viewer.Run();
+                Assert.True(_viewer.IsDisposed, "the viewer stayed with nothing to watch");
+            }
+            finally
+            {
+                folder.SetValue(Config.Instance, string.Empty);
             }
         }
 
