@@ -118,8 +118,8 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
 			try
 			{
                 // Marks the file as being handled, so a close that arrives while the dialogs below
-                // are open is recorded and not applied at once. A second modify event for the same
-                // file while this one is open makes Add throw, which is caught and logged.
+                // are open is recorded and not applied at once. The watcher passes on no second
+                // modify event for the same file while this one is open.
                 _LockedFile.Add(e.FileName, false);
 
 				if(!_SIHelper.IsServerActive)
@@ -187,9 +187,7 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
 			{
 				// _LockedFile is set to true by OnFileClosed_Event when the file closes while this
 				// handler is still running (for example while a message box waits). In that case
-				// the watch entry is dropped here whatever the upload outcome. If the Add on entry
-				// threw because the key was already present, this cast and the Remove act on the
-				// entry owned by the earlier call.
+				// the watch entry is dropped here whatever the upload outcome.
 				if((bool) _LockedFile[e.FileName])
 				{
 					_FilesToWatch.Remove(_ImageId);

@@ -188,10 +188,13 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
 
             // Further change events for a file are ignored while its handler is still running, so
             // one save is not reported twice at the same time.
-            if (_BufferOfModifiedFiles.Contains(filename))
-                return;
+            lock (_BufferOfModifiedFiles)
+            {
+                if (_BufferOfModifiedFiles.Contains(filename))
+                    return;
 
-            _BufferOfModifiedFiles.Add(filename);
+                _BufferOfModifiedFiles.Add(filename);
+            }
 
             try
             {
@@ -212,7 +215,8 @@ namespace Tortaza.SmartOffice.Client.SmartDocumentViewer
             {
                 // Clearing the entry in finally lets the next save be reported even when the
                 // handler throws.
-                _BufferOfModifiedFiles.Remove(filename);
+                lock (_BufferOfModifiedFiles)
+                    _BufferOfModifiedFiles.Remove(filename);
             }
         }
 

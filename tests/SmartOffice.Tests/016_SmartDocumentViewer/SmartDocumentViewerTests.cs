@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using SmartOffice.Tests.SmartBridgeDXO;
 using SmartOffice.Tests.SmartOfficeAnalyzer;
 using Tortaza.SmartOffice.Client.SmartBridgeDXO;
@@ -12,6 +13,7 @@ using Xunit;
 using Config = Tortaza.SmartOffice.Client.SmartDocumentViewer.Config;
 using Form_Main = Tortaza.SmartOffice.Client.SmartDocumentViewer.Form_Main;
 using ImageObject = Tortaza.SmartOffice.Client.SmartDocumentViewer.ImageObject;
+using SmartFileWatcher = Tortaza.SmartOffice.Client.SmartDocumentViewer.SmartFileWatcher;
 using ViewerUtil = Tortaza.SmartOffice.Client.SmartDocumentViewer.Util;
 
 namespace SmartOffice.Tests.SmartDocumentViewer
@@ -157,6 +159,40 @@ namespace SmartOffice.Tests.SmartDocumentViewer
             finally
             {
                 folder.SetValue(Config.Instance, string.Empty);
+            }
+        }
+
+        [Fact]
+        public void OneSaveIsReportedOnceWhenItsChangeEventsArriveTogether()
+        {
+            using (var watcher = new SmartFileWatcher())
+            using (var release = new ManualResetEventSlim())
+            {
+                int reports = 0;
+                watcher.OnFileModified += (object sender, Tortaza.SmartOffice.Client.SmartDocumentViewer.SmartFileWatcherEventArgs e, ref bool remove) =>
+                {
+                    Interlocked.Increment(ref reports);
+                    release.Wait(); // the user's answer to the save prompt
+                };
+                var modified = (Action<string>)Delegate.CreateDelegate(typeof(Action<string>), watcher, typeof(SmartFileWatcher).GetMethod("AsyncOnFileModified", Any));
+                for (int save = 1; save <= 50; save++)
+                {
+                    bool go = false;
+                    int ready = 0, passed = 0;
+                    release.Reset();
+                    var events = new Thread[4];
+                    for (int i = 0; i < events.Length; i++)
+                    {
+                        events[i] = new Thread(() => { Interlocked.Increment(ref ready); while (!Volatile.Read(ref go)) { } modified("REPORT.DOCX"); Interlocked.Increment(ref passed); });
+                        events[i].Start();
+                    }
+                    while (Volatile.Read(ref ready) < events.Length) { }
+                    Volatile.Write(ref go, true);
+                    SpinWait.SpinUntil(() => Volatile.Read(ref passed) >= events.Length - 1, 2000);
+                    release.Set();
+                    foreach (var t in events) t.Join();
+                    Assert.Equal(save, reports);
+                }
             }
         }
 
