@@ -4,13 +4,16 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using SmartOffice.Tests.SmartBridgeDXO;
 using SmartOffice.Tests.SmartOfficeAnalyzer;
 using Tortaza.SmartOffice.Client.SmartBridgeDXO;
 using Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic;
 using Xunit;
+using Config = Tortaza.SmartOffice.Client.SmartDocumentViewer.Config;
 using Form_Main = Tortaza.SmartOffice.Client.SmartDocumentViewer.Form_Main;
 using ImageObject = Tortaza.SmartOffice.Client.SmartDocumentViewer.ImageObject;
+using SmartFileWatcher = Tortaza.SmartOffice.Client.SmartDocumentViewer.SmartFileWatcher;
 using ViewerUtil = Tortaza.SmartOffice.Client.SmartDocumentViewer.Util;
 
 namespace SmartOffice.Tests.SmartDocumentViewer
@@ -118,6 +121,77 @@ namespace SmartOffice.Tests.SmartDocumentViewer
                     foreach (string dir in Directory.GetDirectories("/proc"))
                         try { if (File.ReadAllText(Path.Combine(dir, "cmdline")).Contains(file)) System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill(); } catch { }
                     File.Delete(file);
+                }
+            }
+        }
+
+        [Fact]
+        public void AFileStoredOutsideTheTempFolderKeepsItsFolderWhenCopiedForWatching()
+        {
+            string stored = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            string file = Path.Combine(stored, Path.GetFileName(stored) + ".txt");
+            File.WriteAllText(file, "keep me");
+            string copy = (string)Call("MoveFileToWatchFolder", file);
+            try
+            {
+                Assert.Equal("keep me", File.ReadAllText(copy));
+                Assert.True(File.Exists(file), "the stored file's folder was deleted");
+            }
+            finally
+            {
+                File.Delete(copy);
+                if (Directory.Exists(stored)) Directory.Delete(stored, true);
+            }
+        }
+
+        [Fact]
+        public void WithTheWatchFolderOnTheNetworkTheOpenedDocumentEndsTheViewer()
+        {
+            FieldInfo folder = typeof(Config).GetField("_FolderToWatch", Any);
+            folder.SetValue(Config.Instance, @"\\server\share");
+            try
+            {
+                _viewer.ImageId = "Image.1.2";
+                using (new MessageBoxCloser())
+                    _viewer.Run();
+                Assert.True(_viewer.IsDisposed, "the viewer stayed with nothing to watch");
+            }
+            finally
+            {
+                folder.SetValue(Config.Instance, string.Empty);
+            }
+        }
+
+        [Fact]
+        public void OneSaveIsReportedOnceWhenItsChangeEventsArriveTogether()
+        {
+            using (var watcher = new SmartFileWatcher())
+            using (var release = new ManualResetEventSlim())
+            {
+                int reports = 0;
+                watcher.OnFileModified += (object sender, Tortaza.SmartOffice.Client.SmartDocumentViewer.SmartFileWatcherEventArgs e, ref bool remove) =>
+                {
+                    Interlocked.Increment(ref reports);
+                    release.Wait(); // the user's answer to the save prompt
+                };
+                var modified = (Action<string>)Delegate.CreateDelegate(typeof(Action<string>), watcher, typeof(SmartFileWatcher).GetMethod("AsyncOnFileModified", Any));
+                for (int save = 1; save <= 50; save++)
+                {
+                    bool go = false;
+                    int ready = 0, passed = 0;
+                    release.Reset();
+                    var events = new Thread[4];
+                    for (int i = 0; i < events.Length; i++)
+                    {
+                        events[i] = new Thread(() => { Interlocked.Increment(ref ready); while (!Volatile.Read(ref go)) { } modified("REPORT.DOCX"); Interlocked.Increment(ref passed); });
+                        events[i].Start();
+                    }
+                    while (Volatile.Read(ref ready) < events.Length) { }
+                    Volatile.Write(ref go, true);
+                    SpinWait.SpinUntil(() => Volatile.Read(ref passed) >= events.Length - 1, 2000);
+                    release.Set();
+                    foreach (var t in events) t.Join();
+                    Assert.Equal(save, reports);
                 }
             }
         }
