@@ -634,6 +634,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                 lvItem = oListView.Items[id];
 
                 int colcount = oSSInfo.ColumnCount;
+                int pos = 0;
                 for (int i = 0; i < colcount; i++)
                 {
                     Column col = oSSInfo[i];
@@ -642,7 +643,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 
                     string colname = col.SIcol;
                     string val = oSmartObject.GetAttrValue(colname);
-                    lvItem.SubItems[i].Text = val;
+                    lvItem.SubItems[pos++].Text = val;
                 }
             }
             catch (Exception ex)

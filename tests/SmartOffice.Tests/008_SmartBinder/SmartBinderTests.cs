@@ -325,6 +325,30 @@ namespace SmartOffice.Tests.SmartBinder
                 Assert.EndsWith("False", ComClient("SmartOffice.SmartBinder.SmartBinderConnect", "UserLoggedIn", "false"));
         }
 
+        /// <summary>A list layout read as SmartBinder reads its SSDefault entries.</summary>
+        static SSInfo Layout(string columns)
+        {
+            var xml = new System.Xml.XmlDocument();
+            xml.LoadXml("<SS id=\"TestList\" Customizable=\"1\">" + columns + "</SS>");
+            var ss = new SSInfo();
+            ss.ReadFormXml(xml.DocumentElement);
+            return ss;
+        }
+
+        [Fact]
+        public void UpdatingARowWritesEachValueUnderItsColumn()
+        {
+            SSInfo ss = Layout("<Column CaptionId=\"SS_CC_KEYWORD\" SIcol=\"Keyword\" Visible=\"0\"/><Column CaptionId=\"SS_CC_TITLE\" SIcol=\"Title\"/>");
+            var list = new ListView();
+            UIHelper.Instance.InitListView(ref list, ref ss);
+            var letter = new SmartObject { Id = "Letter.1.8" };
+            letter.SetAttrValue("Title", "Welcome letter");
+            UIHelper.Instance.AddToList(letter, list, ss, false, null);
+            letter.SetAttrValue("Title", "Welcome back");
+            UIHelper.Instance.UpdateList(letter, list, ss);
+            Assert.Equal("Welcome back", list.Items[0].Text);
+        }
+
         /// <summary>examples/ComClient creating the class by its ProgId and calling it; what it printed.</summary>
         static string ComClient(params string[] args) =>
             MonoProgram.Run("ComClient.exe", string.Join(" ", args), "ComClient still running: the progress popup stayed up");
