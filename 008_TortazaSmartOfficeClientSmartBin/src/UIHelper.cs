@@ -382,12 +382,14 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 
                     for (int i = 0; i < colcount; i++)
                     {
+                        // Only visible columns were added, so a hidden one has no header to read.
+                        if (!oSSInfo[i].Visible)
+                            continue;
+
                         String colname = oSSInfo[i].Caption;
                         // col.size
                         String key_size = oSSInfo.Id + "_" + colname + "_WIDTH";
                         // The lookup is by caption, which InitListColumns uses as the header key.
-                        // Only visible columns were added, and a null result ends the loop in the
-                        // catch before Save is reached.
                         int size = oListView.Columns[colname].Width;
                         st.Set(key_size, size);
                     }

@@ -349,6 +349,21 @@ namespace SmartOffice.Tests.SmartBinder
             Assert.Equal("Welcome back", list.Items[0].Text);
         }
 
+        [Fact]
+        public void ColumnWidthsAreSavedWhenTheLayoutHasAHiddenColumn()
+        {
+            SSInfo ss = Layout("<Column CaptionId=\"SS_CC_KEYWORD\" SIcol=\"Keyword\" Visible=\"0\"/><Column CaptionId=\"SS_CC_TITLE\" SIcol=\"Title\" Width=\"200\"/>");
+            string key = "TestList_" + ss[1].Caption + "_WIDTH";
+            var old = new Setting();
+            old.Set(key, null);
+            old.Save();
+            var list = new ListView();
+            UIHelper.Instance.InitListView(ref list, ref ss);
+            list.Columns[0].Width = 123;
+            UIHelper.Instance.SaveCustomizableValues(ref list, ref ss);
+            Assert.Equal(123, new Setting().Get(key));
+        }
+
         /// <summary>examples/ComClient creating the class by its ProgId and calling it; what it printed.</summary>
         static string ComClient(params string[] args) =>
             MonoProgram.Run("ComClient.exe", string.Join(" ", args), "ComClient still running: the progress popup stayed up");
