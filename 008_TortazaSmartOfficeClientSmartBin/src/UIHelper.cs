@@ -764,11 +764,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 
                     string val = oSmartObject.GetAttrValue(colname);
 
-                    if (col.ColumnType == Column.eColumnType.DATE)
+                    DateTime colDate;
+                    // The date is read in the current culture. A value it cannot read, such as an
+                    // empty one, is shown as it came.
+                    if (col.ColumnType == Column.eColumnType.DATE && DateTime.TryParse(val, out colDate))
                     {
-                        // DateTime.Parse uses the current culture. A value it cannot parse throws,
-                        // and the catch returns whatever item has been built so far.
-                        DateTime colDate = DateTime.Parse(val);
                         val = colDate.ToShortDateString() + " " + colDate.ToShortTimeString();
                     }
 

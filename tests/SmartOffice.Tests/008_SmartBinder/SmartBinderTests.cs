@@ -364,6 +364,19 @@ namespace SmartOffice.Tests.SmartBinder
             Assert.Equal(123, new Setting().Get(key));
         }
 
+        [Fact]
+        public void ALetterWithoutADateStillGetsAllItsCells()
+        {
+            SSInfo ss = Layout("<Column CaptionId=\"SS_CC_TITLE\" SIcol=\"Title\"/><Column CaptionId=\"SS_CC_MODIFIEDON\" SIcol=\"ModifiedOn\" Type=\"2\"/><Column CaptionId=\"SS_CC_KEYWORD\" SIcol=\"Keyword\"/>");
+            var list = new ListView();
+            UIHelper.Instance.InitListView(ref list, ref ss);
+            var letter = new SmartObject { Id = "Letter.1.8" };
+            letter.SetAttrValue("Title", "Welcome letter");
+            letter.SetAttrValue("Keyword", "welcome");
+            UIHelper.Instance.AddToList(letter, list, ss, false, null);
+            Assert.Equal("welcome", list.Items[0].SubItems[2].Text);
+        }
+
         /// <summary>examples/ComClient creating the class by its ProgId and calling it; what it printed.</summary>
         static string ComClient(params string[] args) =>
             MonoProgram.Run("ComClient.exe", string.Join(" ", args), "ComClient still running: the progress popup stayed up");
