@@ -678,20 +678,21 @@ namespace Tortaza.SmartOffice.Client.SmartPost
 
         #region Private Functions
         /// <summary>
-        /// Column 0 is left alone because it holds the item text. Each cell is replaced by removing
-        /// and then inserting at the same index, so the item must already have a subitem at every
-        /// visible position.
+        /// The first visible column is left alone because it holds the item text. Each cell is
+        /// replaced by removing and then inserting at the same index, so the item must already
+        /// have a subitem at every visible position.
         /// </summary>
         private static void UpdateColumnValues(SmartObject oSmartObject, ListViewItem olvItem, SSInfo oSSInfo)
         {
              try
             {
                 int lastColumnIndex = oSSInfo.LastColumnIndex;
-                int pos = 1;
-                for (int i = 1; i <= lastColumnIndex; i++)
+                int pos = 0;
+                for (int i = 0; i <= lastColumnIndex; i++)
                 {
                     Column col = oSSInfo[i];
                     if (col == null || !col.Visible) continue; 
+                    if (pos == 0) { pos++; continue; }
 
                     string SICol = col.SIcol;
                     string sValue = oSmartObject.GetAttrValue(SICol);

@@ -351,5 +351,24 @@ namespace SmartOffice.Tests.SmartPost
             using (var archive = ZipFile.OpenRead(zip))
                 Assert.Contains(archive.Entries, e => e.FullName.EndsWith("SmartPost.log"));
         }
+
+        [Fact]
+        public void ARecordAddedAgainIsRefreshedUnderItsColumnsWhenTheFirstIsHidden()
+        {
+            var ss = new Tortaza.SmartOffice.Client.SmartPost.SSInfo();
+            var reader = new System.Xml.XmlTextReader(new StringReader("<SS id=\"SOContacts\"><Column CaptionId=\"TXT_FULLNAME\" SIcol=\"FullName\" Width=\"160\" visible=\"0\"/>" +
+                "<Column CaptionId=\"SS_CC_EMAIL_ADDRESS\" SIcol=\"Address\" Width=\"180\"/><Column CaptionId=\"SS_CC_EMPLOYER\" SIcol=\"Employer\" Width=\"120\"/></SS>"));
+            reader.MoveToContent();
+            ss.ReadFormXml(reader);
+            var list = new ListView();
+            Tortaza.SmartOffice.Client.SmartPost.UIManager.InitListColumns(list, ss);
+            var contact = new Tortaza.SmartOffice.Client.SmartOfficeClientLib.Collections.Generic.SmartObject { Id = "Contact.1.2" };
+            contact.SetAttrValue("Address", "ann.smith@example.com");
+            contact.SetAttrValue("Employer", "Acme");
+            Tortaza.SmartOffice.Client.SmartPost.UIManager.AddToList(contact, list, ss, false);
+            contact.SetAttrValue("Employer", "Globex");
+            Tortaza.SmartOffice.Client.SmartPost.UIManager.AddToList(contact, list, ss, false);
+            Assert.Equal(new[] { "ann.smith@example.com", "Globex" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text));
+        }
     }
 }
