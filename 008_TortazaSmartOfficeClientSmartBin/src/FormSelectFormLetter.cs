@@ -231,16 +231,20 @@ namespace Tortaza.SmartOffice.Client.SmartBinder {
                 for (int i = 0; i < count;i++ ) {
                     SmartObject objSearch = _Records.GetAt(i);
                     //special handling for date
-                    DateTime serverDateTime = DateTime.Parse(objSearch.GetAttrValue(LetterSearch.COL_CREATEDON));
+                    DateTime serverDateTime, localDateTime;
                     // A string without zone information parses as an unspecified kind, which
                     // ToLocalTime treats as UTC. E.g. 10:00 becomes 12:00 on a UTC+2 machine.
                     // Parsing and ToString both use the current culture. Because the records are
-                    // changed in place, a second call would shift the times again.
-                    DateTime localDateTime = serverDateTime.ToLocalTime();
-                    objSearch.SetAttrValue(LetterSearch.COL_CREATEDON, localDateTime.ToString());
-                    serverDateTime = DateTime.Parse(objSearch.GetAttrValue(LetterSearch.COL_MODIFIEDON));
-                    localDateTime = serverDateTime.ToLocalTime();
-                    objSearch.SetAttrValue(LetterSearch.COL_MODIFIEDON, localDateTime.ToString());
+                    // changed in place, a second call would shift the times again. An empty or
+                    // unreadable date is left as it came.
+                    if (DateTime.TryParse(objSearch.GetAttrValue(LetterSearch.COL_CREATEDON), out serverDateTime)) {
+                        localDateTime = serverDateTime.ToLocalTime();
+                        objSearch.SetAttrValue(LetterSearch.COL_CREATEDON, localDateTime.ToString());
+                    }
+                    if (DateTime.TryParse(objSearch.GetAttrValue(LetterSearch.COL_MODIFIEDON), out serverDateTime)) {
+                        localDateTime = serverDateTime.ToLocalTime();
+                        objSearch.SetAttrValue(LetterSearch.COL_MODIFIEDON, localDateTime.ToString());
+                    }
                 }
             } catch (Exception x) {
                 siHelper.LogException(x);

@@ -377,6 +377,19 @@ namespace SmartOffice.Tests.SmartBinder
             Assert.Equal("welcome", list.Items[0].SubItems[2].Text);
         }
 
+        [Fact]
+        public void ALetterWithoutDatesLeavesTheNextLettersDatesShownInLocalTime()
+        {
+            var records = new SmartObjectArray();
+            records.Add(new SmartObject { Id = "Letter.1.9" });
+            var letter = new SmartObject { Id = "Letter.1.8" };
+            letter.SetAttrValue("ModifiedOn", "1/5/2026");
+            records.Add(letter);
+            using (var form = new FormSelectFormLetter { Records = records })
+                typeof(FormSelectFormLetter).GetMethod("UpdateDateField", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            Assert.Equal(DateTime.Parse("1/5/2026").ToLocalTime().ToString(), letter.GetAttrValue("ModifiedOn"));
+        }
+
         /// <summary>examples/ComClient creating the class by its ProgId and calling it; what it printed.</summary>
         static string ComClient(params string[] args) =>
             MonoProgram.Run("ComClient.exe", string.Join(" ", args), "ComClient still running: the progress popup stayed up");
