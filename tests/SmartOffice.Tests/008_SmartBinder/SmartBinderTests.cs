@@ -333,6 +333,71 @@ namespace SmartOffice.Tests.SmartBinder
             Assert.Equal(System.Diagnostics.FileVersionInfo.GetVersionInfo(binder).FileVersion, SmartUtil.GetUtilitiesVersion());
         }
 
+        /// <summary>A list layout read as SmartBinder reads its SSDefault entries.</summary>
+        static SSInfo Layout(string columns)
+        {
+            var xml = new System.Xml.XmlDocument();
+            xml.LoadXml("<SS id=\"TestList\" Customizable=\"1\">" + columns + "</SS>");
+            var ss = new SSInfo();
+            ss.ReadFormXml(xml.DocumentElement);
+            return ss;
+        }
+
+        [Fact]
+        public void UpdatingARowWritesEachValueUnderItsColumn()
+        {
+            SSInfo ss = Layout("<Column CaptionId=\"SS_CC_KEYWORD\" SIcol=\"Keyword\" Visible=\"0\"/><Column CaptionId=\"SS_CC_TITLE\" SIcol=\"Title\"/>");
+            var list = new ListView();
+            UIHelper.Instance.InitListView(ref list, ref ss);
+            var letter = new SmartObject { Id = "Letter.1.8" };
+            letter.SetAttrValue("Title", "Welcome letter");
+            UIHelper.Instance.AddToList(letter, list, ss, false, null);
+            letter.SetAttrValue("Title", "Welcome back");
+            UIHelper.Instance.UpdateList(letter, list, ss);
+            Assert.Equal("Welcome back", list.Items[0].Text);
+        }
+
+        [Fact]
+        public void ColumnWidthsAreSavedWhenTheLayoutHasAHiddenColumn()
+        {
+            SSInfo ss = Layout("<Column CaptionId=\"SS_CC_KEYWORD\" SIcol=\"Keyword\" Visible=\"0\"/><Column CaptionId=\"SS_CC_TITLE\" SIcol=\"Title\" Width=\"200\"/>");
+            string key = "TestList_" + ss[1].Caption + "_WIDTH";
+            var old = new Setting();
+            old.Set(key, null);
+            old.Save();
+            var list = new ListView();
+            UIHelper.Instance.InitListView(ref list, ref ss);
+            list.Columns[0].Width = 123;
+            UIHelper.Instance.SaveCustomizableValues(ref list, ref ss);
+            Assert.Equal(123, new Setting().Get(key));
+        }
+
+        [Fact]
+        public void ALetterWithoutADateStillGetsAllItsCells()
+        {
+            SSInfo ss = Layout("<Column CaptionId=\"SS_CC_TITLE\" SIcol=\"Title\"/><Column CaptionId=\"SS_CC_MODIFIEDON\" SIcol=\"ModifiedOn\" Type=\"2\"/><Column CaptionId=\"SS_CC_KEYWORD\" SIcol=\"Keyword\"/>");
+            var list = new ListView();
+            UIHelper.Instance.InitListView(ref list, ref ss);
+            var letter = new SmartObject { Id = "Letter.1.8" };
+            letter.SetAttrValue("Title", "Welcome letter");
+            letter.SetAttrValue("Keyword", "welcome");
+            UIHelper.Instance.AddToList(letter, list, ss, false, null);
+            Assert.Equal("welcome", list.Items[0].SubItems[2].Text);
+        }
+
+        [Fact]
+        public void ALetterWithoutDatesLeavesTheNextLettersDatesShownInLocalTime()
+        {
+            var records = new SmartObjectArray();
+            records.Add(new SmartObject { Id = "Letter.1.9" });
+            var letter = new SmartObject { Id = "Letter.1.8" };
+            letter.SetAttrValue("ModifiedOn", "1/5/2026");
+            records.Add(letter);
+            using (var form = new FormSelectFormLetter { Records = records })
+                typeof(FormSelectFormLetter).GetMethod("UpdateDateField", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            Assert.Equal(DateTime.Parse("1/5/2026").ToLocalTime().ToString(), letter.GetAttrValue("ModifiedOn"));
+        }
+
         /// <summary>examples/ComClient creating the class by its ProgId and calling it; what it printed.</summary>
         static string ComClient(params string[] args) =>
             MonoProgram.Run("ComClient.exe", string.Join(" ", args), "ComClient still running: the progress popup stayed up");
