@@ -188,13 +188,11 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
 							{}
 						}
 
-						// The bytes pass through Encoding.Default and back, so only data that
-						// survives that round trip is written unchanged.
-						imagedata = Encoding.Default.GetString(Convert.FromBase64String(imagedata));
+						// The decoded bytes are written as they are.
+						byte[] imgByte = Convert.FromBase64String(imagedata);
 
-						if (!string.IsNullOrEmpty(imagedata))
+						if (imgByte.Length > 0)
 						{
-							byte[] imgByte = Encoding.Default.GetBytes(imagedata);
 							FileStream fstream = new FileStream(filepath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
 							if (fstream != null)
 							{

@@ -83,7 +83,7 @@ namespace SmartOffice.Tests.SmartExportPro
             using (AnswerDialogs())
                 data = DownloadedData(() => new DynamicReport().Run("<dynamicreport id=\"DynReport.1.1\" format=\"1\" />"));
 
-            // Its template (an .xlsx passed through Encoding.Default: the Latin-1 locale) opens intact.
+            // Its template (an .xlsx, its bytes written as decoded) opens intact.
             using (var template = new System.IO.Compression.ZipArchive(File.OpenRead(Directory.GetFiles(docs, "PolicyTemplate_*.xlsx").Except(templates).Single())))
                 Assert.NotNull(template.GetEntry("xl/workbook.xml"));
 
