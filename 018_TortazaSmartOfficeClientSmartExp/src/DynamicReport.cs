@@ -153,56 +153,63 @@ namespace Tortaza.SmartOffice.Client.SmartExportPro
 
 				if (!string.IsNullOrEmpty(_TemplateId))
 				{
-					Util.LogMessage("Downloading linked template.");
-					Util.ProgressBar.SetText(ResourceHelper.MSG_PBAR_DOWNLOADING_TEMPLATE);
-					//Download attached image from SDR
-					System.Xml.XmlNode oNode = _SIHelper.GetRequestXML(SIRequestResponseIds.GET_IMAGE_DATA);
-					Xml.SetNodeValue(oNode, "search/object/Image/@id", _TemplateId);
-					SmartObjectArray soa = new SmartObjectArray("");
-					SIRequestResponse eStatus = this._SIHelper.SendRequest(oNode.OuterXml, SIRequestResponseIds.GET_IMAGE_DATA, ref soa);
-					if (eStatus.Status == SIRequestStatus.eStatus.SUCCESS)
+					try
 					{
-						SmartObject oReAtt = soa.GetAt(0);
-						string mimetype = oReAtt.GetAttrValue(XMLTags.MimeType);
-						string virtualpath = oReAtt.GetAttrValue(XMLTags.URL);
-						string filename = oReAtt.GetAttrValue(XMLTags.Description);
-						string imagedata = oReAtt.GetAttrValue(XMLTags.ImageData);
-
-						filename = Util.GetFileName(virtualpath, filename, mimetype);
-						FileInfo finfo = new FileInfo(filename);
-						// A five-character unique suffix is added before the extension so repeated
-						// runs do not overwrite a file that may still be open, e.g. "Sales.xlsx"
-						// becomes "Sales_ab12c.xlsx".
-						filename = filename.Replace(finfo.Extension, string.Format("_{0}{1}", SmartOfficeClientLib.Util.GetUniqueString(5), finfo.Extension));
-						string filepath = Path.Combine(docfolder, filename);
-
-						if (File.Exists(filepath))
+						Util.LogMessage("Downloading linked template.");
+						Util.ProgressBar.SetText(ResourceHelper.MSG_PBAR_DOWNLOADING_TEMPLATE);
+						//Download attached image from SDR
+						System.Xml.XmlNode oNode = _SIHelper.GetRequestXML(SIRequestResponseIds.GET_IMAGE_DATA);
+						Xml.SetNodeValue(oNode, "search/object/Image/@id", _TemplateId);
+						SmartObjectArray soa = new SmartObjectArray("");
+						SIRequestResponse eStatus = this._SIHelper.SendRequest(oNode.OuterXml, SIRequestResponseIds.GET_IMAGE_DATA, ref soa);
+						if (eStatus.Status == SIRequestStatus.eStatus.SUCCESS && !SmartObjectArray.IsNullOrEmpty(soa))
 						{
-							try
+							SmartObject oReAtt = soa.GetAt(0);
+							string mimetype = oReAtt.GetAttrValue(XMLTags.MimeType);
+							string virtualpath = oReAtt.GetAttrValue(XMLTags.URL);
+							string filename = oReAtt.GetAttrValue(XMLTags.Description);
+							string imagedata = oReAtt.GetAttrValue(XMLTags.ImageData);
+
+							filename = Util.GetFileName(virtualpath, filename, mimetype);
+							FileInfo finfo = new FileInfo(filename);
+							// A five-character unique suffix is added before the extension so repeated
+							// runs do not overwrite a file that may still be open, e.g. "Sales.xlsx"
+							// becomes "Sales_ab12c.xlsx".
+							filename = filename.Replace(finfo.Extension, string.Format("_{0}{1}", SmartOfficeClientLib.Util.GetUniqueString(5), finfo.Extension));
+							string filepath = Path.Combine(docfolder, filename);
+
+							if (File.Exists(filepath))
 							{
-								// A failed delete is ignored; the stream below opens with
-								// OpenOrCreate, which does not truncate an existing file.
-								File.Delete(filepath);
+								try
+								{
+									// A failed delete is ignored; the stream below opens with
+									// OpenOrCreate, which does not truncate an existing file.
+									File.Delete(filepath);
+								}
+								catch (Exception)
+								{}
 							}
-							catch (Exception)
-							{}
-						}
 
-						// The decoded bytes are written as they are.
-						byte[] imgByte = Convert.FromBase64String(imagedata);
+							// The decoded bytes are written as they are.
+							byte[] imgByte = Convert.FromBase64String(imagedata);
 
-						if (imgByte.Length > 0)
-						{
-							FileStream fstream = new FileStream(filepath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-							if (fstream != null)
+							if (imgByte.Length > 0)
 							{
-								fstream.Write(imgByte, 0, imgByte.Length);
-								fstream.Flush();
-								fstream.Close();
+								FileStream fstream = new FileStream(filepath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+								if (fstream != null)
+								{
+									fstream.Write(imgByte, 0, imgByte.Length);
+									fstream.Flush();
+									fstream.Close();
 
-								templatefile = filepath;
+									templatefile = filepath;
+								}
 							}
 						}
+					}
+					catch (Exception ex)
+					{
+						Util.LogException(ex);
 					}
 					if (string.IsNullOrEmpty(templatefile))
 						Util.LogMessage("Fail to download template from server, or Image data is empty.");
