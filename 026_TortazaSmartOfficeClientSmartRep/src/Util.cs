@@ -249,9 +249,9 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
             {
                 // Invalid or null input throws, is logged, and yields an empty string.
                 byte[] convertedBytes = System.Convert.FromBase64String(base64text);
-                // Encoding.Default is the system ANSI code page, the same one GetFileFromBytes
-                // uses to turn the text back into bytes.
-                filetext = System.Text.Encoding.Default.GetString(convertedBytes);
+                // Latin-1 maps each byte to one character and back, so GetFileFromBytes, which
+                // uses it too, gets the same bytes.
+                filetext = System.Text.Encoding.GetEncoding(28591).GetString(convertedBytes);
             }
             catch (Exception ex)
             {
@@ -309,8 +309,8 @@ namespace Tortaza.SmartOffice.Client.SmartReportPro
                     title = title.Substring(0, 20).Trim();
                 }
 
-                // Uses the same Encoding.Default code page as Base64ToString.
-                Byte[] StreamAsByte = System.Text.Encoding.Default.GetBytes(filedata);
+                // Uses the same Latin-1 code page as Base64ToString.
+                Byte[] StreamAsByte = System.Text.Encoding.GetEncoding(28591).GetBytes(filedata);
 
                 if (zip)
                 {

@@ -114,7 +114,7 @@ namespace SmartOffice.Tests.SmartReportPro
             Field<ComboBox>("comboBox_dateformat").SelectedIndex = 1;   // MMMM dd, yyyy
             string download = Tortaza.SmartOffice.Client.SmartReportPro.Util.GetTempDirectory("Download");
             var before = Directory.GetFiles(download, "*.docx", SearchOption.AllDirectories);
-            // Run Report downloads the chosen template letter through Encoding.Default.
+            // Run Report downloads the chosen template letter, its bytes as the server sent them.
             Call("button_run_Click", null, EventArgs.Empty);
             string template = Directory.GetFiles(download, "*.docx", SearchOption.AllDirectories).Except(before).Single();
 
