@@ -139,8 +139,8 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib.Forms
                 int padding = (__smartform_panel_titlebar.Height - __smartform_label_title.Height) / 2 + 2;
                 __smartform_label_title.Font = new System.Drawing.Font(__smartform_label_title.Font.FontFamily, 12f);
                 __smartform_label_title.Padding = new Padding(5, padding, 0, 0);
-                // The label docks Fill after the close box docks Right, so it takes the width left
-                // of the button.
+                // Docking runs from the last child added to the first, so the label docks Fill
+                // across the whole title bar and the close box lies over its right end.
                 __smartform_label_title.Parent = __smartform_panel_titlebar;
                 __smartform_label_title.Dock = DockStyle.Fill;
                 __smartform_label_title.Name = "__label_title";
@@ -156,8 +156,9 @@ namespace Tortaza.SmartOffice.Client.SmartOfficeClientLib.Forms
                 // These go through base.Controls, not the hidden Controls property, so the chrome
                 // panels become direct children of the form.
                 base.Controls.Add(__smartform_panel_titlebar);
-                // Added after the title bar, so the Fill panel docks into the space below the
-                // Top-docked title bar.
+                // Added after the title bar, so the Fill panel docks first and spans the whole client
+                // area; the title bar lies over its top, and the forms built on SmartForm place their
+                // content below it (MessageBoxEx, 011's Form_Main).
                 base.Controls.Add(__smartform_panel_main);
 
                 __smartform_panel_titlebar.ResumeLayout(false);
