@@ -382,12 +382,14 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 
                     for (int i = 0; i < colcount; i++)
                     {
+                        // Only visible columns were added, so a hidden one has no header to read.
+                        if (!oSSInfo[i].Visible)
+                            continue;
+
                         String colname = oSSInfo[i].Caption;
                         // col.size
                         String key_size = oSSInfo.Id + "_" + colname + "_WIDTH";
                         // The lookup is by caption, which InitListColumns uses as the header key.
-                        // Only visible columns were added, and a null result ends the loop in the
-                        // catch before Save is reached.
                         int size = oListView.Columns[colname].Width;
                         st.Set(key_size, size);
                     }
@@ -634,6 +636,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
                 lvItem = oListView.Items[id];
 
                 int colcount = oSSInfo.ColumnCount;
+                int pos = 0;
                 for (int i = 0; i < colcount; i++)
                 {
                     Column col = oSSInfo[i];
@@ -642,7 +645,7 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 
                     string colname = col.SIcol;
                     string val = oSmartObject.GetAttrValue(colname);
-                    lvItem.SubItems[i].Text = val;
+                    lvItem.SubItems[pos++].Text = val;
                 }
             }
             catch (Exception ex)
@@ -761,11 +764,11 @@ namespace Tortaza.SmartOffice.Client.SmartBinder
 
                     string val = oSmartObject.GetAttrValue(colname);
 
-                    if (col.ColumnType == Column.eColumnType.DATE)
+                    DateTime colDate;
+                    // The date is read in the current culture. A value it cannot read, such as an
+                    // empty one, is shown as it came.
+                    if (col.ColumnType == Column.eColumnType.DATE && DateTime.TryParse(val, out colDate))
                     {
-                        // DateTime.Parse uses the current culture. A value it cannot parse throws,
-                        // and the catch returns whatever item has been built so far.
-                        DateTime colDate = DateTime.Parse(val);
                         val = colDate.ToShortDateString() + " " + colDate.ToShortTimeString();
                     }
 

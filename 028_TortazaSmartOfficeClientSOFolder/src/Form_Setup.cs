@@ -40,6 +40,8 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
         private string strLastDirName;
         //file changed count
         private int m_nFileCount;
+        //watchers started from Config.xml, watcher1 up to this one
+        private int m_nWatchCount;
         //last file change time
         private DateTime m_LastTime;
 
@@ -988,7 +990,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
         }
 
         /// <summary>
-        /// Runs when the pause timer expires. Only watchers that were given a folder are turned
+        /// Runs when the pause timer expires. Only watchers that the last setup started are turned
         /// back on. The timer is stopped so this runs once per pause, and the menu and tray icon go
         /// back to the running state.
         /// </summary>
@@ -996,11 +998,11 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
         {
             try
             {
-                if (watcher1.Path.Length != 0) this.watcher1.EnableRaisingEvents = true;
-                if (watcher2.Path.Length != 0) this.watcher2.EnableRaisingEvents = true;
-                if (watcher3.Path.Length != 0) this.watcher3.EnableRaisingEvents = true;
-                if (watcher4.Path.Length != 0) this.watcher4.EnableRaisingEvents = true;
-                if (watcher5.Path.Length != 0) this.watcher5.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 1) this.watcher1.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 2) this.watcher2.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 3) this.watcher3.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 4) this.watcher4.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 5) this.watcher5.EnableRaisingEvents = true;
                 this.timer_Pause.Stop();
                 this.timer_Pause.Enabled = false;
                 this.contextMenu1.MenuItems.Remove(this.menu_Resume);
@@ -1022,11 +1024,11 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
         {
             try
             {
-                if (watcher1.Path.Length != 0) this.watcher1.EnableRaisingEvents = true;
-                if (watcher2.Path.Length != 0) this.watcher2.EnableRaisingEvents = true;
-                if (watcher3.Path.Length != 0) this.watcher3.EnableRaisingEvents = true;
-                if (watcher4.Path.Length != 0) this.watcher4.EnableRaisingEvents = true;
-                if (watcher5.Path.Length != 0) this.watcher5.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 1) this.watcher1.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 2) this.watcher2.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 3) this.watcher3.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 4) this.watcher4.EnableRaisingEvents = true;
+                if (m_nWatchCount >= 5) this.watcher5.EnableRaisingEvents = true;
                 this.timer_Pause.Stop();
                 this.timer_Pause.Enabled = false;
                 this.contextMenu1.MenuItems.Remove(this.menu_Resume);
@@ -1422,10 +1424,10 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
 
                     //if this directory is a subdirectory for existing watchfolders and ,
                     //the user has opted to 'Include all subdirectories' then we will alert
-                    if (strSelectedFullPath.StartsWith(watchDirPath, StringComparison.OrdinalIgnoreCase)) bUnderMonitoring = true;
+                    if ((strSelectedFullPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar).StartsWith(watchDirPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase)) bUnderMonitoring = true;
 
                     //if there are any watch dirs whose path is subset of new watchfolder, then get the path and remove them later...
-                    if (watchDirPath.StartsWith(strSelectedFullPath, StringComparison.OrdinalIgnoreCase))
+                    if ((watchDirPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar).StartsWith(strSelectedFullPath.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                     {
                         bWatchesMonitoring = true;
                         strWatchingDirs.Add(watchDirPath);
@@ -1513,8 +1515,8 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
 
         /// <summary>
         /// Starts the watchers from Config.xml, not from the controls, and does nothing when the
-        /// file is missing. The Nth DirInfo entry goes to watcherN; entries after the fifth are
-        /// ignored. Slots with no entry stay disabled after the first step.
+        /// file is missing. The Nth DirInfo entry whose folder exists goes to watcherN; entries
+        /// after the fifth are ignored. Slots with no entry stay disabled after the first step.
         /// </summary>
         public void InitializeWatcherObjects()
         {
@@ -1530,6 +1532,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                 this.watcher3.EnableRaisingEvents = false;
                 this.watcher4.EnableRaisingEvents = false;
                 this.watcher5.EnableRaisingEvents = false;
+                m_nWatchCount = 0;
 
                 XmlDocument ConfigDoc = new XmlDocument();
                 ConfigDoc.Load(ConfigPath);
@@ -1544,6 +1547,8 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                     XmlNode InclSubDirNode = WatchNode.SelectSingleNode(".//InclSubDir");
                     string InclSubDir = InclSubDirNode.InnerText;
                     WatchNode = WatchNode.NextSibling;
+                    // A folder that no longer exists takes no watcher, as it is left out of the list.
+                    if (!Directory.Exists(RootDir)) { nWatchCount--; continue; }
 
                     if (nWatchCount == 1)
                     {
@@ -1608,6 +1613,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                             this.watcher5.IncludeSubdirectories = false;
                         this.watcher5.EnableRaisingEvents = true;
                     }
+                    m_nWatchCount = nWatchCount;
                 } while (WatchNode != null);
             }
             catch (System.Exception ex)
@@ -2022,7 +2028,7 @@ namespace Tortaza.SmartOffice.Client.SOFolderWatch
                             {
                                 string dir2 = list_WatchList.Items[nlop2].Text.ToUpper();
                                 //we have found a match so no need to continue anymore...
-                                if (dir1.StartsWith(dir2, StringComparison.OrdinalIgnoreCase))
+                                if ((dir1.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar).StartsWith(dir2.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                                 {
                                     bFound = true;
                                     break;

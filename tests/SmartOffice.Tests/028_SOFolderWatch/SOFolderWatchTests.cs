@@ -87,6 +87,60 @@ namespace SmartOffice.Tests.SOFolderWatch
             }
         }
 
+        /// <summary>A saved setup that watches the given folders, sub-folders included.</summary>
+        void WriteWatchList(params string[] dirs)
+        {
+            WriteConfig("1");
+            XDocument doc = XDocument.Load(_config);
+            doc.Root.Element("WatchList").ReplaceNodes(dirs.Select(d => new XElement("DirInfo", new XElement("RootDir", d), new XElement("InclSubDir", "1"))));
+            doc.Save(_config);
+        }
+
+        [Fact]
+        public void Watchers_AMissingFolderDoesNotStopTheNextOne()
+        {
+            WriteWatchList(Path.Combine(_root, "gone"), _watch);
+            using (var form = new Form_Setup(string.Empty))
+            {
+                FileSystemWatcher first = Field<FileSystemWatcher>(form, "watcher1");
+                Assert.Equal(_watch, first.Path);
+                Assert.True(first.EnableRaisingEvents);
+                form.ExitForm();
+            }
+        }
+
+        [Fact]
+        public void Watchers_AFolderTakenOffTheListStaysOffOnResume()
+        {
+            WriteWatchList(_watch, Directory.CreateDirectory(Path.Combine(_root, "b")).FullName);
+            using (var form = new Form_Setup(string.Empty))
+            {
+                WriteWatchList(_watch);
+                form.InitializeWatcherObjects();
+                Call(form, "menu_Resume_Click", form, EventArgs.Empty);
+                Assert.True(Field<FileSystemWatcher>(form, "watcher1").EnableRaisingEvents);
+                Assert.False(Field<FileSystemWatcher>(form, "watcher2").EnableRaisingEvents);
+                form.ExitForm();
+            }
+        }
+
+        [Fact]
+        public void WatchList_AFolderWhoseNameStartsWithAnotherIsNotInsideIt()
+        {
+            string doc = Directory.CreateDirectory(Path.Combine(_root, "doc")).FullName, docs = Directory.CreateDirectory(Path.Combine(_root, "docs")).FullName;
+            WriteWatchList(docs);
+            using (var form = new Form_Setup(string.Empty))
+            {
+                ListView list = Field<ListView>(form, "list_WatchList");
+                form.ValidateAndAddToList(doc);
+                CheckBox incl = Field<CheckBox>(form, "check_InclSubDir");
+                incl.Checked = false;
+                incl.Checked = true;
+                Assert.Equal(new[] { docs, doc }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                form.ExitForm();
+            }
+        }
+
         [Fact]
         public void NewFile_OnlyATickedTypeSeenOnceGoesToThePendingList()
         {
